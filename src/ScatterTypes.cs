@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum ScatterTypes { RowSimultaneous, RowOneByOne, AngledSimultaneous, AngledOneByOne };

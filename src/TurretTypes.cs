@@ -1,0 +1,4 @@
+using UnityEngine;
+
+
+	public enum TurretTypes{Laser,Flak,Ultra,Regular};
