@@ -20,7 +20,7 @@ public partial class Win : MonoBehaviour
                 StartY = EndY = 0;
                 var rezzz2 = RaycastFunct(Input.mousePosition);
                 if (rezzz2 == rezzz && rezzz == "Close")
-                    StartCoroutine("FlickerOut");
+                    StartCoroutine("FlickerOff");
             }
             else if (Input.GetMouseButton(0) || MogaCursorScript.simulateMouseButton)
             {
@@ -227,7 +227,7 @@ public partial class Win : MonoBehaviour
                         }
                         if (s == "AchIcon")
                         {
-                            StartCoroutine("Flicker");
+                            StartCoroutine("haki");
                             NotClickable = true;
                             try
                             {
@@ -248,7 +248,7 @@ public partial class Win : MonoBehaviour
                         }
                         if (s == "Close")
                         {
-                            StartCoroutine("FlickerOut");
+                            StartCoroutine("FlickerOff");
                             NotClickable = false;
                         }
                         if (s == "Play")

@@ -445,7 +445,7 @@ public partial class Win : MonoBehaviour {
 		}
 	}
 	IEnumerator FlickerOff () {
-		StopCoroutine("Flicker");
+		StopCoroutine("haki");
 		
 		if (BeginScript.soundOn) {
 			GameObject.Find ("AchivmentOffSounds").GetComponent<AudioSource>().Play();

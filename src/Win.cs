@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-public class Win : MonoBehaviour {
+public partial class Win : MonoBehaviour {
 	public GUITexture diagram;
 	
 	public bool hideInvertory = true; 
@@ -265,5 +265,10 @@ public class Win : MonoBehaviour {
 		save2 = GameObject.Find("menu1Holder2").GetComponent<Renderer>().material;
 		GameObject.Find ("Menu1Holder1").GetComponent<Renderer>().material = matOff;
 		GameObject.Find("menu1Holder2").GetComponent<MeshFilter>().mesh = Gvr.Internal.UiGeometry.Instance.meshForsettingsMenu;
+	}
+
+	// Tints the UpgradesHolder material, the one FlickerOut read save from.
+	private void ColorPrimal(Color c) {
+		GameObject.Find("UpgradesHolder").GetComponent<Renderer>().material.color = c;
 	}
 }
