@@ -64,7 +64,7 @@ public class EventManager : MonoBehaviour {
         events = new MissionInfo[numberOfEvents];
         string helpString = string.Empty;
         int number = 0;
-        for (int i = 0; i < numberOfEvents - 1; i++)
+        for (int i = 0; i < numberOfEvents; i++)
         {
             events[i] = new MissionInfo();
             helpString = string.Empty;

@@ -26,6 +26,14 @@ public class Joystick : MonoBehaviour
     private Vector2 direction;
 
     /// <summary>
+    /// The direction the ship steers by, read by PlayerScript.
+    /// </summary>
+    public Vector2 Direction
+    {
+        get { return direction; }
+    }
+
+    /// <summary>
     /// Hides the stick and drops any hold, so the ship stops steering by it.
     /// </summary>
     public void Disable()

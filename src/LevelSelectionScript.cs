@@ -167,7 +167,7 @@ public class LevelSelectionScript : MonoBehaviour {
 		
 		GameObject planets = GameObject.Find("planets");
 		for(int i=0;i<activeUniverse.levels.Length;i++){
-			if(!ContainsThatLevel(levelsToUnlock,i))
+			if(!ContainsThatLevel(levelsToUnlock,i+1))
 				planets.transform.GetChild(i).GetComponent<Renderer>().enabled = !activeUniverse.levels[i].Unlocked;
 		}
 		

@@ -6,7 +6,9 @@
  * into one PlayerPrefs string and back. getDmg, GetCritical, GetStun and GetScater add the
  * equipped item's bonus to the bought stats for the enemies' hit code. The component on the
  * player object takes the in-play messages: Hit, AddPoints, SecondGun, and the mana that
- * SuperWeapons spends.
+ * SuperWeapons spends. In play the ship sits at its place and turns toward the finger (or the
+ * on-screen stick's direction when BeginScript.JoyPosition is 1) unless a super weapon holds it,
+ * fires a volley through its guns fireRate times a second, and refills its mana over time.
  */
 using UnityEngine;
 
@@ -132,14 +134,150 @@ public class PlayerScript : MonoBehaviour
     /// </summary>
     public static bool ActiveSupperPower;
 
+    /// <summary>
+    /// Mana refilled per second, up to MaxMana.
+    /// </summary>
+    private const float ManaPerSecond = 5f;
+    /// <summary>
+    /// Degrees between neighbouring guns of a volley, fanned out around the ship's nose.
+    /// </summary>
+    private const float GunSpread = 10f;
+
+    /// <summary>
+    /// Gun prefab: a particle system tagged "Player" that faces the ship's nose. Start puts one
+    /// copy on the ship for each gun.
+    /// </summary>
+    public GameObject gun;
+    /// <summary>
+    /// The Salvo turret on the ship: a gun of its own, shown and firing with each volley while
+    /// clone is true.
+    /// </summary>
+    public GameObject turret;
+
     private float HP;
     private float mana;
+    /// <summary>
+    /// Kills since the player was last hit.
+    /// </summary>
+    private int enemysInaRow;
+    /// <summary>
+    /// Time of the last kill, which keeps the combo multiplier growing while kills follow within
+    /// ComboTime of each other.
+    /// </summary>
+    private float lastKill = -ComboTime;
+    private const float ComboTime = 2f;
+    private float nextShot;
+    private ParticleSystem[] guns;
+    private Transform myTransform;
+    private Joystick stick;
+    private TextMesh manaText;
 
     void Awake()
     {
         // Set here rather than in Start, so SuperWeapons reads full mana from its first frame.
         HP = MaxHP + Invertory[equipped].Health;
         mana = MaxMana;
+        // A Salvo still out when the last level ended ends with it.
+        clone = false;
+    }
+
+    void Start()
+    {
+        myTransform = transform;
+        manaText = GameObject.Find("ManaText").GetComponent<TextMesh>();
+        // The guns fan out around the nose; one gun fires straight ahead.
+        int count = gunNumber + Invertory[equipped].GunNum;
+        guns = new ParticleSystem[count];
+        for (int i = 0; i < count; i++)
+        {
+            GameObject g = (GameObject)Instantiate(gun);
+            g.transform.parent = myTransform;
+            g.transform.localPosition = gun.transform.localPosition;
+            g.transform.localRotation = Quaternion.Euler(0, 0, (i - (count - 1) / 2f) * GunSpread) * gun.transform.localRotation;
+            guns[i] = g.GetComponent<ParticleSystem>();
+        }
+        turret.GetComponent<Renderer>().enabled = false;
+        // The stick stands where the pause menu puts it when the joypad setting is on.
+        stick = GameObject.Find("Single Joystick").GetComponent<Joystick>();
+        if (BeginScript.JoyPosition == 1)
+        {
+            stick.EnableL(new Vector3(Screen.width * 0.15f, Screen.height * 0.15f, 1));
+            GameObject.Find("joypad_Base").transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.15f, Screen.height * 0.15f, 1));
+            GameObject.Find("joypad_Base").transform.GetChild(0).GetComponent<Renderer>().enabled = true;
+        }
+        else
+        {
+            stick.Disable();
+            GameObject.Find("joypad_Base").transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+        }
+    }
+
+    void Update()
+    {
+        if (Gameover)
+        {
+            return;
+        }
+        // deltaTime is 0 while paused, so nothing refills or fires then.
+        mana = Mathf.Clamp(mana + ManaPerSecond * Time.deltaTime, 0, MaxMana);
+        manaText.text = mana.ToString("F0");
+        if (!DontMove && !ActiveSupperPower)
+        {
+            Steer();
+        }
+        if (Time.time >= nextShot)
+        {
+            nextShot = Time.time + 1f / (fireRate + Invertory[equipped].FireRate);
+            foreach (ParticleSystem g in guns)
+            {
+                g.Emit(1);
+            }
+            if (clone)
+            {
+                turret.GetComponent<ParticleSystem>().Emit(1);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Turns the nose toward the held finger, or along the stick with the joypad setting on; the
+    /// z rotation is the aim's polar angle minus 90, as the enemies turn theirs.
+    /// </summary>
+    void Steer()
+    {
+        float x = 0;
+        float y = 0;
+        if (BeginScript.JoyPosition == 1)
+        {
+            x = stick.Direction.x;
+            y = stick.Direction.y;
+        }
+        else if (Input.GetMouseButton(0))
+        {
+            Vector3 target = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            x = target.x - myTransform.position.x;
+            y = target.y - myTransform.position.y;
+        }
+        if (x != 0 || y != 0)
+        {
+            myTransform.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(y, x) * Mathf.Rad2Deg - 90);
+        }
+    }
+
+    /// <summary>
+    /// An enemy cannon's shot: the enemy it belongs to says the damage.
+    /// </summary>
+    void OnParticleCollision(GameObject som)
+    {
+        for (Transform t = som.transform; t != null; t = t.parent)
+        {
+            EnemyScript enemy = t.GetComponent<EnemyScript>();
+            if (enemy != null)
+            {
+                Hit(enemy.WeaponDmg);
+                return;
+            }
+        }
     }
 
     /// <summary>
@@ -262,10 +400,19 @@ public class PlayerScript : MonoBehaviour
     public void Hit(float damage)
     {
         HP -= damage;
+        enemysInaRow = 0;
+        // At no health the level is lost and the end screen shows it.
+        if (HP <= 0 && !Gameover)
+        {
+            Gameover = true;
+            Application.LoadLevel("WinScene");
+        }
     }
 
     /// <summary>
-    /// Sent by an enemy as it dies, with its point value, which is also the money it drops.
+    /// Sent by an enemy as it dies, with its point value, which is also the money it drops. A kill
+    /// within ComboTime of the last raises the combo multiplier, another starts it again at 1;
+    /// maxenemysInaRow keeps the longest run of kills without a hit.
     /// </summary>
     public void AddPoints(float points)
     {
@@ -273,6 +420,17 @@ public class PlayerScript : MonoBehaviour
         gainedenergyPoints += points;
         money += (int)points;
         energyPoints += (int)points;
+        multiplier = Time.time - lastKill <= ComboTime ? multiplier + 1 : 1;
+        lastKill = Time.time;
+        if (multiplier > maxmultiplier)
+        {
+            maxmultiplier = multiplier;
+        }
+        enemysInaRow++;
+        if (enemysInaRow > maxenemysInaRow)
+        {
+            maxenemysInaRow = enemysInaRow;
+        }
     }
 
     public void reduceMana(int amount)
@@ -291,11 +449,13 @@ public class PlayerScript : MonoBehaviour
     public void SecondGun()
     {
         clone = true;
+        turret.GetComponent<Renderer>().enabled = true;
         Invoke("EndSecondGun", cloneDuration);
     }
 
     void EndSecondGun()
     {
         clone = false;
+        turret.GetComponent<Renderer>().enabled = false;
     }
 }

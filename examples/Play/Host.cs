@@ -129,6 +129,9 @@ public class Host
             case "count":
                 output.WriteLine(args[0] + ": " + GameObject.FindGameObjectsWithTag(args[0]).Length);
                 break;
+            case "call":
+                CallStatic(args);
+                break;
             case "send":
                 var receiver = Existing(args[0]);
                 output.WriteLine("send " + args[0] + " " + args[1] + (args.Length > 2 ? " " + args[2] : string.Empty));
@@ -323,15 +326,8 @@ public class Host
         {
             throw new HostException("write Type.member");
         }
-        var typeName = path.Substring(0, dot);
+        var type = TypeOf(path.Substring(0, dot));
         var memberName = path.Substring(dot + 1);
-        var type = new[] { typeof(BeginScript).Assembly, typeof(Engine).Assembly, typeof(Moga_Input).Assembly }
-            .Select(a => a.GetType(typeName) ?? a.GetType("UnityEngine." + typeName))
-            .FirstOrDefault(t => t != null);
-        if (type == null)
-        {
-            throw new HostException("no type " + typeName);
-        }
         const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static;
         var member = new StaticMember { fieldInfo = type.GetField(memberName, flags), propertyInfo = type.GetProperty(memberName, flags) };
         if (member.fieldInfo == null && member.propertyInfo == null)
@@ -339,6 +335,53 @@ public class Host
             throw new HostException("no static member " + path);
         }
         return member;
+    }
+
+    static Type TypeOf(string typeName)
+    {
+        var type = new[] { typeof(BeginScript).Assembly, typeof(Engine).Assembly, typeof(Moga_Input).Assembly }
+            .Select(a => a.GetType(typeName) ?? a.GetType("UnityEngine." + typeName))
+            .FirstOrDefault(t => t != null);
+        if (type == null)
+        {
+            throw new HostException("no type " + typeName);
+        }
+        return type;
+    }
+
+    /// <summary>
+    /// call Type.Method [ARG...]: a public static method with that many parameters, called as
+    /// another script would call it; each argument is read as its parameter's type.
+    /// </summary>
+    void CallStatic(string[] args)
+    {
+        var dot = args[0].LastIndexOf('.');
+        if (dot < 0)
+        {
+            throw new HostException("write Type.Method");
+        }
+        var name = args[0].Substring(dot + 1);
+        var method = TypeOf(args[0].Substring(0, dot)).GetMethods(BindingFlags.Public | BindingFlags.Static)
+            .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length - 1);
+        if (method == null)
+        {
+            throw new HostException("no static method " + args[0] + " with " + (args.Length - 1) + " arguments");
+        }
+        var values = method.GetParameters().Select((p, i) => Convert(args[i + 1], p.ParameterType)).ToArray();
+        output.WriteLine("call " + string.Join(" ", args));
+        try
+        {
+            var result = method.Invoke(null, values);
+            if (method.ReturnType != typeof(void))
+            {
+                output.WriteLine(args[0] + " = " + Show(result));
+            }
+        }
+        catch (TargetInvocationException e)
+        {
+            Debug.LogException(e.InnerException);
+        }
+        Frames(1);
     }
 
     static object Convert(string text, Type type)

@@ -17,15 +17,24 @@ public static partial class Scenes
         Engine.Resource("MogaControllerManager", Engine.Prefab("MogaControllerManager").AddComponent<Moga_ControllerManager>().gameObject);
         Engine.Resource("StartUpGameObject", Engine.Prefab("StartUpGameObject").AddComponent<InAppStore>().gameObject);
         Menus();
+        Upgrades();
+        EndScreen();
         Map();
         Play();
+        Enemies();
     }
 
     static partial void Menus();
 
+    static partial void Upgrades();
+
+    static partial void EndScreen();
+
     static partial void Map();
 
     static partial void Play();
+
+    static partial void Enemies();
 
     public static GameObject Spawn(GameObject prefab, Vector3 position)
     {

@@ -1,6 +1,8 @@
 // Stand-in for Unity's WWW, Caching and AssetBundle. WWW reads file paths, and http(s) with
 // HttpClient; the WWW_HOST_MAP setting ("host=127.0.0.1:8080,...") sends a host name to a local
-// address so a run fetches from this machine. An asset bundle only keeps the bytes.
+// address, fetched over plain http, so a run fetches from this machine. The download cache keeps
+// each url and version as a file under Application.persistentDataPath. An asset bundle only keeps
+// the bytes.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -21,6 +23,11 @@ namespace UnityEngine
     public static class Caching
     {
         public static bool ready = true;
+
+        internal static string PathOf(string url, int version)
+        {
+            return Path.Combine(Application.persistentDataPath, "Cache", Uri.EscapeDataString(url) + "." + version);
+        }
     }
 
     public class WWW : IDisposable
@@ -29,15 +36,34 @@ namespace UnityEngine
         readonly Task<byte[]> download;
         public string url;
 
-        public WWW(string url)
+        public WWW(string url) : this(url, Fetch(url))
         {
-            this.url = url;
-            download = Fetch(url);
         }
 
+        WWW(string url, Task<byte[]> download)
+        {
+            this.url = url;
+            this.download = download;
+        }
+
+        /// <summary>
+        /// Reads the copy cached under this url and version; without one, downloads the url and
+        /// caches what arrives.
+        /// </summary>
         public static WWW LoadFromCacheOrDownload(string url, int version)
         {
-            return new WWW(url);
+            var cached = Caching.PathOf(url, version);
+            if (File.Exists(cached))
+            {
+                return new WWW(url, Task.Run(() => File.ReadAllBytes(cached)));
+            }
+            return new WWW(url, Fetch(url).ContinueWith(t =>
+            {
+                var bytes = t.Result;
+                Directory.CreateDirectory(Path.GetDirectoryName(cached));
+                File.WriteAllBytes(cached, bytes);
+                return bytes;
+            }));
         }
 
         static Task<byte[]> Fetch(string url)
@@ -56,8 +82,9 @@ namespace UnityEngine
                 {
                     var local = new UriBuilder(uri);
                     var address = pair[1].Trim().Split(':');
+                    local.Scheme = "http";
                     local.Host = address[0];
-                    local.Port = address.Length > 1 ? int.Parse(address[1]) : (uri.Scheme == "https" ? 443 : 80);
+                    local.Port = address.Length > 1 ? int.Parse(address[1]) : 80;
                     uri = local.Uri;
                 }
             }
