@@ -4,12 +4,12 @@
  * that hands over a path (SetPath, SetPath2, SettPath) right after Instantiate does so before the
  * enemy reads it. Update measures the distance to the player, runs the hit flash through
  * AnimateHit, lets freeze, stun and scramble run out, holds the enemy in place while it is frozen
- * or stunned and then calls Move; an enemy that reaches the player hurts it with hitDmg and blows
- * up. Particle hits and the super weapons' messages apply the hit rules by the tag of what hit,
- * the same rules ProBomber's ChildCollision applies to its Driller. The destruction flag lets each
- * hit, the death and the removal happen once. Kills by the Blast, Mayhem and Salvo, stuns landed
- * while the Salvo turret is out and critical hits count into BeginScript.achievements for the end
- * screen.
+ * or stunned and then calls Move; an enemy that reaches the player with its collider on hurts it
+ * with hitDmg and blows up. Particle hits and the super weapons' messages apply the hit rules by
+ * the tag of what hit, the same rules ProBomber's ChildCollision applies to its Driller. The
+ * destruction flag lets each hit, the death and the removal happen once. Kills by the Blast,
+ * Mayhem and Salvo, stuns landed by the Salvo turret's shots and critical hits count into
+ * BeginScript.achievements for the end screen.
  */
 using UnityEngine;
 using System.Collections;
@@ -191,9 +191,10 @@ public abstract class EnemyScript : MonoBehaviour
 	void Update()
 	{
 		distance = Mathf.Sqrt(Mathf.Pow(myTransform.position.x - player.transform.position.x, 2) + Mathf.Pow(myTransform.position.y - player.transform.position.y, 2));
-		// Reaching means the centre is inside the player's bounds, half its scale; ProBomber stops
-		// half a unit outside its full scale, so it drills instead.
-		if(destruction && distance <= player.transform.localScale.y/2f)
+		// Reaching means the centre is inside the player's bounds, half its scale, with the enemy's
+		// collider on: a Dopler flying off over the ship has it off. ProBomber stops half a unit
+		// outside the player's full scale, so it drills instead.
+		if(destruction && distance <= player.transform.localScale.y/2f && GetComponent<Collider>().enabled)
 		{
 			ReachPlayer();
 			return;
@@ -265,7 +266,7 @@ public abstract class EnemyScript : MonoBehaviour
 
 	void OnParticleCollision(GameObject som)
 	{
-		TakeHit(som.tag);
+		TakeHit(som.tag, som);
 	}
 
 	/// <summary>
@@ -273,7 +274,7 @@ public abstract class EnemyScript : MonoBehaviour
 	/// </summary>
 	public void SuperIce()
 	{
-		TakeHit("SuperIce");
+		TakeHit("SuperIce", null);
 	}
 
 	/// <summary>
@@ -296,7 +297,7 @@ public abstract class EnemyScript : MonoBehaviour
 			off = 360 - off;
 		if(off <= BlastHalfAngle)
 		{
-			TakeHit("Ice");
+			TakeHit("Ice", null);
 		}
 	}
 
@@ -304,9 +305,10 @@ public abstract class EnemyScript : MonoBehaviour
 	/// Applies one hit by the tag of what struck: "Player" is a shot (clone scaling, critical and
 	/// stun rolls, splash), "Ice" the Blast and "SuperIce" Mayhem (damage and freeze unless already
 	/// frozen), "Fire" a burn, "Scramble" jams the guns once, "Explosive" a splash from elsewhere.
-	/// Kills the enemy when its life runs out.
+	/// by is the emitter whose particle struck, null for the super weapons' messages. Kills the
+	/// enemy when its life runs out.
 	/// </summary>
-	void TakeHit(string tag)
+	void TakeHit(string tag, GameObject by)
 	{
 		if(!destruction)
 		{
@@ -344,7 +346,7 @@ public abstract class EnemyScript : MonoBehaviour
 				startStun = Time.time;
 				stuntxt.transform.position = myTransform.position + textPos;
 				Instantiate(stuntxt);
-				if(PlayerScript.clone)
+				if(by == player.GetComponent<PlayerScript>().turret)
 					Count(2);
 			}
 			if(PlayerScript.splashDmg && !Splashed)
@@ -521,8 +523,8 @@ public abstract class EnemyScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Adds one to an end-screen counter: 0 Blast kills, 2 stuns by the Salvo turret, 4 Mayhem
-	/// kills, 5 Salvo kills, 7 critical strikes (see Win.2.cs).
+	/// Adds one to an end-screen counter: 0 Blast kills, 2 stuns by the Salvo turret's shots, 4
+	/// Mayhem kills, 5 Salvo kills, 7 critical strikes (see Win.2.cs).
 	/// </summary>
 	static void Count(int index)
 	{

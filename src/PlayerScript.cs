@@ -185,7 +185,7 @@ public class PlayerScript : MonoBehaviour
     {
         myTransform = transform;
         manaText = GameObject.Find("ManaText").GetComponent<TextMesh>();
-        // The guns fan out around the nose; one gun fires straight ahead.
+        // The guns fan out GunSpread apart, evenly about the nose.
         int count = gunNumber + Invertory[equipped].GunNum;
         guns = new ParticleSystem[count];
         for (int i = 0; i < count; i++)
@@ -404,8 +404,7 @@ public class PlayerScript : MonoBehaviour
         // At no health the level is lost and the end screen shows it.
         if (HP <= 0 && !Gameover)
         {
-            Gameover = true;
-            Application.LoadLevel("WinScene");
+            GameObject.Find("Manager").GetComponent<LevelManager>().EndLevel(false);
         }
     }
 

@@ -69,15 +69,15 @@ public class Host
         switch (command)
         {
             case "tap":
-                output.WriteLine("tap " + args[0]);
-                Engine.Press(Target(args[0]));
+                output.WriteLine("tap " + Name(args));
+                Engine.Press(Target(Name(args)));
                 Frames(1);
                 Engine.Release();
                 Frames(1);
                 break;
             case "press":
-                output.WriteLine("press " + args[0]);
-                Engine.Press(Target(args[0]));
+                output.WriteLine("press " + Name(args));
+                Engine.Press(Target(Name(args)));
                 Frames(1);
                 break;
             case "release":
@@ -107,12 +107,12 @@ public class Host
                 Frames((int)Math.Round(seconds / Engine.FrameStep));
                 break;
             case "text":
-                var textObject = Existing(args[0]);
+                var textObject = Existing(Name(args));
                 var text = Engine.Peek<TextMesh>(textObject);
-                output.WriteLine(args[0] + ": \"" + (text == null ? string.Empty : text.text) + "\"");
+                output.WriteLine(Name(args) + ": \"" + (text == null ? string.Empty : text.text) + "\"");
                 break;
             case "show":
-                output.WriteLine(Describe(Existing(args[0])));
+                output.WriteLine(Describe(Existing(Name(args))));
                 break;
             case "get":
                 output.WriteLine(args[0] + " = " + Show(Member(args[0]).Get()));
@@ -235,6 +235,18 @@ public class Host
             .OrderBy(go => go.transform.position.z)
             .FirstOrDefault();
         Input.mousePosition = Camera.main.WorldToScreenPoint(p);
+    }
+
+    /// <summary>
+    /// An object name is the rest of the line, since names may hold spaces ("Single Joystick").
+    /// </summary>
+    static string Name(string[] args)
+    {
+        if (args.Length == 0)
+        {
+            throw new HostException("write an object name");
+        }
+        return string.Join(" ", args);
     }
 
     static GameObject Target(string name)

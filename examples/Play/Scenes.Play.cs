@@ -83,7 +83,23 @@ public static partial class Scenes
         Child("SettingsJoyPadText", MenuButton("SettingsJoyPad", pause.gameObject, 3.5f, -2.1f, 3, 1));
 
         Put<Joystick>("Single Joystick");
-        Put<LevelManager>("Manager");
+        // The waves' prefabs and paths, from the enemies' part of the table.
+        var manager = Put<LevelManager>("Manager");
+        foreach (var name in new[] { "Charger", "Swarmer", "Copter", "ProBomber", "Dirigible", "Dopler", "Mothership" })
+        {
+            typeof(LevelManager).GetField(name).SetValue(manager, prefabs[name]);
+            typeof(LevelManager).GetField(name + "Hard").SetValue(manager, prefabs[name + "Hard"]);
+        }
+        manager.paths = new GameObject[8];
+        for (var i = 0; i < 8; i++)
+        {
+            manager.paths[i] = prefabs["Path" + (i + 1)];
+        }
+        manager.pathsC = new GameObject[4];
+        for (var i = 0; i < 4; i++)
+        {
+            manager.pathsC[i] = prefabs["PathC" + (i + 1)];
+        }
     }
 
     /// <summary>

@@ -11,9 +11,15 @@ public static partial class Scenes
     /// </summary>
     public static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
+    /// <summary>
+    /// The path a spawned prefab is handed by SetPath, as the scripts' own spawners hand one.
+    /// </summary>
+    public static readonly Dictionary<GameObject, GameObject> paths = new Dictionary<GameObject, GameObject>();
+
     public static void Register()
     {
         prefabs.Clear();
+        paths.Clear();
         Engine.Resource("MogaControllerManager", Engine.Prefab("MogaControllerManager").AddComponent<Moga_ControllerManager>().gameObject);
         Engine.Resource("StartUpGameObject", Engine.Prefab("StartUpGameObject").AddComponent<InAppStore>().gameObject);
         Menus();
@@ -39,6 +45,11 @@ public static partial class Scenes
     public static GameObject Spawn(GameObject prefab, Vector3 position)
     {
         var go = (GameObject)Object.Instantiate(prefab, position, prefab.transform.rotation);
+        GameObject path;
+        if (paths.TryGetValue(prefab, out path))
+        {
+            go.SendMessage("SetPath", path);
+        }
         return go;
     }
 

@@ -29,6 +29,11 @@ namespace UnityEngine
             return (float)Math.Cos(f);
         }
 
+        public static float Sin(float f)
+        {
+            return (float)Math.Sin(f);
+        }
+
         public static float Atan2(float y, float x)
         {
             return (float)Math.Atan2(y, x);
@@ -43,6 +48,11 @@ namespace UnityEngine
         public static float Max(float a, float b)
         {
             return a > b ? a : b;
+        }
+
+        public static int Min(int a, int b)
+        {
+            return a < b ? a : b;
         }
 
         public static float Clamp(float value, float min, float max)

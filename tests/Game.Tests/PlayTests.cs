@@ -86,33 +86,32 @@ public class PlayTests
     [Fact]
     public void J6_SalvoBlastAndMegaSpendManaAndComeBack()
     {
-        using (var run = Level("set BeginScript.soundOn True"))
+        // Five Capacity levels: 220 mana holds all three at once.
+        using (var run = Level("set BeginScript.soundOn True", "set PlayerScript.MaxMana 220"))
         {
             Assert.InRange(Spent(run, "tap CloneImg", "wait 0.1"), 49, 50);
             Assert.Contains("renderer=on", run.Do("show turret"));
             Assert.True(PlayerScript.clone);
             Assert.True(GameObject.Find("DTurretSound").GetComponent<AudioSource>().isPlaying);
+            // Salvo waits out its cloneDuration, whatever the mana.
+            Assert.InRange(Spent(run, "tap CloneImg"), -1, 0);
 
             Assert.InRange(Spent(run, "tap FireImg", "wait 0.5"), 56, 60);
             Assert.True(GameObject.Find("BlastSound").GetComponent<AudioSource>().isPlaying);
 
-            // With under 20 mana neither Blast (60) nor Mega (110) fires.
-            Assert.InRange(Mana(run), 10, 19);
-            Assert.InRange(Spent(run, "tap FireImg", "tap MegaImg"), -1, 0);
+            // The gamepad: Y fires Mega; then, with too little mana, X and B fire nothing.
+            run.Do("pad connect", "pad Y");
+            UntilManaBelow(run, 60);
+            Assert.InRange(Mana(run), 0, 15);
+            Assert.True(Camera.main.GetComponent<Animation>().IsPlaying("SuperBlast"));
+            Assert.True(GameObject.Find("MegaBlastSound").GetComponent<AudioSource>().isPlaying);
+            Assert.InRange(Spent(run, "pad X", "pad B", "pad Y"), -1, 0);
 
-            // Salvo comes back after its cloneDuration once there is mana for it; the gamepad's X
-            // fires it.
-            run.Do("wait 4");
+            // Salvo is over once its time is out, and comes back with the mana.
+            run.Do("wait 10");
             Assert.False(PlayerScript.clone);
-            run.Do("wait 4", "pad connect");
             Assert.InRange(Spent(run, "pad X", "wait 0.1"), 49, 50);
             Assert.True(PlayerScript.clone);
-
-            // Mega with the gamepad's Y once the mana is full again.
-            run.Do("wait 25", "pad Y");
-            UntilManaBelow(run, 100);
-            Assert.InRange(Mana(run), 10, 40);
-            Assert.True(Camera.main.GetComponent<Animation>().IsPlaying("SuperBlast"));
         }
     }
 

@@ -1,0 +1,110 @@
+// A level's course (J5): the wave, its end won or lost, Survival's waves; and the story level's
+// tutorial (J8), played through the start's host and scene table.
+using System.Diagnostics;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests
+{
+    /// <summary>
+    /// Level 1's wave, with a ship that kills what crosses its line of fire at one shot and lives
+    /// through the rest ramming it.
+    /// </summary>
+    static Run Level(params string[] more)
+    {
+        var run = new Run("BeginScene");
+        run.Do("set PlayerScript.playerDamage 1000", "set PlayerScript.MaxHP 100000");
+        run.Do(more);
+        run.Do("load PlayScene");
+        return run;
+    }
+
+    [Fact]
+    public void J5_AClearedWaveWinsTheLevelWithARank()
+    {
+        using (var run = Level())
+        {
+            // Chargers and swarmers take turns, one every 1.5 s after 3 s.
+            Assert.Contains("Enemy: 0", run.Do("wait 2.5", "count Enemy"));
+            Assert.Contains("Enemy: 2", run.Do("wait 2.5", "count Enemy"));
+            Assert.Contains("Charger(Clone)", run.Do("show Charger(Clone)"));
+            Assert.Contains("Swarmer(Clone)", run.Do("show Swarmer(Clone)"));
+            Assert.Contains("scene WinScene", run.Do("wait 40", "scene"));
+            Assert.Contains("LeveNumber: \"1\"", run.Do("text LeveNumber"));
+            Assert.Equal(2, LevelManager.Level);
+            Assert.False(PlayerScript.Gameover);
+            // One rank, one digit of counter 6; rank A (the digit 1) also counts in counter 3.
+            int ranks = BeginScript.achievements[6];
+            Assert.Contains(ranks, new[] { 1, 10, 100, 1000, 10000 });
+            Assert.Equal(ranks == 1 ? 1 : 0, BeginScript.achievements[3]);
+        }
+    }
+
+    [Fact]
+    public void J5_ALevelIsLostWhenTheShipDies()
+    {
+        // Shots that harm nothing: the first charger to ram the ship ends it.
+        using (var run = Level("set PlayerScript.playerDamage 0", "set PlayerScript.MaxHP 1"))
+        {
+            var printed = run.Do("wait 40", "scene", "text LeveNumber");
+            Assert.Contains("scene WinScene\nLeveNumber: \"1\"", printed);
+            Assert.Equal(1, LevelManager.Level);
+            Assert.Equal(new[] { 0, 0, 0, 0, 0, 0, 0, 0 }, BeginScript.achievements);
+        }
+    }
+
+    [Fact]
+    public void J5_SurvivalRaisesTheLevelWithEachWaveUntilTheShipDies()
+    {
+        using (var run = Level("set BeginScript.Survival 1"))
+        {
+            Assert.Contains("scene PlayScene", run.Do("wait 40", "scene"));
+            Assert.Equal(2, LevelManager.Level);
+            // Level 2's wave: six, copters among them.
+            Assert.Contains("Copter(Clone)", run.Do("wait 10", "show Copter(Clone)"));
+            var printed = run.Do("send player Hit 1000000.5", "scene", "wait 0.1", "text LeveNumber");
+            Assert.Contains("scene WinScene\nwait 0.1\nLeveNumber: \"2\"", printed);
+            Assert.Equal(2, LevelManager.Level);
+        }
+    }
+
+    [Fact]
+    public void J8_TheStoryLevelTeachesSalvoBlastAndMegaThenTheUpgrades()
+    {
+        using (var run = new Run("BeginScene"))
+        {
+            Assert.Contains("scene StoryScene", run.Do("tap Campain", "wait 2", "tap Save1", "wait 2", "scene"));
+            Assert.Contains("Salvo", run.Do("text TutorialText"));
+            // Blast stays locked until Salvo has been used; Salvo is ready 5.5 s in.
+            Assert.Contains("collider=off", run.Do("show FireImg"));
+            run.Do("wait 5", "tap CloneImg", "wait 0.1");
+            Assert.True(PlayerScript.clone);
+            Assert.Contains("Blast", run.Do("text TutorialText"));
+            run.Do("wait 2", "tap FireImg", "wait 0.5");
+            Assert.Contains("Mega", run.Do("text TutorialText"));
+            // Salvo and Blast are held back now, so the mana fills to Mega's 110.
+            Assert.True(LevelManager.ReadySuperWeapon);
+            run.Do("wait 25", "tap CloneImg", "tap FireImg");
+            Assert.Contains("ManaText: \"110\"", run.Do("text ManaText"));
+            Assert.Contains("Tutorial = (missing)", run.Do("tap MegaImg", "prefs Tutorial"));
+
+            // Mega reports on real time (System.DateTime).
+            var clock = Stopwatch.StartNew();
+            while (Application.loadedLevelName != "WinScene" && clock.ElapsedMilliseconds < 4000)
+            {
+                run.host.Frames(1);
+                Thread.Sleep(30);
+            }
+            Assert.Contains("scene WinScene\nTutorial = 1", run.Do("scene", "prefs Tutorial"));
+            // The weapons are locked again and the mana is back as a new game has them.
+            Assert.Equal(99f, PlayerScript.cloneDmg);
+            Assert.Equal(60f, PlayerScript.iceDmg);
+            Assert.Equal(0.4f, PlayerScript.chargedBlast);
+            Assert.Equal(100f, PlayerScript.MaxMana);
+            // The end screen's upgrade tutorial follows, with the funds for its two upgrades.
+            Assert.Contains("upgrade", run.Do("wait 0.1", "text Tutorail"));
+            Assert.Equal(500, PlayerScript.money);
+        }
+    }
+}
