@@ -474,7 +474,7 @@ public class DoplerScript : EnemyScript {
             yield return new WaitForSeconds(Random.Range(4f, 7f));
             yield return new WaitForSeconds(0.2F);
             Speed = 2.1f + (LevelManager.Level / 25f);
-            if (!stunned || !freezed)
+            if (!stunned && !freezed)
             {
                 GunFlash.enabled = true;
                 Flash.color = new Color(1, 1, 1, 0.1f);

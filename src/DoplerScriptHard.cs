@@ -574,7 +574,7 @@ public class DoplerScriptHard : EnemyScript
             // Each volley resets Speed to the level value, for example 3.1 at level 25, replacing
             // any value set elsewhere.
             Speed = 2.1f + (LevelManager.Level / 25f);
-            if (!stunned || !freezed)
+            if (!stunned && !freezed)
             {
                 // Same three-shot flash volley as Bite, opening at alpha 0.1; the flash renderer
                 // is enabled only during the volley.

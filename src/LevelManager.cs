@@ -7,7 +7,7 @@
  *
  * The wave: level L sends 4 + L enemies, one every SpawnGap seconds after WaveDelay, each from
  * SpawnDistance off the player at the origin (out of view) toward it. Enemy i is kind i % (1 + L),
- * at most 5 kinds, of Charger, Swarmer, Copter, ProBomber, Dirigible, so the kinds join one a
+ * at most 5 kinds, of Charger, Swarmer, Copter, ProBomber, Dirigible, so one kind joins per
  * level. Every fifth level a boss comes last: a Mothership on the tens, a Dopler on the others.
  * After level 10 every enemy is its Hard variant. In Survival each cleared wave raises L by one
  * and the next wave follows.
@@ -215,9 +215,6 @@ public class LevelManager : MonoBehaviour
     IEnumerator Tutorial()
     {
         SuperWeapons weapons = GameObject.Find("SuperWeapons").GetComponent<SuperWeapons>();
-        TextMesh text = GameObject.Find("TutorialText").GetComponent<TextMesh>();
-
-        text.text = "Salvo is ready: tap it\nfor a second gun.";
         weapons.ActivateSalvo();
         ReadySuperWeapon = false;
         while (!salvoUsed)
@@ -226,7 +223,6 @@ public class LevelManager : MonoBehaviour
         }
         ReadySuperWeapon = true;
 
-        text.text = "Blast is ready: tap it\nto blast ahead.";
         weapons.ActivateBlast();
         ReadySuperWeapon = false;
         while (!blastUsed)
@@ -236,7 +232,6 @@ public class LevelManager : MonoBehaviour
         ReadySuperWeapon = true;
 
         // Mega costs more mana than a new ship holds; it fills up to the cost meanwhile.
-        text.text = "Mega is charging:\ntap it when it is full.";
         PlayerScript.MaxMana = Mathf.Max(maxMana, MegaMana);
         weapons.ActiveSuper();
         while (!megaUsed)
@@ -248,7 +243,6 @@ public class LevelManager : MonoBehaviour
 
         PlayerPrefs.SetInt("Tutorial", 1);
         PlayerPrefs.Save();
-        ReadySuperWeapon = false;
         PlayerScript.cloneDmg = cloneDmg;
         PlayerScript.iceDmg = iceDmg;
         PlayerScript.chargedBlast = chargedBlast;

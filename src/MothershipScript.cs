@@ -756,7 +756,7 @@ public MothershipScript parent;
         {
             yield return new WaitForSeconds(Random.Range(2, 3));
 
-            if (!freezed || !stunned)
+            if (!freezed && !stunned)
             {
                 if (lifePointsR <= 0 && lifePointsL <= 0) {
                     vurnable = "BodyHead";

@@ -713,7 +713,7 @@ public class MothershipScriptHard : EnemyScript{
 			yield return new WaitForSeconds(Random.Range(2,3));
 			
 			
-			if(!freezed || !stunned)
+			if(!freezed && !stunned)
 			{
 				if(lifePointsR <= 0 && lifePointsL <= 0)
 				{

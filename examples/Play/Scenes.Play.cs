@@ -49,7 +49,8 @@ public static partial class Scenes
         Child("BlastParticles", cannon).AddComponent<ParticleSystem>();
         weapons.superCharger = new GameObject("superCharger");
         weapons.superCharger.AddComponent<ParticleSystem>();
-        MenuButton("ButtonPause", null, 8.2f, 4.3f, 1, 1);
+        // Like the weapon buttons, the pause button sits in front of the play plane, out of the shots.
+        MenuButton("ButtonPause", null, 8.2f, 4.3f, 1, 1).transform.position = new Vector3(8.2f, 4.3f, -1);
 
         // The ship sits at the origin, where the enemies head; its collider takes the enemies'
         // shots. Each gun is a copy of the gun prefab, a particle system tagged Player turned so

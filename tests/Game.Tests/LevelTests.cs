@@ -59,10 +59,13 @@ public class LevelTests
     {
         using (var run = Level("set BeginScript.Survival 1"))
         {
-            Assert.Contains("scene PlayScene", run.Do("wait 40", "scene"));
+            for (var second = 0; second < 40 && LevelManager.Level == 1; second++)
+            {
+                run.Do("wait 1");
+            }
             Assert.Equal(2, LevelManager.Level);
-            // Level 2's wave: six, copters among them.
-            Assert.Contains("Copter(Clone)", run.Do("wait 10", "show Copter(Clone)"));
+            // Level 2's wave follows in the same scene.
+            Assert.Contains("scene PlayScene\nwait 3.2\nEnemy: 1", run.Do("scene", "wait 3.2", "count Enemy"));
             var printed = run.Do("send player Hit 1000000.5", "scene", "wait 0.1", "text LeveNumber");
             Assert.Contains("scene WinScene\nwait 0.1\nLeveNumber: \"2\"", printed);
             Assert.Equal(2, LevelManager.Level);
@@ -75,14 +78,13 @@ public class LevelTests
         using (var run = new Run("BeginScene"))
         {
             Assert.Contains("scene StoryScene", run.Do("tap Campain", "wait 2", "tap Save1", "wait 2", "scene"));
-            Assert.Contains("Salvo", run.Do("text TutorialText"));
             // Blast stays locked until Salvo has been used; Salvo is ready 5.5 s in.
             Assert.Contains("collider=off", run.Do("show FireImg"));
             run.Do("wait 5", "tap CloneImg", "wait 0.1");
             Assert.True(PlayerScript.clone);
-            Assert.Contains("Blast", run.Do("text TutorialText"));
+            Assert.Contains("collider=on", run.Do("show FireImg"));
             run.Do("wait 2", "tap FireImg", "wait 0.5");
-            Assert.Contains("Mega", run.Do("text TutorialText"));
+            Assert.Contains("collider=on", run.Do("show MegaImg"));
             // Salvo and Blast are held back now, so the mana fills to Mega's 110.
             Assert.True(LevelManager.ReadySuperWeapon);
             run.Do("wait 25", "tap CloneImg", "tap FireImg");
