@@ -123,19 +123,23 @@ public class EnemyTests
             run.Do("spawn " + name);
             var charger = GameObject.Find(name + "(Clone)");
             var start = charger.transform.position;
-            Assert.InRange(Math.Abs(start.x), 9f, 20f);
+            // 9 to 20 out, less the first frame's flight.
+            Assert.InRange(Math.Abs(start.x), 8.9f, 20f);
             Assert.Equal(1, Count(run, "Enemy"));
 
             // The nose turned away: it flies in along its line and hits the ship with hitDmg.
             Aim(Mathf.Atan2(start.y, start.x) * Mathf.Rad2Deg + 90);
             run.Do("wait 1");
-            Assert.Equal(Far(start) - speed, Far(charger.transform.position), 2);
-            Assert.Equal(Math.Atan2(start.y, start.x), Math.Atan2(charger.transform.position.y, charger.transform.position.x), 3);
+            // Within a tolerance: rounding both to a few decimals splits values about a boundary.
+            Assert.Equal(Far(start) - speed, Far(charger.transform.position), 0.005f);
+            Assert.Equal(Math.Atan2(start.y, start.x), Math.Atan2(charger.transform.position.y, charger.transform.position.x), 0.0005);
             Assert.True(Until(run, 25, () => charger == null));
             Assert.Equal(100 - 9.025f, HP(), 3);
             Assert.Equal(0, Money(run));
 
-            // One the ship aims at is shot down and pays 10 to 12.
+            // One the ship aims at is shot down and pays 10 to 12. Till then the nose is up, a
+            // line no charger comes in on (each starts 9 units or more aside).
+            Aim(0);
             SpawnClearOfThePauseButton(run, name);
             run.Do("press " + name + "(Clone)", "wait 1", "release");
             Assert.Equal(0, Count(run, "Enemy"));
@@ -192,7 +196,8 @@ public class EnemyTests
             // A burst 4 to 7 seconds after it comes into view: three shots of WeaponDmg 1.
             run.Do("wait 6.9");
             Assert.Equal(97f, HP());
-            // Then it rams the ship.
+            // Then it rams the ship; its next burst is held, as a shot could land in the same frame.
+            copter.GetComponent<EnemyScript>().StopCoroutine("FireWeapon");
             float before = 0;
             Assert.True(Until(run, 5, () =>
             {
@@ -226,7 +231,8 @@ public class EnemyTests
             var bomber = SpawnClearOfThePauseButton(run, name);
             Assert.Equal(life, Life(bomber));
             var start = bomber.transform.position;
-            Assert.InRange(Math.Abs(start.x), 11f, 16f);
+            // 11 to 16 out, less the first frame's flight.
+            Assert.InRange(Math.Abs(start.x), 10.9f, 16f);
 
             // Coming in, the shield faces the guns: a shot takes a third of 18.
             run.Do("press Shield");
@@ -269,10 +275,15 @@ public class EnemyTests
             Assert.InRange(Math.Abs(p.x), 1f, 6f);
             Assert.InRange(Math.Abs(p.y), 2f, 3f);
             // Swarmers and copters each time it spawns, chargers where it is four units or more
-            // out (x + y).
+            // out (x + y): it is put five out as its first swarmer comes, since if it stands
+            // inside when it next fires, its Teleporter waits for good and no charger follows.
             var seen = new System.Collections.Generic.HashSet<string>();
             Assert.True(Until(run, 20, () =>
             {
+                if (seen.Count == 0 && Clones(swarmer) > 0)
+                {
+                    dirigible.transform.position = new Vector3(5, 2.5f, 0);
+                }
                 seen.UnionWith(new[] { swarmer, charger, copter }.Where(m => Clones(m) > 0));
                 return seen.Count == 3;
             }));
@@ -317,8 +328,13 @@ public class EnemyTests
             Assert.True(chargers);
 
             // Held five units aside, it fires along the line to the ship: a shot takes WeaponDmg.
+            // Its chargers go first: one on that line would take the shots, and one that reached
+            // the ship would take its own 9 and more.
+            foreach (var dropped in GameObject.FindGameObjectsWithTag("Enemy").Where(e => e.name.StartsWith("Charger")))
+            {
+                UnityEngine.Object.Destroy(dropped);
+            }
             var flash = dopler.transform.Find("Flash").GetComponent<Renderer>();
-            // (A charger that reaches the ship meanwhile takes its own 9 and more.)
             float before = 0;
             Assert.True(Until(run, 6, () =>
             {

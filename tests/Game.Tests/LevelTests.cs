@@ -9,12 +9,13 @@ public class LevelTests
 {
     /// <summary>
     /// Level 1's wave, with a ship that kills what crosses its line of fire at one shot and lives
-    /// through the rest ramming it.
+    /// through the rest ramming it; it fires often enough that a swarmer looping round it cannot
+    /// pass between two volleys.
     /// </summary>
     static Run Level(params string[] more)
     {
         var run = new Run("BeginScene");
-        run.Do("set PlayerScript.playerDamage 1000", "set PlayerScript.MaxHP 100000");
+        run.Do("set PlayerScript.playerDamage 1000", "set PlayerScript.fireRate 10", "set PlayerScript.MaxHP 100000");
         run.Do(more);
         run.Do("load PlayScene");
         return run;
@@ -23,14 +24,16 @@ public class LevelTests
     [Fact]
     public void J5_AClearedWaveWinsTheLevelWithARank()
     {
-        using (var run = Level())
+        // The shots harm nothing until the first two are counted: one could come in on the line
+        // of fire.
+        using (var run = Level("set PlayerScript.playerDamage 0"))
         {
             // Chargers and swarmers take turns, one every 1.5 s after 3 s.
             Assert.Contains("Enemy: 0", run.Do("wait 2.5", "count Enemy"));
             Assert.Contains("Enemy: 2", run.Do("wait 2.5", "count Enemy"));
             Assert.Contains("Charger(Clone)", run.Do("show Charger(Clone)"));
             Assert.Contains("Swarmer(Clone)", run.Do("show Swarmer(Clone)"));
-            Assert.Contains("scene WinScene", run.Do("wait 40", "scene"));
+            Assert.Contains("scene WinScene", run.Do("set PlayerScript.playerDamage 1000", "wait 40", "scene"));
             Assert.Contains("LeveNumber: \"1\"", run.Do("text LeveNumber"));
             Assert.Equal(2, LevelManager.Level);
             Assert.False(PlayerScript.Gameover);

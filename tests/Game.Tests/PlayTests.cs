@@ -17,7 +17,11 @@ public class PlayTests
         var run = new Run("BeginScene");
         run.Do("set PlayerScript.cloneDmg 100", "set PlayerScript.iceDmg 65", "set PlayerScript.chargedBlast 0.5", "set PlayerScript.MaxMana 120");
         run.Do(more);
-        run.Do("load PlayScene", "wait 6");
+        run.Do("load PlayScene", "wait 0.1");
+        // The level's own wave is held back: within a run's 20 game seconds it would come in, be
+        // shot down by the guns, Salvo and Mega, and end the level.
+        GameObject.Find("Manager").GetComponent<LevelManager>().StopAllCoroutines();
+        run.Do("wait 5.9");
         return run;
     }
 
@@ -240,6 +244,8 @@ public class PlayTests
         using (var run = new Run("BeginScene"))
         {
             run.Do("load PlayScene", "wait 1");
+            // The level's own wave is held back: its first charger comes as the ship aims right.
+            GameObject.Find("Manager").GetComponent<LevelManager>().StopAllCoroutines();
             var ahead = Enemy<ChargerScript>("Charger", 0, 3);
             var printed = run.Do("wait 1", "get PlayerScript.money", "get PlayerScript.gainedPoints");
             Assert.True(ahead == null);
