@@ -1,12 +1,11 @@
 /*
- * Holds one turret's stats and upgrades and reads them from the single line of text that
+ * Holds one turret's stats and reads them from the single line of text that
  * TurretManager.LoadTurrets builds from a turret element of turretsInfo.xml. Every child except
  * the upgradeInfo one adds its value and a '!', in document order. The upgradeInfo child is
  * appended after them: its upgrades are joined with '#', the fields of one upgrade with '|', and
  * each field is written as its element name, ';' and its value.
  */
 using System;
-using System.Collections.Generic;
 
 public class TurretInfo{
 
@@ -124,23 +123,13 @@ public class TurretInfo{
 	}
 
 	/// <summary>
-	/// One entry per upgrade element, in file order, mapping each field's element name to its
-	/// value. Empty when the turret has no upgradeInfo child.
-	/// </summary>
-	public Dictionary<string, string>[] Upgrades
-	{
-		get {return upgrades;}
-		set {upgrades = value;}
-	}
-
-	/// <summary>
 	/// Needs at least nineteen '!'-separated stat values in the order SaveTurrets writes them:
 	/// bonusMoney, bought, criticalChance, criticalMultiplier, damage, fireRate, homing, level,
 	/// maxHealth, name, overTimeDamage, overTimeDuration, scatterTip, scatterCount, splashRadius,
 	/// a sixteenth value, stunChance, stunDuration, unlocked. SaveTurrets writes SplashRadius into
 	/// both the fifteenth and the sixteenth child, so the sixteenth is a copy and is not read. The
-	/// part after the last '!' holds the upgrades, such as "name;Barrel|damage;2#name;Scope", and
-	/// is empty when there is no upgradeInfo child. Numbers are read with
+	/// part after the last '!' holds the upgrades, which SaveTurrets does not write back, so they
+	/// are not kept. Numbers are read with
 	/// the same culture ToString wrote them in, and a value containing '!', '#' or '|' shifts the
 	/// later fields.
 	/// </summary>
@@ -165,23 +154,6 @@ public class TurretInfo{
 		stunChance = (float)Convert.ToDouble(split[16]);
 		stunDuration = (float)Convert.ToDouble(split[17]);
 		unlocked = Convert.ToBoolean(split[18]);
-
-		string upgradePart = split[split.Length - 1];
-		if(split.Length < 20 || upgradePart == string.Empty){
-			upgrades = new Dictionary<string, string>[0];
-			return;
-		}
-		string[] upgradeSplit = upgradePart.Split('#');
-		upgrades = new Dictionary<string, string>[upgradeSplit.Length];
-		for(int i=0;i<upgradeSplit.Length;i++){
-			upgrades[i] = new Dictionary<string, string>();
-			string[] fields = upgradeSplit[i].Split('|');
-			for(int j=0;j<fields.Length;j++){
-				// Element names cannot hold ';', so the first one ends the name.
-				int cut = fields[j].IndexOf(';');
-				upgrades[i][fields[j].Substring(0, cut)] = fields[j].Substring(cut + 1);
-			}
-		}
 	}
 
 	private int bonusMoney;
@@ -220,5 +192,4 @@ public class TurretInfo{
 
 	private bool unlocked;
 
-	private Dictionary<string, string>[] upgrades;
 }

@@ -1,16 +1,11 @@
-// Stand-in for Unity's AudioSource and AudioClip: no sound, only the playing state.
+// Stand-in for Unity's AudioSource: no sound, only the playing state.
 namespace UnityEngine
 {
-    public class AudioClip : Object
-    {
-    }
-
     public class AudioSource : Behaviour
     {
         public float volume = 1;
         public float time;
         public bool isPlaying;
-        public AudioClip clip;
 
         public void Play()
         {

@@ -287,10 +287,5 @@ namespace UnityEngine
         {
             return Engine.timers.Exists(t => t.owner == (object)this && t.methodName == methodName);
         }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
     }
 }

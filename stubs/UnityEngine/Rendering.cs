@@ -123,7 +123,6 @@ namespace UnityEngine
     public class GUITexture : Behaviour
     {
         public Rect pixelInset;
-        public Texture texture;
     }
 
     public class GUIText : Behaviour
@@ -151,7 +150,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
-        public bool orthographic = true;
 
         public float aspect
         {

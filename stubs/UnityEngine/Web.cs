@@ -13,11 +13,6 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         public byte[] bytes;
-
-        public void Unload(bool unloadAllLoadedObjects)
-        {
-            bytes = null;
-        }
     }
 
     public static class Caching

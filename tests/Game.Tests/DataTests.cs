@@ -1,7 +1,6 @@
 // The parsing rules of MissionInfo, LevelInfo and TurretInfo, on lines in the forms that
 // UniversumManager, EventManager and TurretManager build from the XML files. Every field has its own
 // value, so a field read from another position shows.
-using System.Collections.Generic;
 using Xunit;
 
 public class DataTests
@@ -56,9 +55,9 @@ public class DataTests
     }
 
     [Fact]
-    public void TurretStatsAndUpgradesAreReadByPosition()
+    public void TurretStatsAreReadByPosition()
     {
-        // Stats in file order, the sixteenth a copy of splashRadius, then the upgrades; numbers in
+        // Stats in file order, the sixteenth a copy of splashRadius, then the upgrades (not kept); numbers in
         // the culture ToString writes them in, as SaveTurrets does.
         var stats = new object[] { 25, "True", 0.25f, 2.5f, 12.5f, 0.75f, "True", 4, 140, "Laser", 1.5f, 3.5f, "AngledOneByOne", 5, 6.5f, 99f, 0.125f, 1.25f, "False" };
         var line = string.Join("!", System.Array.ConvertAll(stats, s => s.ToString())) + "!";
@@ -82,14 +81,10 @@ public class DataTests
         Assert.Equal(0.125f, turret.StunChance);
         Assert.Equal(1.25f, turret.StunDuration);
         Assert.False(turret.Unlocked);
-        Assert.Equal(2, turret.Upgrades.Length);
-        Assert.Equal(new Dictionary<string, string> { { "name", "Barrel" }, { "damage", "2" } }, turret.Upgrades[0]);
-        Assert.Equal(new Dictionary<string, string> { { "name", "Scope" }, { "price", "50" } }, turret.Upgrades[1]);
 
         // Without an upgradeInfo child the line ends at the last '!'.
         var plain = new TurretInfo();
         plain.ParseString(line);
-        Assert.Empty(plain.Upgrades);
         Assert.False(plain.Unlocked);
     }
 }
