@@ -188,21 +188,31 @@ public class LevelManager : MonoBehaviour
     public void EndLevel(bool won)
     {
         PlayerScript.Gameover = !won;
-        if (won && BeginScript.achievements != null)
+        if (BeginScript.achievements != null)
         {
-            // Rank A (0) to E (4) by the longest run of kills without a hit against the wave:
-            // all of it gives A, three quarters B, half C, a quarter D.
-            int rank = 4 - Mathf.Clamp(4 * PlayerScript.maxenemysInaRow / waveSize, 0, 4);
-            if (rank == 0)
+            // Counter 1 is the highest combo multiplier; the end screen sets maxmultiplier back to 1.
+            if (PlayerScript.maxmultiplier > BeginScript.achievements[1])
             {
-                BeginScript.achievements[3]++;
+                BeginScript.achievements[1] = PlayerScript.maxmultiplier;
             }
-            // Counter 6 holds one decimal digit per rank gotten; 11111 is every rank.
-            int digit = (int)Mathf.Pow(10, rank);
-            if (BeginScript.achievements[6] / digit % 10 == 0)
+            if (won)
             {
-                BeginScript.achievements[6] += digit;
+                // Rank A (0) to E (4) by the longest run of kills without a hit against the wave:
+                // all of it gives A, three quarters B, half C, a quarter D.
+                int rank = 4 - Mathf.Clamp(4 * PlayerScript.maxenemysInaRow / waveSize, 0, 4);
+                if (rank == 0)
+                {
+                    BeginScript.achievements[3]++;
+                }
+                // Counter 6 holds one decimal digit per rank gotten; 11111 is every rank.
+                int digit = (int)Mathf.Pow(10, rank);
+                if (BeginScript.achievements[6] / digit % 10 == 0)
+                {
+                    BeginScript.achievements[6] += digit;
+                }
             }
+            // The menu reloads the counters from PlayerPrefs, so the level's are saved as it saves them.
+            PlayerPrefs.SetString("achievements", string.Join("|", BeginScript.achievements));
         }
         Application.LoadLevel("WinScene");
     }

@@ -602,7 +602,7 @@ public class SuperWeapons : MonoBehaviour
                 }
 
                 //Salvo Button
-                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyDown(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && renderer1.gameObject.GetComponent<Collider>().enabled)
+                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyDown(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && cloneTimer == 0 && renderer1.gameObject.GetComponent<Collider>().enabled)
                 {
                     ActiveP = true;
                     cloneTimer = 0;
@@ -668,7 +668,7 @@ public class SuperWeapons : MonoBehaviour
                 }
 
                 //Salvo Release
-                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyUp(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && renderer1.gameObject.GetComponent<Collider>().enabled)
+                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyUp(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && cloneTimer == 0 && renderer1.gameObject.GetComponent<Collider>().enabled)
                 {
                     if (Application.loadedLevelName == "StoryScene")
                     {

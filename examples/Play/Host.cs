@@ -35,7 +35,8 @@ public class Host
     {
         for (var i = 0; i < count && !Engine.quitRequested; i++)
         {
-            if (Moga_Input.isConnected)
+            // A finger down, or just lifted, keeps the object it touched.
+            if (Moga_Input.isConnected && Input.touchCount == 0)
             {
                 PointAtCursor();
             }

@@ -38,6 +38,10 @@ public static partial class Scenes
             copterPaths[i] = Path("PathC" + (i + 1), 6, 45 + 90 * i, 90);
         }
         var swarmerPath = Path("PathSwarmer", 4, 90, 90);
+        // The Mothership's chargers: it turns these toward a spawn point and moves their first
+        // point there; the left one loops clockwise, the right one counterclockwise.
+        Path("PathMotherL", 6, 180, -90);
+        Path("PathMotherR", 6, 0, 90);
 
         var charger = Enemy<ChargerScript>("Charger").gameObject;
         Model("chargerBot", charger);

@@ -101,6 +101,11 @@ public static partial class Scenes
         {
             manager.pathsC[i] = prefabs["PathC" + (i + 1)];
         }
+        // The Mothership finds its chargers' paths by name in the scene.
+        foreach (var name in new[] { "PathMotherL", "PathMotherR" })
+        {
+            Object.Instantiate(prefabs[name]).name = name;
+        }
     }
 
     /// <summary>

@@ -53,7 +53,21 @@ public class LevelTests
             var printed = run.Do("wait 40", "scene", "text LeveNumber");
             Assert.Contains("scene WinScene\nLeveNumber: \"1\"", printed);
             Assert.Equal(1, LevelManager.Level);
-            Assert.Equal(new[] { 0, 0, 0, 0, 0, 0, 0, 0 }, BeginScript.achievements);
+            // No rank; counter 1 takes the combo multiplier, which starts at 1.
+            Assert.Equal(new[] { 0, 1, 0, 0, 0, 0, 0, 0 }, BeginScript.achievements);
+        }
+    }
+
+    [Fact]
+    public void J9_ALevelsComboAndCountersReachTheEndScreenAndOutliveAMenuVisit()
+    {
+        using (var run = Level("set PlayerScript.playerDamage 0", "set PlayerScript.MaxHP 1"))
+        {
+            // Three kills a frame apart, then the first charger to ram the ship ends the level.
+            run.Do("wait 1", "send player AddPoints 10.0", "send player AddPoints 10.0", "send player AddPoints 10.0");
+            Assert.Contains("progress3: \"3/25\"", run.Do("wait 40", "scene", "text progress3"));
+            Assert.Contains("achievements = 0|3|0|0|0|0|0|0", run.Do("load BeginScene", "wait 1", "prefs achievements"));
+            Assert.Equal(3, BeginScript.achievements[1]);
         }
     }
 

@@ -120,6 +120,17 @@ public class PlayTests
     }
 
     [Fact]
+    public void PadXWaitsOutSalvosCooldownAsATapDoes()
+    {
+        using (var run = Level("set PlayerScript.MaxMana 220"))
+        {
+            // A second after a Salvo by touch, with mana enough for another.
+            run.Do("tap CloneImg", "pad connect", "wait 1");
+            Assert.InRange(Spent(run, "pad X", "wait 0.1"), -1, 0);
+        }
+    }
+
+    [Fact]
     public void LockedOrUnpaidWeaponsDoNotFire()
     {
         // Nothing bought: every weapon button is off.
