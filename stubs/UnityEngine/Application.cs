@@ -1,5 +1,5 @@
 // Stand-in for Unity's Application: level switching through Engine, the data folders, and the
-// outside calls (Quit, OpenURL) printed as one line each.
+// outside call Quit printed as one line.
 using System;
 using System.IO;
 
@@ -86,11 +86,6 @@ namespace UnityEngine
         {
             Engine.output("Application.Quit()");
             Engine.quitRequested = true;
-        }
-
-        public static void OpenURL(string url)
-        {
-            Engine.output("Application.OpenURL(" + url + ")");
         }
     }
 

@@ -14,21 +14,9 @@ namespace UnityEngine
             extentsValue = size * 0.5f;
         }
 
-        public Vector3 center
-        {
-            get { return centerValue; }
-            set { centerValue = value; }
-        }
-
         public Vector3 size
         {
             get { return extentsValue * 2f; }
-            set { extentsValue = value * 0.5f; }
-        }
-
-        public Vector3 extents
-        {
-            get { return extentsValue; }
         }
 
         public Vector3 min
@@ -39,16 +27,6 @@ namespace UnityEngine
         public Vector3 max
         {
             get { return centerValue + extentsValue; }
-        }
-
-        // True when the point is inside the box or on its surface.
-        public bool Contains(Vector3 point)
-        {
-            Vector3 lo = min;
-            Vector3 hi = max;
-            return point.x >= lo.x && point.x <= hi.x
-                && point.y >= lo.y && point.y <= hi.y
-                && point.z >= lo.z && point.z <= hi.z;
         }
 
         // Slab test. True when the ray (not the line behind its origin) meets the box; distance is

@@ -272,20 +272,5 @@ namespace UnityEngine
         {
             Engine.timers.Add(new Engine.Timer { owner = this, methodName = methodName, due = Time.time + time, rate = repeatRate });
         }
-
-        public void CancelInvoke()
-        {
-            Engine.timers.RemoveAll(t => t.owner == (object)this);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            Engine.timers.RemoveAll(t => t.owner == (object)this && t.methodName == methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.timers.Exists(t => t.owner == (object)this && t.methodName == methodName);
-        }
     }
 }

@@ -17,14 +17,12 @@ namespace UnityEngine
         public Vector3 origin
         {
             get { return originValue; }
-            set { originValue = value; }
         }
 
         // Always of length 1 (or zero when given a zero vector), as in Unity.
         public Vector3 direction
         {
             get { return directionValue; }
-            set { directionValue = Normalized(value); }
         }
 
         static Vector3 Normalized(Vector3 v)

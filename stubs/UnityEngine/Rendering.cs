@@ -117,7 +117,6 @@ namespace UnityEngine
         public string text = string.Empty;
         public Color color = Color.white;
         public float characterSize = 1;
-        public Font font;
     }
 
     public class GUITexture : Behaviour
@@ -154,7 +153,6 @@ namespace UnityEngine
         public float aspect
         {
             get { return (float)Screen.width / Screen.height; }
-            set { }
         }
 
         /// <summary>

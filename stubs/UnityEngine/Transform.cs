@@ -69,12 +69,6 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value.x, value.y, value.z); }
-        }
-
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }
@@ -130,11 +124,6 @@ namespace UnityEngine
         public void Translate(float x, float y, float z, Space relativeTo)
         {
             Translate(new Vector3(x, y, z), relativeTo);
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            Rotate(eulers.x, eulers.y, eulers.z);
         }
 
         public void Rotate(float x, float y, float z)

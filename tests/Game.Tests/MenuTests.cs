@@ -17,14 +17,6 @@ public class MenuTests
         return printed.Split('\n').First(l => l.StartsWith(start));
     }
 
-    /// <summary>
-    /// The run went to the scene, or tried to while that scene is not in the table yet.
-    /// </summary>
-    static void AssertReached(string scene, string printed)
-    {
-        Assert.True(printed.Contains("scene " + scene) || printed.Contains("Level '" + scene + "' couldn't be loaded"), printed);
-    }
-
     [Fact]
     public void J1_SettingsPersistAndCampainGoesToTheSlots()
     {
@@ -85,7 +77,7 @@ public class MenuTests
             Assert.Contains("Save1Text: \"New Game\"", printed);
             Assert.Contains("Save1 = " + NewGameSlot, printed);
             Assert.Contains("PlayerScript.loadedSave = 1", printed);
-            AssertReached("StoryScene", printed);
+            Assert.Contains("scene StoryScene", printed);
 
             printed = run.Do("load FirstScene", "wait 1", "tap Save1Delete", "tap RateAppNo", "wait 1", "prefs Save1");
             Assert.Contains("Save1 = " + NewGameSlot, printed);
@@ -182,7 +174,7 @@ public class MenuTests
                 PlayerPrefs.SetInt("Tutorial", 1);
             }
             var printed = run.Do("set PauseScript.restart " + restart, "set BeginScript.Survival " + survival, "load LoadingScene", "wait 0.5", "scene", "get PauseScript.restart");
-            AssertReached(next, printed);
+            Assert.Contains("scene " + next, printed);
             Assert.Contains("PauseScript.restart = " + (restart && !tutorialDone), printed);
         }
     }

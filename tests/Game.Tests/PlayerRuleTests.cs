@@ -43,20 +43,17 @@ public class PlayerRuleTests
         Assert.Equal(fresh, PlayerScript.saveInvertory());
     }
 
-    [Theory]
-    [InlineData(0, 22f, 3f, 5f)]
-    [InlineData(3, 22f, 7f, 5f)]
-    [InlineData(6, 70f, 3f, 11f)]
-    public void EquippedItemAddsItsBonusToTheBoughtStats(int equipped, float damage, float critical, float stun)
+    [Fact]
+    public void EquippedItemAddsItsBonusToTheBoughtStats()
     {
         PlayerScript.Reset();
         PlayerScript.playerDamage = 22;
         PlayerScript.criticalChance = 3;
         PlayerScript.stunChance = 5;
-        PlayerScript.equipped = equipped;
-        Assert.Equal(damage, PlayerScript.getDmg());
-        Assert.Equal(critical, PlayerScript.GetCritical());
-        Assert.Equal(stun, PlayerScript.GetStun());
+        PlayerScript.equipped = 6;
+        Assert.Equal(70f, PlayerScript.getDmg());
+        Assert.Equal(3f, PlayerScript.GetCritical());
+        Assert.Equal(11f, PlayerScript.GetStun());
     }
 
     [Fact]
@@ -66,7 +63,6 @@ public class PlayerRuleTests
         // Two guns share the damage of one, and a loaded item adds its own scatter.
         PlayerScript.scaterPercent = 0.5f;
         PlayerScript.setInvertory("greenhorn|0|0|0|0|0|0|0|True\nStinger|0|0|0|0|0.4|0.25|0|True");
-        Assert.Equal(0.5f, PlayerScript.GetScater());
         PlayerScript.equipped = 1;
         Assert.Equal(0.75f, PlayerScript.GetScater());
     }

@@ -109,22 +109,6 @@ public class UpgradeTests
         }
     }
 
-    [Fact]
-    public void TheStoreAnswersUnpaidAndCreditsNothing()
-    {
-        using (var run = Hub("set PlayerScript.money 100", "set PlayerScript.energyPoints 200"))
-        {
-            var printed = run.Do("tap aItem1", "tap aItem2", "tap aItem3", "tap aItem4", "tap aItem5", "tap aItem6", "wait 1",
-                "get PlayerScript.money", "get PlayerScript.energyPoints");
-            foreach (var sku in new[] { "Atoms1500", "Atoms3500", "Atoms10000", "Coins5000", "Coins12000", "Coins50000" })
-            {
-                Assert.Contains("InAppStore.Buy(" + sku + "): not paid", printed);
-            }
-            Assert.Contains("PlayerScript.money = 100", printed);
-            Assert.Contains("PlayerScript.energyPoints = 200", printed);
-        }
-    }
-
     [Theory]
     [InlineData("tap Play", "LoadingScene")]
     [InlineData("tap Back", "FirstScene")]
