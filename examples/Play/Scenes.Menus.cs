@@ -38,8 +38,9 @@ public static partial class Scenes
             logoClips.Play("logoHit");
             logoClips.Play("logoIn");
             logoClips.Play("logoGlow");
-            // The background camera's GUITexture fills the screen; the menu's rays lie over it.
-            Put<bckgCameraScript>("BackgroundCamera").gameObject.AddComponent<GUITexture>();
+            // The background camera's GUITexture, made as it is asked for, fills the screen; the
+            // menu's rays lie over it.
+            Put<bckgCameraScript>("BackgroundCamera");
             Put<Rays>("Rays");
             // The logo's shine: its clip's end plays its first child's clip.
             var shine = Put<AnimationPlay>("logoShine");
@@ -51,12 +52,13 @@ public static partial class Scenes
             // The logo's sparks: each clip, a layer of its own, ends in one of its bursts; the six
             // particle systems are the inspector's placeholders.
             var sparks = Put<EmitParticle>("logoSparks");
+            var sparkClips = sparks.GetComponent<Animation>();
             var sparkEvents = new[] { "funkcija", "funkcija1", "funkcija3", "funkcija4" };
             for (var i = 0; i < sparkEvents.Length; i++)
             {
                 Clip(sparks.gameObject, "sparks" + i, 0.5f * (i + 1), sparkEvents[i]);
-                sparks.GetComponent<Animation>()["sparks" + i].layer = i;
-                sparks.GetComponent<Animation>().Play("sparks" + i);
+                sparkClips["sparks" + i].layer = i;
+                sparkClips.Play("sparks" + i);
             }
             // Start moves "All" to the right of the screen; its buttons sit in a column.
             var all = new GameObject("All");

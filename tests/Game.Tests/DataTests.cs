@@ -57,8 +57,8 @@ public class DataTests
     [Fact]
     public void TurretStatsAreReadByPosition()
     {
-        // Stats in file order, the sixteenth a copy of splashRadius, then the upgrades (not kept); numbers in
-        // the culture ToString writes them in, as SaveTurrets does.
+        // Stats in file order, the sixteenth a copy of splashRadius, then the upgrades (not kept);
+        // numbers in the culture ToString writes them in, as SaveTurrets does.
         var stats = new object[] { 25, "True", 0.25f, 2.5f, 12.5f, 0.75f, "True", 4, 140, "Laser", 1.5f, 3.5f, "AngledOneByOne", 5, 6.5f, 99f, 0.125f, 1.25f, "False" };
         var line = string.Join("!", System.Array.ConvertAll(stats, s => s.ToString())) + "!";
         var turret = new TurretInfo();

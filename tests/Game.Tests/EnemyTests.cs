@@ -10,19 +10,6 @@ using Xunit;
 public class EnemyTests
 {
     /// <summary>
-    /// PlayScene after the setup commands, with the level's own waves held back: these runs place
-    /// their enemies themselves.
-    /// </summary>
-    static Run Level(params string[] setup)
-    {
-        var run = new Run("BeginScene");
-        run.Do(setup);
-        run.Do("load PlayScene", "wait 0.1");
-        GameObject.Find("Manager").GetComponent<LevelManager>().StopAllCoroutines();
-        return run;
-    }
-
-    /// <summary>
     /// The ship's health, which no display shows.
     /// </summary>
     static float HP()
@@ -34,14 +21,6 @@ public class EnemyTests
     static float Life(GameObject enemy)
     {
         return (float)typeof(EnemyScript).GetField("lifePoints", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(enemy.GetComponent<EnemyScript>());
-    }
-
-    /// <summary>
-    /// The enemy's health bar: its life over its starting life.
-    /// </summary>
-    static float Bar(GameObject enemy)
-    {
-        return enemy.transform.Find("fullHP").Find("HealthHolder").localScale.x;
     }
 
     /// <summary>
@@ -118,7 +97,7 @@ public class EnemyTests
     [InlineData("ChargerHard", 1.425f)]
     public void J5_ChargersFlyStraightAtTheShipHurtItOrAreShot(string name, float speed)
     {
-        using (var run = Level())
+        using (var run = Run.HeldBackLevel())
         {
             run.Do("spawn " + name);
             var charger = GameObject.Find(name + "(Clone)");
@@ -153,7 +132,7 @@ public class EnemyTests
     [InlineData("SwarmerHard")]
     public void J5_ASpawnedSwarmerTakesItsPathAndLoopsAroundTheShip(string name)
     {
-        using (var run = Level("set PlayerScript.playerDamage 200", "set PlayerScript.fireRate 10"))
+        using (var run = Run.HeldBackLevel("set PlayerScript.playerDamage 200", "set PlayerScript.fireRate 10"))
         {
             Aim(180);
             run.Do("spawn " + name + " 6 0");
@@ -185,7 +164,7 @@ public class EnemyTests
     [InlineData("CopterHard", 1.04f, 4.025f, 59f)]
     public void J5_CoptersFireThreeShotBurstsAtTheShipOnTheirWayIn(string name, float speed, float hitDmg, float life)
     {
-        using (var run = Level())
+        using (var run = Run.HeldBackLevel())
         {
             // Beside the ship, out of its guns' line.
             run.Do("spawn " + name + " -9.4 0");
@@ -214,7 +193,7 @@ public class EnemyTests
             run.Do("spawn " + name + " 0 5");
             copter = GameObject.Find(name + "(Clone)");
             Assert.True(Until(run, 1, () => Life(copter) < life));
-            Assert.Equal((life - 18) / life, Bar(copter), 3);
+            Assert.Equal((life - 18) / life, Run.HealthBar(copter), 3);
             Assert.True(Until(run, 2, () => copter == null));
             Assert.InRange(Money(run), 10, 12);
         }
@@ -226,7 +205,7 @@ public class EnemyTests
     public void J5_BombersDrillTheShipAndTakeFullDamageOnlyAtTheDrill(string name, float life)
     {
         // Level 50: drillDmg 3.5 a second, and fast enough to arrive in about ten seconds.
-        using (var run = Level("set LevelManager.Level 50"))
+        using (var run = Run.HeldBackLevel("set LevelManager.Level 50"))
         {
             var bomber = SpawnClearOfThePauseButton(run, name);
             Assert.Equal(life, Life(bomber));
@@ -264,7 +243,7 @@ public class EnemyTests
     [InlineData("DirigibleHard", "SwarmerHard", "ChargerHard", "CopterHard")]
     public void J5_DirigiblesTeleportAndSpawnTheirMinions(string name, string swarmer, string charger, string copter)
     {
-        using (var run = Level())
+        using (var run = Run.HeldBackLevel())
         {
             Aim(180);
             run.Do("spawn " + name);
@@ -308,7 +287,7 @@ public class EnemyTests
     [InlineData("DoplerHard", 5, 6f)]
     public void J5_DoplersSweepThenHoldBesideTheShipFiringUntilHurtAndFlyOffOverIt(string name, int level, float weaponDmg)
     {
-        using (var run = Level("set LevelManager.Level " + level))
+        using (var run = Run.HeldBackLevel("set LevelManager.Level " + level))
         {
             Aim(180);
             run.Do("spawn " + name);
@@ -362,7 +341,7 @@ public class EnemyTests
     [InlineData("MothershipHard", "DirigibleHard", 40)]
     public void J5_TheMothershipsArmsOpenToSpawnAndOnceShotTurnItIntoTwoDirigibles(string name, string dirigible, int y)
     {
-        using (var run = Level("set PlayerScript.playerDamage 200", "set PlayerScript.fireRate 10"))
+        using (var run = Run.HeldBackLevel("set PlayerScript.playerDamage 200", "set PlayerScript.fireRate 10"))
         {
             Aim(180);
             run.Do("spawn " + name + " 0 " + y);
@@ -391,14 +370,14 @@ public class EnemyTests
     [Fact]
     public void CriticalHitsDoubleTheShotShowTheirTextAndCount()
     {
-        using (var run = Level("set PlayerScript.criticalChance 99"))
+        using (var run = Run.HeldBackLevel("set PlayerScript.criticalChance 99"))
         {
             run.Do("spawn Copter 0 5");
             var copter = GameObject.Find("Copter(Clone)");
             Assert.True(Until(run, 1, () => Life(copter) < 60));
             // 60 less twice 18: the bar shows 24 of 60.
             Assert.Equal(24f, Life(copter));
-            Assert.Equal(0.4f, Bar(copter), 3);
+            Assert.Equal(0.4f, Run.HealthBar(copter), 3);
             Assert.Contains("CriticalText(Clone): active=True", run.Do("show CriticalText(Clone)"));
             Assert.Equal(1, BeginScript.achievements[7]);
             Assert.True(Until(run, 1, () => copter == null));
@@ -409,7 +388,7 @@ public class EnemyTests
     [Fact]
     public void AStunHoldsTheEnemyStillForASecond()
     {
-        using (var run = Level("set PlayerScript.stunChance 99", "set PlayerScript.playerDamage 1"))
+        using (var run = Run.HeldBackLevel("set PlayerScript.stunChance 99", "set PlayerScript.playerDamage 1"))
         {
             run.Do("spawn Copter 0 5");
             var copter = GameObject.Find("Copter(Clone)");
@@ -429,14 +408,14 @@ public class EnemyTests
     [Fact]
     public void MegaFreezesForIceDurWithChargedBlastOfIceDmgAndABlastKillCounts()
     {
-        using (var run = Level("set PlayerScript.iceDur 2", "set PlayerScript.chargedBlast 0.5", "set PlayerScript.iceDmg 70"))
+        using (var run = Run.HeldBackLevel("set PlayerScript.iceDur 2", "set PlayerScript.chargedBlast 0.5", "set PlayerScript.iceDmg 70"))
         {
             run.Do("spawn Copter -6 0");
             var copter = GameObject.Find("Copter(Clone)");
             run.Do("send Copter(Clone) SuperIce");
             // 60 less 70 * 0.5.
             Assert.Equal(25f, Life(copter));
-            Assert.Equal(25f / 60f, Bar(copter), 3);
+            Assert.Equal(25f / 60f, Run.HealthBar(copter), 3);
             var held = copter.transform.position;
             // Frozen, a second Mega leaves it be.
             run.Do("send Copter(Clone) SuperIce", "wait 1.8");
@@ -457,7 +436,7 @@ public class EnemyTests
     [Fact]
     public void AFrozenEnemyHoldsItsFireUntilTheFreezeEnds()
     {
-        using (var run = Level("set PlayerScript.iceDur 8"))
+        using (var run = Run.HeldBackLevel("set PlayerScript.iceDur 8"))
         {
             // A copter stops its bursts while frozen and starts them again after.
             run.Do("spawn Copter -9.4 0", "send Copter(Clone) SuperIce");
@@ -479,7 +458,7 @@ public class EnemyTests
     [Fact]
     public void SalvoShotsCountCloneDmgAndItsKillsAndTheTurretsStunsAndADeathPaysOnce()
     {
-        using (var run = Level("set PlayerScript.cloneDmg 150", "set PlayerScript.stunChance 99"))
+        using (var run = Run.HeldBackLevel("set PlayerScript.cloneDmg 150", "set PlayerScript.stunChance 99"))
         {
             run.Do("spawn Copter 0 5", "send player SecondGun");
             var copter = GameObject.Find("Copter(Clone)");
@@ -497,7 +476,7 @@ public class EnemyTests
             Assert.InRange(money, 10, 12);
             Assert.Equal(0, manager.numberOfEnemys);
             Assert.Contains("text=\"+" + money + "\"", run.Do("show Money(Clone)"));
-            Assert.Single(GameObject.FindGameObjectsWithTag("Untagged").Where(g => g.name == "Money(Clone)"));
+            Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "Money(Clone)");
         }
     }
 }

@@ -12,11 +12,6 @@ public class MenuTests
     /// <summary>
     /// The printed line that starts with the text.
     /// </summary>
-    static string Line(string printed, string start)
-    {
-        return printed.Split('\n').First(l => l.StartsWith(start));
-    }
-
     [Fact]
     public void J1_SettingsPersistAndCampainGoesToTheSlots()
     {
@@ -28,8 +23,8 @@ public class MenuTests
             Assert.Contains("ZenvirixCMS.StartCMSAction(Level)", printed);
 
             printed = run.Do("load BeginScene", "wait 1", "show SettingsMusicText", "show SettingsJoyPadText", "tap Campain", "wait 2", "scene");
-            Assert.Contains("texture=Off", Line(printed, "SettingsMusicText:"));
-            Assert.Contains("texture=On", Line(printed, "SettingsJoyPadText:"));
+            Assert.Contains("texture=Off", Run.Line(printed, "SettingsMusicText:"));
+            Assert.Contains("texture=On", Run.Line(printed, "SettingsJoyPadText:"));
             Assert.Contains("scene FirstScene", printed);
         }
     }
@@ -56,14 +51,14 @@ public class MenuTests
         using (var run = new Run("BeginScene"))
         {
             var printed = run.Do("show Survival", "tap Survival", "wait 2", "scene");
-            Assert.Contains("colour=(0.4, 0.4, 0.4, 1) collider=off", Line(printed, "Survival:"));
+            Assert.Contains("colour=(0.4, 0.4, 0.4, 1) collider=off", Run.Line(printed, "Survival:"));
             Assert.Contains("scene BeginScene", printed);
 
             printed = run.Do("tap Campain", "wait 2", "tap Save1", "load BeginScene", "wait 1", "show Survival", "tap Survival", "wait 2",
                 "scene", "show Save2", "get BeginScript.Survival");
-            Assert.Contains("colour=(1, 1, 1, 1) collider=on", Line(printed, "Survival:"));
+            Assert.Contains("colour=(1, 1, 1, 1) collider=on", Run.Line(printed, "Survival:"));
             Assert.Contains("scene FirstScene", printed);
-            Assert.Contains("collider=off", Line(printed, "Save2:"));
+            Assert.Contains("collider=off", Run.Line(printed, "Save2:"));
             Assert.Contains("BeginScript.Survival = 1", printed);
         }
     }
@@ -85,7 +80,7 @@ public class MenuTests
             printed = run.Do("tap Save1Delete", "tap RateAppYes", "wait 1", "prefs Save1", "text Save1Text", "show Save1Delete", "tap Back", "wait 2", "scene");
             Assert.Contains("Save1 = \n", printed);
             Assert.Contains("Save1Text: \"New Game\"", printed);
-            Assert.Contains("collider=off", Line(printed, "Save1Delete:"));
+            Assert.Contains("collider=off", Run.Line(printed, "Save1Delete:"));
             Assert.Contains("scene BeginScene", printed);
         }
     }
@@ -189,7 +184,7 @@ public class MenuTests
             Assert.Contains("scene BeginScene", printed);
 
             printed = run.Do("pad axis 1 0", "wait 1", "pad axis 0 0", "show cursor", "pad A", "wait 2", "scene");
-            Assert.Contains("position=(3.9, 0.0, 0.0)", Line(printed, "cursor:"));
+            Assert.Contains("position=(3.9, 0.0, 0.0)", Run.Line(printed, "cursor:"));
             Assert.Contains("scene FirstScene", printed);
 
             printed = run.Do("pad B", "wait 2", "scene", "pad B");

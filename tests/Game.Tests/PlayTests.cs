@@ -14,13 +14,9 @@ public class PlayTests
     /// </summary>
     static Run Level(params string[] more)
     {
-        var run = new Run("BeginScene");
-        run.Do("set PlayerScript.cloneDmg 100", "set PlayerScript.iceDmg 65", "set PlayerScript.chargedBlast 0.5", "set PlayerScript.MaxMana 120");
-        run.Do(more);
-        run.Do("load PlayScene", "wait 0.1");
         // The level's own wave is held back: within a run's 20 game seconds it would come in, be
         // shot down by the guns, Salvo and Mega, and end the level.
-        GameObject.Find("Manager").GetComponent<LevelManager>().StopAllCoroutines();
+        var run = Run.HeldBackLevel(new[] { "set PlayerScript.cloneDmg 100", "set PlayerScript.iceDmg 65", "set PlayerScript.chargedBlast 0.5", "set PlayerScript.MaxMana 120" }.Concat(more).ToArray());
         run.Do("wait 5.9");
         return run;
     }
@@ -67,14 +63,6 @@ public class PlayTests
             charger.chargerL = true;
         }
         return enemy;
-    }
-
-    /// <summary>
-    /// The enemy's health bar: its life over its starting life.
-    /// </summary>
-    static float Health(EnemyScript enemy)
-    {
-        return enemy.transform.Find("fullHP").Find("HealthHolder").localScale.x;
     }
 
     /// <summary>
@@ -172,10 +160,10 @@ public class PlayTests
         {
             var copter = Enemy<CopterScript>("Copter", 0, 4);
             UntilHit(run, copter, 1f);
-            Assert.Equal(177f / 195f, Health(copter), 3);
+            Assert.Equal(177f / 195f, Run.HealthBar(copter.gameObject), 3);
             run.Do("tap CloneImg");
             UntilHit(run, copter, 177f / 195f);
-            Assert.Equal(123f / 195f, Health(copter), 3);
+            Assert.Equal(123f / 195f, Run.HealthBar(copter.gameObject), 3);
         }
     }
 
@@ -184,7 +172,7 @@ public class PlayTests
     /// </summary>
     static void UntilHit(Run run, EnemyScript enemy, float health)
     {
-        for (var i = 0; i < 60 && Health(enemy) >= health - 0.0001f; i++)
+        for (var i = 0; i < 60 && Run.HealthBar(enemy.gameObject) >= health - 0.0001f; i++)
         {
             run.host.Frames(1);
         }
@@ -201,11 +189,11 @@ public class PlayTests
             var ahead = Enemy<CopterScript>("Copter", -8, 12);
             var behind = Enemy<CopterScript>("Copter", 8, -12);
             run.Do("tap FireImg", "wait 0.5");
-            Assert.Equal(22f / 87f, Health(ahead), 3);
-            Assert.Equal(1f, Health(behind));
+            Assert.Equal(22f / 87f, Run.HealthBar(ahead.gameObject), 3);
+            Assert.Equal(1f, Run.HealthBar(behind.gameObject));
             run.Do("tap MegaImg");
             UntilManaBelow(run, 100);
-            Assert.Equal(54.5f / 87f, Health(behind), 3);
+            Assert.Equal(54.5f / 87f, Run.HealthBar(behind.gameObject), 3);
             Assert.True(ahead == null);
         }
     }
@@ -221,8 +209,8 @@ public class PlayTests
             Assert.Contains("LevelManager.paused = True\nTime.timeScale = 0", printed);
             Assert.Contains("LevelManager.paused = False\nTime.timeScale = 1", printed);
             Assert.Contains("musicOn = 0\nsoundOn = 0\nJoyPosition = 1", printed);
-            Assert.Contains("texture=Off", Line(printed, "SettingsMusicText:"));
-            Assert.Contains("texture=On", Line(printed, "SettingsJoyPadText:"));
+            Assert.Contains("texture=Off", Run.Line(printed, "SettingsMusicText:"));
+            Assert.Contains("texture=On", Run.Line(printed, "SettingsJoyPadText:"));
 
             printed = run.Do("tap ButtonPause", "get LevelManager.paused", "tap MainMenu", "scene", "get Time.timeScale");
             Assert.Contains("LevelManager.paused = True", printed);
@@ -244,11 +232,6 @@ public class PlayTests
         }
     }
 
-    static string Line(string printed, string start)
-    {
-        return printed.Split('\n').First(l => l.StartsWith(start));
-    }
-
     [Fact]
     public void J5_TheShipShootsWhatIsAheadOrPointedAtAndHitsEndTheLevel()
     {
@@ -260,13 +243,13 @@ public class PlayTests
             var ahead = Enemy<ChargerScript>("Charger", 0, 3);
             var printed = run.Do("wait 1", "get PlayerScript.money", "get PlayerScript.gainedPoints");
             Assert.True(ahead == null);
-            Assert.InRange(int.Parse(Line(printed, "PlayerScript.money").Split('=')[1]), 10, 12);
+            Assert.InRange(int.Parse(Run.Line(printed, "PlayerScript.money").Split('=')[1]), 10, 12);
 
             // The ship turns to the finger and its shots follow.
             var right = Enemy<ChargerScript>("Charger", 4, 0);
             printed = run.Do("press Charger", "wait 1", "release", "get PlayerScript.money");
             Assert.True(right == null);
-            Assert.InRange(int.Parse(Line(printed, "PlayerScript.money").Split('=')[1]), 20, 24);
+            Assert.InRange(int.Parse(Run.Line(printed, "PlayerScript.money").Split('=')[1]), 20, 24);
 
             // An enemy that reaches the ship takes its hitDmg (9 at level 1); 100 HP go at the
             // twelfth such hit, and the level is lost.

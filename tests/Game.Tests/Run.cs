@@ -2,8 +2,10 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -95,6 +97,35 @@ public class Run : IDisposable
             host.Do(command);
         }
         return output.ToString().Substring(start);
+    }
+
+    /// <summary>
+    /// PlayScene after the setup commands, with the level's own waves held back: the test places
+    /// the enemies it needs.
+    /// </summary>
+    public static Run HeldBackLevel(params string[] setup)
+    {
+        var run = new Run("BeginScene");
+        run.Do(setup);
+        run.Do("load PlayScene", "wait 0.1");
+        GameObject.Find("Manager").GetComponent<LevelManager>().StopAllCoroutines();
+        return run;
+    }
+
+    /// <summary>
+    /// The printed line that starts so.
+    /// </summary>
+    public static string Line(string printed, string start)
+    {
+        return printed.Split('\n').First(l => l.StartsWith(start));
+    }
+
+    /// <summary>
+    /// The enemy's health bar: its life over its starting life.
+    /// </summary>
+    public static float HealthBar(GameObject enemy)
+    {
+        return enemy.transform.Find("fullHP").Find("HealthHolder").localScale.x;
     }
 
     public void Dispose()
