@@ -22,8 +22,18 @@ public class DownloadManager : MonoBehaviour {
 
     public static AssetBundle bundle = null;
 
+    static DownloadManager instance;
+
     void Awake()
     {
+        // A copy made when the manager's scene loads again goes, so the first one stays the only
+        // one.
+        if (instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
+        instance = this;
         name = "DownloadManager";
         DontDestroyOnLoad(gameObject);
     }
@@ -105,6 +115,12 @@ public class DownloadManager : MonoBehaviour {
                 loading = false;
                 throw new System.Exception("WWW download had an error:" + www.error);
 
+            }
+            // The bundle published before is unloaded first, or the same content cannot load
+            // again; objects already taken from it stay.
+            if (bundle != null)
+            {
+                bundle.Unload(false);
             }
             bundle = www.assetBundle;
             www.Dispose();

@@ -52,6 +52,7 @@ public class EventManager : MonoBehaviour {
             var www = new WWW(filePath);
             yield return www;
             result = www.text;
+            www.Dispose();
         }
         else
         {
@@ -102,6 +103,7 @@ public class EventManager : MonoBehaviour {
             var www = new WWW(filePath);
             yield return www;
             result = www.text;
+            www.Dispose();
         }
         else
         {
@@ -113,7 +115,7 @@ public class EventManager : MonoBehaviour {
         int numberOfEvents = xmls.Count();
         string helpString = string.Empty;
         int number = 0;
-        for (int i = 0; i < numberOfEvents - 1; i++)
+        for (int i = 0; i < numberOfEvents; i++)
         {
             helpString = string.Empty;
             // Enemy names are joined with ';', so {"a","b","c"} becomes "a;b;c". This keeps them

@@ -21,16 +21,16 @@ static class ExtensionMethods
 
             // Grows only while both sides have room for a further 10%. For a box 10 wide, text 4
             // wide grows to 4.4, 4.84 and onward to 9.43, where 9.43 × 1.1 no longer fits under
-            // 10.
-            while (rend.bounds.size.x * 1.1f < colliderBound.x && rend.bounds.size.y * 1.1f < colliderBound.y)
+            // 10. Empty text has no size to grow, so it is left as it is.
+            while (rend.bounds.size.x > 0 && rend.bounds.size.x * 1.1f < colliderBound.x && rend.bounds.size.y * 1.1f < colliderBound.y)
             {
                 toAdjust.characterSize = toAdjust.characterSize * 1.1f;
             }
 
             if (!rowSplit)
             {
-                // Shrinks only while both width and height exceed the box by more than about 11%.
-                while (rend.bounds.size.x * 0.9f > colliderBound.x && rend.bounds.size.y * 0.9f > colliderBound.y)
+                // Shrinks while the width or the height exceeds the box by more than about 11%.
+                while (rend.bounds.size.x * 0.9f > colliderBound.x || rend.bounds.size.y * 0.9f > colliderBound.y)
                 {
                     toAdjust.characterSize = toAdjust.characterSize * 0.9f;
                 }

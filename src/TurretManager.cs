@@ -37,6 +37,7 @@ public class TurretManager : MonoBehaviour {
 			WWW www = new WWW(filePath);
 			yield return www;
 			result=www.text;
+			www.Dispose();
 		}
 		else{
 			result = File.ReadAllText(filePath);
@@ -114,6 +115,7 @@ public class TurretManager : MonoBehaviour {
 			WWW www = new WWW(filePath);
 			yield return www;
 			result=www.text;
+			www.Dispose();
 		}
 		else{
 			result = File.ReadAllText(filePath);

@@ -39,6 +39,7 @@ public class UniversumManager{
 			WWW www = new WWW(filePath);
 			yield return www;
 			result=www.text;
+			www.Dispose();
 		}
 		else{
 			result = File.ReadAllText(filePath);
@@ -106,6 +107,7 @@ public class UniversumManager{
 			WWW www = new WWW(filePath);
 			yield return www;
 			result=www.text;
+			www.Dispose();
 		}
 		else{
 			result = File.ReadAllText(filePath);

@@ -52,6 +52,7 @@ public class LoadingManager : MonoBehaviour {
 			yield return StartCoroutine(mng.SaveLevels());
 			Application.LoadLevel(nextLevel);
 		}else{
+			LevelSelectionScript.levelsToUnlock = new string[0];
 			Application.LoadLevel(nextLevel);
 		}
 	}

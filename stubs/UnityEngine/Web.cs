@@ -2,7 +2,7 @@
 // HttpClient; the WWW_HOST_MAP setting ("host=127.0.0.1:8080,...") sends a host name to a local
 // address, fetched over plain http, so a run fetches from this machine. The download cache keeps
 // each url and version as a file under Application.persistentDataPath. An asset bundle only keeps
-// the bytes.
+// the bytes, which Unload drops.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -13,6 +13,11 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         public byte[] bytes;
+
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            bytes = null;
+        }
     }
 
     public static class Caching

@@ -142,13 +142,19 @@ public class MapTests
     [Fact]
     public void EventsLoadOnTheMap()
     {
-        using (new Run("LevelSelectScene"))
+        using (var run = new Run("LevelSelectScene"))
         {
-            var manager = Engine.Existing("EventManager").GetComponent<EventManager>();
-            var events = (MissionInfo[])typeof(EventManager).GetField("events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
+            Func<MissionInfo[]> loaded = () => (MissionInfo[])typeof(EventManager).GetField("events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Engine.Existing("EventManager").GetComponent<EventManager>());
+            var events = loaded();
             Assert.Equal(new[] { "Event 1", "Event 2" }, events.Select(e => e.Name));
             Assert.Equal(new[] { 200, 400 }, events.Select(e => e.CoinReward));
             Assert.All(events, e => Assert.True(e.IsEvent));
+
+            // Every event's progress is saved, the last one's too, and the map reads it back.
+            events[0].Passed = 1;
+            events[1].Passed = 2;
+            run.Do("send EventManager SaveMissionEvents", "load LevelSelectScene", "wait 0.1");
+            Assert.Equal(new[] { 1, 2 }, loaded().Select(e => e.Passed));
         }
     }
 
@@ -195,6 +201,13 @@ public class MapTests
                 Settle(run);
                 Assert.Equal(content, DownloadManager.bundle.bytes);
                 Assert.Equal(1, requests);
+
+                // Preparing again unloads the bundle published before.
+                var earlier = DownloadManager.bundle;
+                run.Do("send DownloadManager PrepareAssets mapa1");
+                Settle(run);
+                Assert.Null(earlier.bytes);
+                Assert.Equal(content, DownloadManager.bundle.bytes);
                 Assert.Empty(Engine.errors);
             }
             listener.Stop();
