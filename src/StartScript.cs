@@ -1045,7 +1045,7 @@ public class StartScript : MonoBehaviour {
 					StopCoroutine("PlayHover");
 					StartCoroutine("PlayHover");
 				}
-				if(novv.Contains("aItem"))
+				if(novv.Contains("Item"))
 				{
 
 
@@ -1154,11 +1154,15 @@ public class StartScript : MonoBehaviour {
 				}
 				else if(old.Contains("Item"))
 				{
+					if(GameObject.Find("InvertoryMenu").transform.FindChild(old).gameObject.GetComponent<Renderer>().sharedMaterial!=save2)
+						Destroy(GameObject.Find("InvertoryMenu").transform.FindChild(old).gameObject.GetComponent<Renderer>().sharedMaterial);
 					GameObject.Find("InvertoryMenu").transform.FindChild(old).gameObject.GetComponent<Renderer>().sharedMaterial= save2;
 
 				}
 				else
 				{
+					if(GameObject.Find("upgradeMenu").transform.FindChild(old).gameObject.GetComponent<Renderer>().sharedMaterial!=save2)
+						Destroy(GameObject.Find("upgradeMenu").transform.FindChild(old).gameObject.GetComponent<Renderer>().sharedMaterial);
 					GameObject.Find("upgradeMenu").transform.FindChild(old).gameObject.GetComponent<Renderer>().sharedMaterial= save2;
 				}
 			}
@@ -1379,7 +1383,7 @@ public class StartScript : MonoBehaviour {
 			if(min2<99)
 			{
 				GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text = ((int)(PlayerScript.criticalChance)).ToString("F0");
-				if(PlayerScript.Invertory[PlayerScript.equipped].Critical>0)
+				if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].Critical>0)
 				{
 					GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text = "+"+PlayerScript.Invertory[PlayerScript.equipped].Critical;
 					GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<Renderer>().enabled = true;
@@ -1409,7 +1413,7 @@ public class StartScript : MonoBehaviour {
 			
 			GameObject.Find("upgradeMenuTextures").transform.FindChild("Damage").GetComponent<Renderer>().enabled = true;
 			
-			if(PlayerScript.Invertory[PlayerScript.equipped].Damage>0)
+			if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].Damage>0)
 			{
 				GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text = "+"+PlayerScript.Invertory[PlayerScript.equipped].Damage/4;
 				GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<Renderer>().enabled = true;
@@ -1495,7 +1499,7 @@ public class StartScript : MonoBehaviour {
 			
 			GameObject.Find("upgradeMenuTextures").transform.FindChild("Speed").GetComponent<Renderer>().enabled = true;
 			
-			if(PlayerScript.Invertory[PlayerScript.equipped].FireRate>0)
+			if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].FireRate>0)
 			{
 				GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text = ("+"+PlayerScript.Invertory[PlayerScript.equipped].FireRate/0.2f);
 				GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<Renderer>().enabled = true;
@@ -1519,7 +1523,7 @@ public class StartScript : MonoBehaviour {
 			if(min2<99)
 			{
 				GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text = PlayerScript.stunChance.ToString("F0");
-				if(PlayerScript.Invertory[PlayerScript.equipped].Stun>0)
+				if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].Stun>0)
 				{
 					GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text = "+"+PlayerScript.Invertory[PlayerScript.equipped].Stun;
 					GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<Renderer>().enabled = true;
@@ -2084,7 +2088,7 @@ public class StartScript : MonoBehaviour {
 						{
 							AnimateButton(clickedOn2 ,2);
 							clickedOn2 = string.Empty;
-							if(clickedOn!=string.Empty || clickedOn !="Play" || clickedOn!="Back")
+							if(clickedOn!=string.Empty && clickedOn !="Play" && clickedOn!="Back")
 							{
 								if(OnTop=="Skills")
 								{
@@ -2334,7 +2338,7 @@ public class StartScript : MonoBehaviour {
 											GameObject.Find("upgradeMenu").transform.FindChild("Damage").GetComponentInChildren<TextMesh>().text = ((PlayerScript.playerDamage-18)/4).ToString("F0");
 											GameObject.Find("upgradeMenuTextures").transform.FindChild("Damage").GetComponent<Renderer>().enabled = true;
 											
-											if(PlayerScript.Invertory[PlayerScript.equipped].Damage>0)
+											if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].Damage>0)
 											{
 												GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text = "+"+PlayerScript.Invertory[PlayerScript.equipped].Damage/4;
 												GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<Renderer>().enabled = true;
@@ -2614,7 +2618,7 @@ public class StartScript : MonoBehaviour {
 											GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.fireRate-2f)/0.2f)).ToString("F0");
 											GameObject.Find("upgradeMenuTextures").transform.FindChild("Speed").GetComponent<Renderer>().enabled = true;
 											
-											if(PlayerScript.Invertory[PlayerScript.equipped].FireRate>0)
+											if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].FireRate>0)
 											{
 												GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text = "+"+PlayerScript.Invertory[PlayerScript.equipped].FireRate/0.2f;
 												GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<Renderer>().enabled = true;
@@ -2670,7 +2674,7 @@ public class StartScript : MonoBehaviour {
 												if((int)PlayerScript.criticalChance<99)
 												{
 													GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text = ((int)(PlayerScript.criticalChance)).ToString("F0");
-													if(PlayerScript.Invertory[PlayerScript.equipped].Critical>0)
+													if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].Critical>0)
 													{
 														GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text = "+"+PlayerScript.Invertory[PlayerScript.equipped].Critical;
 														GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<Renderer>().enabled = true;
@@ -2733,7 +2737,7 @@ public class StartScript : MonoBehaviour {
 												if(PlayerScript.stunChance<99)
 												{
 													GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text = PlayerScript.stunChance.ToString("F0");
-													if(PlayerScript.Invertory[PlayerScript.equipped].Stun>0)
+													if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].Stun>0)
 													{
 														GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text = "+"+PlayerScript.Invertory[PlayerScript.equipped].Stun;
 														GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<Renderer>().enabled = true;
@@ -2768,7 +2772,7 @@ public class StartScript : MonoBehaviour {
 					{
 						AnimateButton(clickedOn2 ,2);
 						clickedOn2 = string.Empty;
-						if(clickedOn!=string.Empty || clickedOn !="Play" || clickedOn!="Back")
+						if(clickedOn!=string.Empty && clickedOn !="Play" && clickedOn!="Back")
 						{
 							if(OnTop=="Invertory")
 							{
@@ -2864,7 +2868,7 @@ public class StartScript : MonoBehaviour {
 								}
 								
 								
-								if(PlayerScript.Invertory[PlayerScript.equipped].Damage>0)
+								if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].Damage>0)
 								{
 									GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text = "+"+PlayerScript.Invertory[PlayerScript.equipped].Damage/4;
 									GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<Renderer>().enabled = true;
@@ -2872,7 +2876,7 @@ public class StartScript : MonoBehaviour {
 								else
 									GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<Renderer>().enabled = false;
 								
-								if(PlayerScript.Invertory[PlayerScript.equipped].Stun>0)
+								if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].Stun>0)
 								{
 									GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text = "+"+PlayerScript.Invertory[PlayerScript.equipped].Stun;
 									GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<Renderer>().enabled = true;
@@ -2880,7 +2884,7 @@ public class StartScript : MonoBehaviour {
 								else
 									GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<Renderer>().enabled = false;
 								
-								if(PlayerScript.Invertory[PlayerScript.equipped].FireRate>0)
+								if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].FireRate>0)
 								{
 									GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text = ("+"+PlayerScript.Invertory[PlayerScript.equipped].FireRate/0.2f);
 									GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<Renderer>().enabled = true;
@@ -2888,7 +2892,7 @@ public class StartScript : MonoBehaviour {
 								else
 									GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<Renderer>().enabled = false;
 								
-								if(PlayerScript.Invertory[PlayerScript.equipped].Critical>0)
+								if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].Critical>0)
 								{
 									GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text = "+"+PlayerScript.Invertory[PlayerScript.equipped].Critical;
 									GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<Renderer>().enabled = true;

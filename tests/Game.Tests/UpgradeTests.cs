@@ -154,6 +154,18 @@ public class UpgradeTests
     }
 
     [Fact]
+    public void TheHubOpensAndUpgradesWithNoItemEquipped()
+    {
+        using (var run = new Run("BeginScene"))
+        {
+            var printed = run.Do("set PlayerScript.equipped -1", "set PlayerScript.criticalChance 1", "set PlayerScript.money 600",
+                "load StartScene", "wait 1", "tap Damage", "tap Upgrade", "get PlayerScript.playerDamage");
+            Assert.Contains("PlayerScript.playerDamage = 22", printed);
+            Assert.Empty(Engine.errors);
+        }
+    }
+
+    [Fact]
     public void AchievementsPanelHoldsTapsScrollsAndCloses()
     {
         using (var run = Hub("set PlayerScript.money 1000", "tap AchIcon", "wait 2"))
