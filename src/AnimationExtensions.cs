@@ -70,7 +70,7 @@ static class AnimationExtensions  {
                 deltaTime = _timeAtCurrentFrame - _timeAtLastFrame;
                 _timeAtLastFrame = _timeAtCurrentFrame;
                 _progressTime += deltaTime;
-                animation.Play();
+                animation.Play(clipName);
                 // Normalised time counts down from 1 to 0. At 0.5 s into a 2 s clip it is 1 - 0.25
                 // = 0.75.
                 _currState.normalizedTime = 1.0F - _progressTime / _currState.length;

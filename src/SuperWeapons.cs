@@ -261,28 +261,29 @@ public class SuperWeapons : MonoBehaviour
             StartCoroutine(AnimationExtensions.Play(myTransform.GetChild(1).GetChild(3).GetChild(0).GetChild(0).GetComponent<Animation>(), "CannonAnim", false, childContext => { }));
 
 
-            var timeToShowNextElement = System.DateTime.Now.AddSeconds(0.1f);
-            while (System.DateTime.Now < timeToShowNextElement)
+            var timeToShowNextElement = Time.time + 0.1f;
+            while (Time.time < timeToShowNextElement)
             {
                 yield return null;
             }
-            Material star = new Material(myTransform.GetChild(1).GetChild(3).GetChild(0).transform.GetComponent<Renderer>().material);
+            Material star = myTransform.GetChild(1).GetChild(3).GetChild(0).transform.GetComponent<Renderer>().material;
             Material nov = new Material(star);
             nov.color = new Color(nov.color.r, nov.color.g, nov.color.b, 0);
             myTransform.GetChild(1).GetChild(3).GetChild(0).transform.GetComponent<Renderer>().material = nov;
+            Destroy(star);
             myTransform.GetChild(1).GetChild(3).transform.position = new Vector3(0, 0, -0.2f);
             while (nov.color.a < 1)
             {
                 nov.color = new Color(nov.color.r, nov.color.g, nov.color.b, nov.color.a + 0.025f);
                 myTransform.GetChild(1).GetChild(3).GetChild(0).transform.GetComponent<Renderer>().sharedMaterial = nov;
-                timeToShowNextElement = System.DateTime.Now.AddSeconds(0.003f);
-                while (System.DateTime.Now < timeToShowNextElement)
+                timeToShowNextElement = Time.time + 0.003f;
+                while (Time.time < timeToShowNextElement)
                 {
                     yield return null;
                 }
             }
-            timeToShowNextElement = System.DateTime.Now.AddSeconds(0.02f);
-            while (System.DateTime.Now < timeToShowNextElement)
+            timeToShowNextElement = Time.time + 0.02f;
+            while (Time.time < timeToShowNextElement)
             {
                 yield return null;
             }
@@ -292,11 +293,13 @@ public class SuperWeapons : MonoBehaviour
     IEnumerator FadeOut()
     {
         yield return new WaitForSeconds(0.1f);
-        Material star = new Material(myTransform.GetChild(1).GetChild(3).GetChild(0).transform.GetComponent<Renderer>().material);
+        StopCoroutine("FadeIn");
+        Material star = myTransform.GetChild(1).GetChild(3).GetChild(0).transform.GetComponent<Renderer>().material;
         Material nov = new Material(star);
         nov.color = new Color(nov.color.r, nov.color.g, nov.color.b, 0);
         myTransform.GetChild(1).GetChild(3).GetChild(0).transform.GetComponent<Renderer>().enabled = false;
         myTransform.GetChild(1).GetChild(3).GetChild(0).transform.GetComponent<Renderer>().material = nov;
+        Destroy(star);
         yield return new WaitForSeconds(0.8f);
         myTransform.GetChild(1).GetChild(3).transform.position = new Vector3(0, 0, -20);
         yield return new WaitForSeconds(0.02f);
@@ -342,7 +345,7 @@ public class SuperWeapons : MonoBehaviour
             if (!isFading)
             {
 
-                StartCoroutine(FadeIn((Vector2)Input.mousePosition));
+                StartCoroutine("FadeIn", (Vector2)Input.mousePosition);
             }
             GameObject.Find("BlastMarker").GetComponent<Animation>().Stop(); if (BeginScript.soundOn)
             {
@@ -708,6 +711,11 @@ public class SuperWeapons : MonoBehaviour
             {
                 foreach (Touch touch in Input.touches)
                 {
+                    // While a finger holds a power button (tID2), the other fingers leave its state alone.
+                    if (tID2 != -56 && touch.fingerId != tID2)
+                    {
+                        continue;
+                    }
                     if (touch.phase == TouchPhase.Began)
                     {
                         clickedOn = rez = RaycastFunct(touch.position);
@@ -854,7 +862,12 @@ public class SuperWeapons : MonoBehaviour
                                 }
                             }
                         }
+                        else if (rez == "ButtonPause")
+                        {
+                            AnimateButton(GameObject.Find(rez), 2);
+                        }
                         tID = -7564;
+                        tID2 = -56;
                         if (Application.loadedLevelName != "StoryScene")
                         {
                             PlayerScript.ActiveSupperPower = false;
@@ -866,6 +879,10 @@ public class SuperWeapons : MonoBehaviour
                         ActiveP = readyWeapon = ReadyClone = Moved = ActivePClone = ActivePFire = false;
                     }
                 }
+            }
+            else
+            {
+                tID2 = -56;
             }
         }
     }
@@ -896,8 +913,8 @@ public class SuperWeapons : MonoBehaviour
     IEnumerator FireSuperWeapon(int what)
     {
         Moved = false;
-        var timeToShowNextElement = System.DateTime.Now.AddSeconds(0.5);
-        while (System.DateTime.Now < timeToShowNextElement)
+        var timeToShowNextElement = Time.time + 0.5f;
+        while (Time.time < timeToShowNextElement)
         {
             yield return null;
         }
@@ -939,8 +956,8 @@ public class SuperWeapons : MonoBehaviour
         GameObject.Find("BlastMarker").GetComponent<Animation>().Play("Charged");
         systemCharger.transform.position = player.transform.position;
         systemCharger.Play();
-        timeToShowNextElement = System.DateTime.Now.AddSeconds(1);
-        while (System.DateTime.Now < timeToShowNextElement)
+        timeToShowNextElement = Time.time + 1;
+        while (Time.time < timeToShowNextElement)
         {
             yield return null;
         }
@@ -976,14 +993,14 @@ public class SuperWeapons : MonoBehaviour
         Mana.reduceMana(110);
         transform.GetChild(1).GetChild(0).transform.position = player.transform.position;
         transform.GetChild(1).GetChild(0).transform.GetComponent<ParticleSystem>().Play();
-        timeToShowNextElement = System.DateTime.Now.AddSeconds(0.3f);
-        while (System.DateTime.Now < timeToShowNextElement)
+        timeToShowNextElement = Time.time + 0.3f;
+        while (Time.time < timeToShowNextElement)
         {
             yield return null;
         }
         transform.GetChild(1).GetChild(1).gameObject.tag = "Ice";
-        timeToShowNextElement = System.DateTime.Now.AddSeconds(0.00001f);
-        while (System.DateTime.Now < timeToShowNextElement)
+        timeToShowNextElement = Time.time + 0.00001f;
+        while (Time.time < timeToShowNextElement)
         {
             yield return null;
         }
@@ -1005,17 +1022,17 @@ public class SuperWeapons : MonoBehaviour
         {
             PlayerScript.ActiveSupperPower = false;
         }
-        timeToShowNextElement = System.DateTime.Now.AddSeconds(1);
-        while (System.DateTime.Now < timeToShowNextElement)
+        timeToShowNextElement = Time.time + 1;
+        while (Time.time < timeToShowNextElement)
         {
             yield return null;
         }
-        timeToShowNextElement = System.DateTime.Now.AddSeconds(1);
-        while (System.DateTime.Now < timeToShowNextElement)
+        timeToShowNextElement = Time.time + 1;
+        while (Time.time < timeToShowNextElement)
         {
             yield return null;
         }
-        if (Mana.GetMana2() >= 60)
+        if (PlayerScript.iceDmg > 60 && Mana.GetMana2() >= 60)
         {
             renderer2.mesh = fullTextureBlast;
             renderer2.gameObject.GetComponent<Collider>().enabled = true;
@@ -1030,7 +1047,7 @@ public class SuperWeapons : MonoBehaviour
             renderer3.transform.GetChild(0).GetComponent<Animation>().Play();
             renderer3.gameObject.GetComponent<Collider>().enabled = true;
         }
-        if (Mana.GetMana2() >= 50)
+        if (PlayerScript.cloneDmg >= 100 && Mana.GetMana2() >= 50 && cloneTimer == 0)
         {
             renderer1.mesh = fullTextureSalvo;
             renderer1.transform.GetChild(0).GetComponent<Animation>().Play();

@@ -108,7 +108,7 @@ public class LevelTests
             Assert.Contains("ManaText: \"110\"", run.Do("text ManaText"));
             Assert.Contains("Tutorial = (missing)", run.Do("tap MegaImg", "prefs Tutorial"));
 
-            // Mega reports on real time (System.DateTime).
+            // Mega reports some game seconds on.
             var clock = Stopwatch.StartNew();
             while (Application.loadedLevelName != "WinScene" && clock.ElapsedMilliseconds < 4000)
             {

@@ -31,8 +31,8 @@ public class PlayTests
     }
 
     /// <summary>
-    /// Mega waits on real time (System.DateTime) before it spends its mana: frames run until it
-    /// has, for at most a few seconds.
+    /// Mega waits some game seconds before it spends its mana: frames run until it has, for at
+    /// most a few seconds.
     /// </summary>
     static void UntilManaBelow(Run run, int mana)
     {
@@ -128,6 +128,19 @@ public class PlayTests
             Assert.Equal(100, Mana(run));
             Assert.False(PlayerScript.clone);
             Assert.Contains("collider=off", run.Do("show CloneImg"));
+        }
+    }
+
+    [Fact]
+    public void MegaLeavesTheWeaponsNotBoughtOff()
+    {
+        // Mega bought, Salvo and Blast not; mana enough for each after Mega.
+        using (var run = Level("set PlayerScript.cloneDmg 99", "set PlayerScript.iceDmg 60", "set PlayerScript.MaxMana 220"))
+        {
+            run.Do("tap MegaImg", "wait 4");
+            Assert.Contains("collider=off", run.Do("show CloneImg"));
+            Assert.Contains("collider=off", run.Do("show FireImg"));
+            Assert.InRange(Spent(run, "key a", "wait 0.1"), -1, 0);
         }
     }
 
