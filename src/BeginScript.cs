@@ -28,9 +28,10 @@ public class BeginScript : MonoBehaviour
     GameObject MenuSound;
     Material save;
     /// <summary>
-    /// Name of the object hit on the last press; the release compares against it.
+    /// Name of the object hit on the last press; the release compares against it and clears it,
+    /// so a release with no press of its own does nothing.
     /// </summary>
-    string rez;
+    string rez = string.Empty;
     public bool NotClickable;
     /// <summary>
     /// Eight achievement counters, stored in PlayerPrefs as eight integers joined with '|'.
@@ -508,6 +509,7 @@ public class BeginScript : MonoBehaviour
                     
                 }
             }
+            rez = string.Empty;
         }
 
 
@@ -515,9 +517,10 @@ public class BeginScript : MonoBehaviour
     }
 
     /// <summary>
-    /// On press (Onoff 1) the shared material is copied into save, and the button gets a second
-    /// copy with alpha 0.6. Any other Onoff puts save back. The object named "achivments vlada" is
-    /// left untouched. save holds one material, so each release must follow its own press.
+    /// On press (Onoff 1) the shared material is kept in save, and the button gets a copy with
+    /// alpha 0.6. Any other Onoff destroys that copy and puts save back. The object named
+    /// "achivments vlada" is left untouched. save holds one material, so each release must follow
+    /// its own press.
     /// </summary>
     void AnimateButton(GameObject btn , int Onoff)
     {
@@ -525,13 +528,17 @@ public class BeginScript : MonoBehaviour
         {
             if (Onoff == 1)
             {
-                save = new Material(btn.GetComponent<Renderer>().sharedMaterial);
+                save = btn.GetComponent<Renderer>().sharedMaterial;
                 var temp = new Material(btn.GetComponent<Renderer>().sharedMaterial);
                 temp.color = new Color(save.color.r, save.color.g, save.color.b, 0.6f);
                 btn.GetComponent<Renderer>().sharedMaterial = temp;
             }
             else
             {
+                if (btn.GetComponent<Renderer>().sharedMaterial != save)
+                {
+                    Destroy(btn.GetComponent<Renderer>().sharedMaterial);
+                }
                 btn.GetComponent<Renderer>().sharedMaterial = save;
 
             }

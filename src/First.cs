@@ -6,7 +6,7 @@ public class First : MonoBehaviour
     string save2;
     string save3;
 
-    string rez;
+    string rez = string.Empty;
 
     int whatDel;
 
@@ -98,6 +98,9 @@ public class First : MonoBehaviour
             GameObject.Find("Save3Delete").GetComponent<Renderer>().enabled = false;
             GameObject.Find("Save2Delete").GetComponent<Renderer>().enabled = false;
             GameObject.Find("Save1Delete").GetComponent<Renderer>().enabled = false;
+            GameObject.Find("Save3Delete").GetComponent<Collider>().enabled = false;
+            GameObject.Find("Save2Delete").GetComponent<Collider>().enabled = false;
+            GameObject.Find("Save1Delete").GetComponent<Collider>().enabled = false;
 
             if (save1 == string.Empty)
             {
@@ -470,13 +473,15 @@ public class First : MonoBehaviour
     {
         if (Onoff == 1)
         {
-            save = new Material(btn.GetComponent<Renderer>().sharedMaterial);
+            save = btn.GetComponent<Renderer>().sharedMaterial;
             Material newMat = new Material(btn.GetComponent<Renderer>().sharedMaterial);
             newMat.color = new Color(save.color.r, save.color.g, save.color.b, .8f);
             btn.GetComponent<Renderer>().sharedMaterial = newMat;
         }
         else
         {
+            if (btn.GetComponent<Renderer>().sharedMaterial != save)
+                Destroy(btn.GetComponent<Renderer>().sharedMaterial);
             btn.GetComponent<Renderer>().sharedMaterial = save;
         }
     }
@@ -507,6 +512,9 @@ public class First : MonoBehaviour
 
     void ReSave()
     {
+        // A deleted slot is left empty: its Reset leaves no slot loaded (0), and nothing is written.
+        if (PlayerScript.loadedSave == 0)
+            return;
         PlayerPrefs.SetFloat(PlayerScript.loadedSave.ToString() + "IceDmg", PlayerScript.iceDmg);
         PlayerPrefs.SetFloat(PlayerScript.loadedSave.ToString() + "IceDur", PlayerScript.iceDur);
         PlayerPrefs.SetFloat(PlayerScript.loadedSave.ToString() + "ChargedBlast", PlayerScript.chargedBlast);

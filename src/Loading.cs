@@ -65,13 +65,15 @@ public class Loading : MonoBehaviour {
     }
 
     /// <summary>
-    /// Every second frame, copies the renderer's material colour into the TextMesh colour, so
-    /// changes to the material colour show on the text. It stops once alpha is exactly 0.
+    /// Shows the text again, which an earlier tap may have hidden. Then every second frame, copies
+    /// the renderer's material colour into the TextMesh colour, so changes to the material colour
+    /// show on the text. It stops once alpha is exactly 0.
     /// </summary>
     IEnumerator animText()
     {
         GameObject.Find("text").GetComponent<Animation>().Play();
         TextMesh t = GameObject.Find("text").GetComponent<TextMesh>();
+        t.GetComponent<Renderer>().enabled = true;
         yield return new WaitForSeconds(0.01f);
         while (true)
         {

@@ -56,10 +56,10 @@ public class PauseScript : MonoBehaviour {
 	void Update () {
 		
 		if(LevelManager.paused) {
-			if(Moga_Input.GetKeyDown(mControllerManager.p1ButtonStart)  || Moga_Input.GetKeyDown(mControllerManager.p1ButtonSelect)){
+			if(mControllerManager != null && (Moga_Input.GetKeyDown(mControllerManager.p1ButtonStart)  || Moga_Input.GetKeyDown(mControllerManager.p1ButtonSelect))){
 				start = true;
 			}			
-			if(Moga_Input.GetKeyUp(mControllerManager.p1ButtonStart) || Moga_Input.GetKeyUp(mControllerManager.p1ButtonSelect)){
+			if(mControllerManager != null && (Moga_Input.GetKeyUp(mControllerManager.p1ButtonStart) || Moga_Input.GetKeyUp(mControllerManager.p1ButtonSelect))){
 				if(start) {
 					start = false;
 					if(settings){
@@ -232,6 +232,7 @@ public class PauseScript : MonoBehaviour {
 						}
 					}
 				}
+				rez = string.Empty;
 			}
 			
 		}
@@ -241,7 +242,7 @@ public class PauseScript : MonoBehaviour {
 		
 		if(Onoff == 1) {
 			
-			save = new Material(btn.GetComponent<Renderer>().sharedMaterial);
+			save = btn.GetComponent<Renderer>().sharedMaterial;
 			
 			var m = new Material(btn.GetComponent<Renderer>().sharedMaterial);
 			
@@ -250,6 +251,9 @@ public class PauseScript : MonoBehaviour {
 			btn.GetComponent<Renderer>().sharedMaterial = m;
 		}
 		else {
+			if(btn.GetComponent<Renderer>().sharedMaterial != save) {
+				Destroy(btn.GetComponent<Renderer>().sharedMaterial);
+			}
 			btn.GetComponent<Renderer>().sharedMaterial = save;
 		}
 		

@@ -77,11 +77,28 @@ public class MenuTests
             printed = run.Do("load FirstScene", "wait 1", "tap Save1Delete", "tap RateAppNo", "wait 1", "prefs Save1");
             Assert.Contains("Save1 = " + NewGameSlot, printed);
 
-            printed = run.Do("tap Save1Delete", "tap RateAppYes", "wait 1", "prefs Save1", "text Save1Text", "show Save1Delete", "tap Back", "wait 2", "scene");
+            printed = run.Do("tap Save1Delete", "tap RateAppYes", "wait 1", "prefs Save1", "prefs Save0", "text Save1Text", "show Save1Delete", "tap Back", "wait 2", "scene");
             Assert.Contains("Save1 = \n", printed);
+            // The reset stats go to no slot: none is loaded once the slot is deleted.
+            Assert.Contains("Save0 = (missing)", printed);
             Assert.Contains("Save1Text: \"New Game\"", printed);
             Assert.Contains("collider=off", Run.Line(printed, "Save1Delete:"));
             Assert.Contains("scene BeginScene", printed);
+        }
+    }
+
+    [Fact]
+    public void AFingerHeldAcrossASceneChangeIsLiftedWithNoEffect()
+    {
+        using (var run = new Run("BeginScene"))
+        {
+            // Pressed as the menu slides away, lifted on the slots; pressed as they slide back,
+            // lifted on the menu.
+            var printed = run.Do("tap Campain", "press Settings", "wait 2", "scene", "release", "text Save1Text",
+                "tap Back", "press Save2", "wait 2", "scene", "release", "wait 1", "scene");
+            Assert.Contains("scene FirstScene\nrelease\nSave1Text: \"New Game\"", printed);
+            Assert.Contains("scene BeginScene\nrelease\nwait 1\nscene BeginScene", printed);
+            Assert.Empty(Engine.errors);
         }
     }
 

@@ -2,6 +2,7 @@
 // the start's host and scene table, and the mana and damage rules the weapons rest on.
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -215,6 +216,22 @@ public class PlayTests
             printed = run.Do("tap ButtonPause", "get LevelManager.paused", "tap MainMenu", "scene", "get Time.timeScale");
             Assert.Contains("LevelManager.paused = True", printed);
             Assert.Contains("scene BeginScene\nTime.timeScale = 1", printed);
+        }
+    }
+
+    [Fact]
+    public void PauseMenuWorksWithNoGamepadManager()
+    {
+        using (var run = new Run("BeginScene"))
+        {
+            run.Do("load PlayScene", "wait 1");
+            // As Awake leaves it on a device with no gamepad manager object.
+            var pause = GameObject.Find("PauseMenu").GetComponent<PauseScript>();
+            typeof(PauseScript).GetField("mControllerManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pause, null);
+            var printed = run.Do("key Escape", "get LevelManager.paused", "tap Resume", "get LevelManager.paused");
+            Assert.Contains("LevelManager.paused = True", printed);
+            Assert.Contains("LevelManager.paused = False", printed);
+            Assert.Empty(Engine.errors);
         }
     }
 
