@@ -104,9 +104,6 @@ public class LevelSelectionScript : MonoBehaviour {
 		
 		float heighthalfsize = Screen.height/2f;
 		float widhalfsize = Screen.width/2f;
-		// For example, a screen 1080 px high with orthographic size 10 gives 54 pixels per world
-		// unit.
-		aspectRatio = Screen.height/(GetComponent<Camera>().orthographicSize*2);
 
 		left = background1.position.x - background1.localScale.x/2f-3f;
 		right = background1.position.x + background1.localScale.x/2f+3f;;
@@ -116,6 +113,9 @@ public class LevelSelectionScript : MonoBehaviour {
 		// Fits the view to the unpadded background width: visible width is 2 × size × aspect, so a
 		// 40-unit background at aspect 2 gives size 10.
 		GetComponent<Camera>().orthographicSize = ((right-3)-(left+3))/2/GetComponent<Camera>().aspect;
+		// For example, a screen 1080 px high with orthographic size 10 gives 54 pixels per world
+		// unit.
+		aspectRatio = Screen.height/(GetComponent<Camera>().orthographicSize*2);
 
 		xEdgeDistance = GetComponent<Camera>().orthographicSize*1f*GetComponent<Camera>().aspect;
 		yEdgeDistance = GetComponent<Camera>().orthographicSize;
@@ -175,13 +175,13 @@ public class LevelSelectionScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Returns true when any entry contains the number's digits as a substring, so an entry "12"
-	/// matches 1, 2 and 12; a null array gives false.
+	/// Returns true when any entry equals the number, so an entry "12" matches 12 only; a null
+	/// array gives false.
 	/// </summary>
 	bool ContainsThatLevel(string[] what,int number){
 		if(what!=null){
 			for(int a=0;a<what.Length;a++){
-				if(what[a].Contains(number.ToString())){
+				if(what[a] == number.ToString()){
 					return true;
 				}
 			}
@@ -328,6 +328,9 @@ public class LevelSelectionScript : MonoBehaviour {
 						}else{
 							selected = false;
 							SelectedObject = null;
+							// A selector move still waiting for the hide animation would need
+							// SelectedObject.
+							StopCoroutine("PositionSelector");
 							selector.GetComponent<Animation>()["SelectorAnimation"].speed = -1;
 							selector.GetComponent<Animation>()["SelectorAnimation"].normalizedTime = 1;
 							selector.GetComponent<Animation>().Play("SelectorAnimation");
@@ -341,18 +344,21 @@ public class LevelSelectionScript : MonoBehaviour {
 							int levelNumberIndex = int.Parse(nowOn.name.Split('#')[1])-1;
 							
 							// The play button is re-enabled first and disabled again only for a
-							// locked level.
+							// locked level or a locked first mission.
 							playButton.GetComponent<Collider>().enabled = true;
 							playButton.GetComponent<Renderer>().material.color = Color.white;
 							
 							if(activeUniverse.levels[levelNumberIndex].Unlocked){
 								// Description and selectedMission change only when both the level
 								// and its first mission are unlocked; otherwise the previous text
-								// and mission remain.
+								// and mission remain and the play button is disabled.
 								if(activeUniverse.levels[levelNumberIndex].FirstMission.Unlocked == true){
 									levelDescription.text = activeUniverse.levels[levelNumberIndex].FirstMission.Description + string.Empty;
 									levelDescription.AdjustTextSize(true, LanguageManager.hasWhiteSpaces);
 									selectedMission = activeUniverse.levels[levelNumberIndex].FirstMission;
+								}else{
+									playButton.GetComponent<Collider>().enabled = false;
+									playButton.GetComponent<Renderer>().material.color = Color.red;
 								}
 							}else{
 								levelDescription.text = "Locked lolddddddddddddddo njanjanja dadadad xoxxooxox dfsak fdnao kfnki xoxxooxox dfsak fdnao kfnki xoxxooxox dfsak fdnao kfnki xoxxooxox dfsak fdnao kfndsadadsadasdakdsad";
@@ -458,6 +464,7 @@ public class LevelSelectionScript : MonoBehaviour {
 			moveInterface = false;
 			selector.GetComponent<Animation>().Stop();
 			selector.GetComponent<Animation>()["SelectorAnimation"].speed = -1;
+			selector.GetComponent<Animation>()["SelectorAnimation"].normalizedTime = 1;
 			selector.GetComponent<Animation>().Play("SelectorAnimation");
 		}
 		selected = true;

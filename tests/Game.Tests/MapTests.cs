@@ -34,6 +34,21 @@ public class MapTests
     }
 
     [Fact]
+    public void UnlockedPlanetWithALockedMissionCannotBePlayed()
+    {
+        using (var run = new Run("LevelSelectScene"))
+        {
+            var universe = Load(1);
+            universe.levels[1].Unlocked = true;
+            universe.levels[1].FirstMission.Unlocked = false;
+            Drain(universe.SaveLevels());
+            run.Do("load LevelSelectScene", "wait 0.2", "tap Planet#1", "tap Planet#2", "tap playLevel", "wait 0.2");
+            Assert.False(Engine.Existing("playLevel").GetComponent<Collider>().enabled);
+            Assert.Equal("LevelSelectScene", Application.loadedLevelName);
+        }
+    }
+
+    [Fact]
     public void DragPansInsideTheBoundsAndDoubleTapZooms()
     {
         using (var run = new Run("LevelSelectScene"))
