@@ -88,7 +88,7 @@ public partial class Win : MonoBehaviour
                     }
                 }
             }
-            save = new Material(vFind.GetComponent<Renderer>().sharedMaterial);
+            save = vFind.GetComponent<Renderer>().sharedMaterial;
             Material m = new Material(vFind.GetComponent<Renderer>().sharedMaterial);
 
             m.color = new Color(save.color.r, save.color.g, save.color.b, 0.8f);
@@ -100,6 +100,8 @@ public partial class Win : MonoBehaviour
         {
             if (vFind != null && save != null)
             {
+                // The dimmed copy goes when the material it was copied from is put back.
+                if (vFind.GetComponent<Renderer>().sharedMaterial != save) Destroy(vFind.GetComponent<Renderer>().sharedMaterial);
                 vFind.GetComponent<Renderer>().sharedMaterial = save;
             }
 
@@ -472,7 +474,7 @@ public partial class Win : MonoBehaviour
                         StartCoroutine("PlayHover");
                     }
                 }
-                if (novv.Contains("aItem"))
+                if (novv.Contains("Item"))
                 {
                     if (OnTop == "InApp")
                     {
@@ -549,6 +551,8 @@ public partial class Win : MonoBehaviour
 
         if (old != string.Empty && old!="Info")
         {
+            // The dimmed copy made below goes before the saved material is put back.
+            if (dimmed2 != null) Destroy(dimmed2);
             if (!old.Contains("aItem") && old != "InAppBack" && old != "InApp" && old != "Play" && old != "Back" && old != "Skills" && old != "Invertory" && old != "Upgrade" && old != "Equip")
             {
                 if (old.Contains("aItem"))
@@ -608,6 +612,7 @@ public partial class Win : MonoBehaviour
                         m.color = new Color(m.color.r, m.color.g, m.color.b, 0.6f);
 
                         GameObject.Find("InvertoryMenu").transform.FindChild(novv).gameObject.GetComponent<Renderer>().sharedMaterial = m;
+                        dimmed2 = m;
                     }
                     else
                     {
@@ -626,6 +631,7 @@ public partial class Win : MonoBehaviour
                         m.color = new Color(m.color.r, m.color.g, m.color.b, 0.6f);
 
                         GameObject.Find("InvertoryMenu").transform.FindChild(novv).gameObject.GetComponent<Renderer>().sharedMaterial = m;
+                        dimmed2 = m;
                     }
                 }
                 else
@@ -637,6 +643,7 @@ public partial class Win : MonoBehaviour
                     m.color = new Color(m.color.r, m.color.g, m.color.b, 0.6f);
 
                     GameObject.Find("upgradeMenu").transform.FindChild(novv).gameObject.GetComponent<Renderer>().sharedMaterial = m;
+                    dimmed2 = m;
                 }
             }
             else
@@ -648,6 +655,7 @@ public partial class Win : MonoBehaviour
                 m.color = new Color(m.color.r, m.color.g, m.color.b, 0.6f);
 
                 GameObject.Find(novv).GetComponent<Renderer>().sharedMaterial = m;
+                dimmed2 = m;
 
 
             }

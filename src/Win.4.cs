@@ -134,7 +134,7 @@ public partial class Win : MonoBehaviour
             if (numberToUnlock < 99)
             {
                 GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text = ((int)PlayerScript.criticalChance).ToString("F0");
-                if (PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
+                if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
                 {
                     GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Critical;
 
@@ -168,12 +168,16 @@ public partial class Win : MonoBehaviour
 
 
             GameObject.Find("upgradeMenuTextures").transform.FindChild("Damage").GetComponent<Renderer>().enabled = true;
-            if (PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
+            if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
             {
                 GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Damage / 4f;
 
 
                 GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<Renderer>().enabled = true;
+            }
+            else
+            {
+                GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<Renderer>().enabled = false;
             }
 
         }
@@ -264,7 +268,7 @@ public partial class Win : MonoBehaviour
 
 
             GameObject.Find("upgradeMenuTextures").transform.FindChild("Speed").GetComponent<Renderer>().enabled = true;
-            if (PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
+            if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
             {
                 GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].FireRate / 0.2f;
 
@@ -287,7 +291,7 @@ public partial class Win : MonoBehaviour
             if (numberToUnlock < 99)
             {
                 GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text = (PlayerScript.stunChance).ToString("F0");
-                if (PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
+                if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
                 {
                     GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Stun;
 
@@ -441,7 +445,7 @@ public partial class Win : MonoBehaviour
                     GameObject.Find("Skills").GetComponent<Renderer>().enabled = false;
                     GameObject.Find("Skills").GetComponent<Collider>().enabled = false;
 
-                    Line1Text.color = cyanish;
+                    Line11Text.color = cyanish;
 
                     Line22Text.color = redish;
                     Line11Text.text = "Current:";

@@ -231,7 +231,7 @@ public partial class Win : MonoBehaviour
                             NotClickable = true;
                             try
                             {
-                                AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                                using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                                 using (var _activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                                 {
                                     _activity.Call("ShowAchievements");
@@ -277,6 +277,7 @@ public partial class Win : MonoBehaviour
                             PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, vl);
                             PlayerPrefs.SetString(PlayerScript.loadedSave + "Invertory", PlayerScript.saveInvertory());
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "Equipped", PlayerScript.equipped);
+                            PlayerPrefs.Save();
                             Application.LoadLevel("LoadingScene");
                         }
                         if (s == "Invertory")
@@ -324,6 +325,8 @@ public partial class Win : MonoBehaviour
                             PlayerPrefs.SetFloat(PlayerScript.loadedSave + "ScaterPercente", PlayerScript.scaterPercent);
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "EnergyPoints", PlayerScript.energyPoints);
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "Level", LevelManager.Level);
+                            string vl = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
+                            PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, vl);
                             PlayerPrefs.SetString(PlayerScript.loadedSave + "Invertory", PlayerScript.saveInvertory());
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "Equipped", PlayerScript.equipped);
                             PlayerPrefs.Save();
@@ -334,7 +337,7 @@ public partial class Win : MonoBehaviour
                         {
                             AnimateButton(clickedOn2, 2);
                             clickedOn2 = string.Empty;
-                            if (clickedOn != string.Empty || clickedOn != "Play" || clickedOn != "Back")
+                            if (clickedOn != string.Empty && clickedOn != "Play" && clickedOn != "Back")
                             {
                                 if (OnTop == "Skills")
                                 {
@@ -348,7 +351,7 @@ public partial class Win : MonoBehaviour
                                                 PlayerScript.money -= 1000 + 500 * PlayerScript.ScatterLevel;
                                                 try
                                                 {
-                                                    AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                                                    using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                                                     using (var _activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                                                     {
                                                         _activity.Call("UpgradeSkill", "Scatter");
@@ -400,7 +403,7 @@ public partial class Win : MonoBehaviour
                                             PlayerScript.energyPoints -= 400 + 100 * (int)((PlayerScript.MaxHP / 10f) - 9);
                                             try
                                             {
-                                                AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                                                using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                                                 using (var _activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                                                 {
                                                     _activity.Call("UpgradeSkill", "Barrier");
@@ -450,7 +453,7 @@ public partial class Win : MonoBehaviour
                                             PlayerScript.energyPoints -= 400 + 100 * (1 + (int)((PlayerScript.MaxMana - 100) / 20));
                                             try
                                             {
-                                                AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                                                using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                                                 using (var _activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                                                 {
                                                     _activity.Call("UpgradeSkill", "Battery");
@@ -502,7 +505,7 @@ public partial class Win : MonoBehaviour
                                             tutorialBuy = false;
                                             try
                                             {
-                                                AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                                                using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                                                 using (var _activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                                                 {
                                                     _activity.Call("UpgradeSkill", "IntenseShooter");
@@ -519,7 +522,7 @@ public partial class Win : MonoBehaviour
                                             GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText").GetComponent<Renderer>().enabled = true;
                                             GameObject.Find("upgradeMenu").transform.FindChild("Damage").GetComponentInChildren<TextMesh>().text = ((PlayerScript.playerDamage - 18) / 4).ToString("F0");
                                             GameObject.Find("upgradeMenuTextures").transform.FindChild("Damage").GetComponent<Renderer>().enabled = true;
-                                            if (PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
+                                            if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
                                             {
                                                 GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text = "+" + (PlayerScript.Invertory[PlayerScript.equipped].Damage / 4);
                                                 GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<Renderer>().enabled = true;
@@ -546,7 +549,7 @@ public partial class Win : MonoBehaviour
                                             PlayerScript.cloneDmg += gr;
                                             try
                                             {
-                                                AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                                                using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                                                 using (var _activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                                                 {
                                                     _activity.Call("UpgradeSkill", "Salvo");
@@ -585,7 +588,7 @@ public partial class Win : MonoBehaviour
                                                 PlayerScript.cloneDuration += 0.5f;
                                                 try
                                                 {
-                                                    AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                                                    using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                                                     using (var _activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                                                     {
                                                         _activity.Call("UpgradeSkill", "SalvoTime");
@@ -624,7 +627,7 @@ public partial class Win : MonoBehaviour
                                             tutorialBuy = false;
                                             try
                                             {
-                                                AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                                                using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                                                 using (var _activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                                                 {
                                                     _activity.Call("UpgradeSkill", "EnergyBlast");
@@ -664,7 +667,7 @@ public partial class Win : MonoBehaviour
                                                 PlayerScript.iceDur += 0.5f;
                                                 try
                                                 {
-                                                    AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                                                    using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                                                     using (var _activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                                                     {
                                                         _activity.Call("UpgradeSkill", "EMP");
@@ -708,7 +711,7 @@ public partial class Win : MonoBehaviour
                                                 PlayerScript.chargedBlast += 0.1f;
                                                 try
                                                 {
-                                                    AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                                                    using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                                                     using (var _activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                                                     {
                                                         _activity.Call("UpgradeSkill", "Mayhem");
@@ -743,7 +746,7 @@ public partial class Win : MonoBehaviour
                                             PlayerScript.fireRate += 0.2f;
                                             try
                                             {
-                                                AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                                                using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                                                 using (var _activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                                                 {
                                                     _activity.Call("UpgradeSkill", "SwiftShooter");
@@ -761,7 +764,7 @@ public partial class Win : MonoBehaviour
                                             GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText").GetComponent<Renderer>().enabled = true;
                                             GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.fireRate - 2) / 0.2f)).ToString("F0");
                                             GameObject.Find("upgradeMenuTextures").transform.FindChild("Speed").GetComponent<Renderer>().enabled = true;
-                                            if (PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
+                                            if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
                                             {
                                                 GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text = "+" + (PlayerScript.Invertory[PlayerScript.equipped].FireRate / 0.2f);
                                                 GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<Renderer>().enabled = true;
@@ -792,7 +795,7 @@ public partial class Win : MonoBehaviour
 
                                                 try
                                                 {
-                                                    AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                                                    using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                                                     using (var _activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                                                     {
                                                         _activity.Call("UpgradeSkill", "Surgeon");
@@ -814,7 +817,7 @@ public partial class Win : MonoBehaviour
                                                 if ((int)PlayerScript.criticalChance < 99)
                                                 {
                                                     GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text = ((int)PlayerScript.criticalChance).ToString("F0");
-                                                    if (PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
+                                                    if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
                                                     {
                                                         GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Critical;
                                                         GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<Renderer>().enabled = true;
@@ -852,7 +855,7 @@ public partial class Win : MonoBehaviour
 
                                                 try
                                                 {
-                                                    AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                                                    using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                                                     using (var _activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                                                     {
                                                         _activity.Call("UpgradeSkill", "Shock");
@@ -874,7 +877,7 @@ public partial class Win : MonoBehaviour
                                                 if (PlayerScript.stunChance < 99)
                                                 {
                                                     GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text = PlayerScript.stunChance.ToString("F0");
-                                                    if (PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
+                                                    if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
                                                     {
                                                         GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Stun;
                                                         GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<Renderer>().enabled = true;
@@ -908,7 +911,7 @@ public partial class Win : MonoBehaviour
                     {
                         AnimateButton(clickedOn2, 2);
                         clickedOn2 = string.Empty;
-                        if (clickedOn != string.Empty || clickedOn != "Play" || clickedOn != "Back")
+                        if (clickedOn != string.Empty && clickedOn != "Play" && clickedOn != "Back")
                         {
                             if (OnTop == "Invertory")
                             {
@@ -982,25 +985,25 @@ public partial class Win : MonoBehaviour
                                         GameObject.Find("Item7Equip").GetComponent<Animation>().Play();
                                     }
                                 }
-                                if (PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
+                                if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
                                 {
                                     GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text = "+" + (PlayerScript.Invertory[PlayerScript.equipped].Damage / 4);
                                     GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<Renderer>().enabled = true;
                                 }
                                 else GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<Renderer>().enabled = false;
-                                if (PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
+                                if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
                                 {
                                     GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Stun;
                                     GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<Renderer>().enabled = true;
                                 }
                                 else GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<Renderer>().enabled = false;
-                                if (PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
+                                if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
                                 {
                                     GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text = "+" + (PlayerScript.Invertory[PlayerScript.equipped].FireRate / 0.2f);
                                     GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<Renderer>().enabled = true;
                                 }
                                 else GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<Renderer>().enabled = false;
-                                if (PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
+                                if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
                                 {
                                     GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Critical;
                                     GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<Renderer>().enabled = true;

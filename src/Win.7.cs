@@ -31,7 +31,7 @@ public partial class Win : MonoBehaviour {
 				// normal 	scatter
 				
 				
-				Line1Text.color = cyanish;
+				Line11Text.color = cyanish;
 				Line22Text.color = redish;
 				Line11Text.text = "Current:";
 				
@@ -81,7 +81,7 @@ public partial class Win : MonoBehaviour {
 			costText.text = (400+100*(int)(PlayerScript.MaxHP/10-9)).ToString ("F0");
 			CategoryText.text = "Energy Barrier";
 			DescriptionText.text = "Increases shield capacity";
-			Line1Text.color = cyanish;
+			Line11Text.color = cyanish;
 			Line22Text.color = redish;
 			Line11Text.text = "Current:";
 			
@@ -105,7 +105,7 @@ public partial class Win : MonoBehaviour {
 
 			CategoryText.text = "Energy Battery";
 			DescriptionText.text = "Increases energy capacity";
-			Line1Text.color = cyanish;
+			Line11Text.color = cyanish;
 			Line22Text.color = redish;
 			Line11Text.text = "Current:";
 			
@@ -140,7 +140,7 @@ public partial class Win : MonoBehaviour {
 				Line2Text.text = (PlayerScript.criticalChance+1).ToString("F0") + "% chance.";
 			} else {
 				
-				Line1Text.color = cyanish;
+				Line11Text.color = cyanish;
 				Line22Text.color = redish;
 				Line11Text.text = "Current:";
 				Line1Text.text = PlayerScript.criticalChance.ToString("F0") + "% chance.";
@@ -172,7 +172,7 @@ public partial class Win : MonoBehaviour {
 			costText.text = (500+200*(PlayerScript.playerDamage-18)/4).ToString ("F0");
 			DescriptionText.text = "Increases damage";
 			CategoryText.text = "Intense shooter";
-			Line1Text.color = cyanish;
+			Line11Text.color = cyanish;
 			Line22Text.color = redish;
 			Line11Text.text = "Current:";
 			
@@ -200,7 +200,7 @@ public partial class Win : MonoBehaviour {
 			costText.text = (150+50*(int)((PlayerScript.cloneDmg-99))).ToString ("F0");
 			DescriptionText.text = "Activates backup turret";
 			CategoryText.text = "Salvo";
-			Line1Text.color = cyanish;
+			Line11Text.color = cyanish;
 			Line22Text.color = redish;
 			Line11Text.text = "Current:";
 			
@@ -238,7 +238,7 @@ public partial class Win : MonoBehaviour {
 				Line2Text.text = (PlayerScript.cloneDuration+0.5f ).ToString("F1") + " seconds";
 			} else  {
 				
-				Line1Text.color = cyanish;
+				Line11Text.color = cyanish;
 				Line22Text.color = redish;
 				Line11Text.text = "Current:";
 				Line22Text.text = "Next";
@@ -272,7 +272,7 @@ public partial class Win : MonoBehaviour {
 			costText.text = (150+50*(int)((PlayerScript.iceDmg-60)/5)).ToString ("F0");
 			DescriptionText.text = "focused blast of energy";
 			CategoryText.text = "Energy Blast";
-			Line1Text.color = cyanish;
+			Line11Text.color = cyanish;
 			Line22Text.color = redish;
 			Line11Text.text = "Current:";
 			
@@ -319,7 +319,7 @@ public partial class Win : MonoBehaviour {
 				
 				
 				
-				Line1Text.color = cyanish;
+				Line11Text.color = cyanish;
 				Line22Text.color = redish;
 				Line11Text.text = "Current:";
 				Line22Text.text = "Next:";
@@ -361,7 +361,7 @@ public partial class Win : MonoBehaviour {
 				
 				
 				
-				Line1Text.color = cyanish;
+				Line11Text.color = cyanish;
 				Line22Text.color = redish;
 				Line11Text.text = "Current";
 				Line22Text.text = "Next:";
@@ -390,7 +390,7 @@ public partial class Win : MonoBehaviour {
 			costText.text = (500+200*((int)((PlayerScript.fireRate-2)/0.2f))).ToString ("F0");
 			DescriptionText.text = "Increases fire rate";
 			CategoryText.text = "Speed";
-			Line1Text.color = cyanish;
+			Line11Text.color = cyanish;
 			Line22Text.color = redish;
 			Line11Text.text = "Current:";
 			
@@ -428,7 +428,7 @@ public partial class Win : MonoBehaviour {
 				Line2Text.text = (PlayerScript.stunChance+1) +  "% to stun enemy" ;
 			} else  {
 				
-				Line1Text.color = cyanish;
+				Line11Text.color = cyanish;
 				Line22Text.color = redish;
 				Line11Text.text = "Current:";
 				

@@ -121,6 +121,8 @@ public partial class Win : MonoBehaviour {
 	
 	private Material save2;
 	private Material save3;
+	// The dimmed copy of save2 that AnimateButton2 put on the hovered object.
+	private Material dimmed2;
 	
 	
 	
@@ -256,7 +258,7 @@ public partial class Win : MonoBehaviour {
 		startTime = Time.time;
 		save = (Material)Resources.Load ("Menu5");
 		save3 = GameObject.Find("menu1Holder2").GetComponent<Renderer>().material;
-		new WaitForSeconds(0.02f);
+		yield return new WaitForSeconds(0.02f);
 		GameObject.Find("icon").transform.position = new Vector3( -659.945F, -822.64F, -678.296F);
 		GameObject.Find("icon").GetComponent<MeshRenderer>().material = save3;
 		GameObject.Find("Thingy").transform.position = new Vector3( 350.131F, 0F, -344.052F);

@@ -154,7 +154,8 @@ public class EndScreenTests
     [Fact]
     public void ShockOpensAtTheThirdIntenseShooterLevel()
     {
-        using (var run = Slot(true, "set PlayerScript.money 5000", "set PlayerScript.Gameover true", "load WinScene", "wait 1"))
+        // Nothing equipped (-1): no item bonus to show.
+        using (var run = Slot(true, "set PlayerScript.money 5000", "set PlayerScript.equipped -1", "set PlayerScript.Gameover true", "load WinScene", "wait 1"))
         {
             Assert.Contains("Line1Text: \"intense shooter 3\"", run.Do("tap Stun", "tap Upgrade", "text Line1Text"));
             Assert.Equal(0f, PlayerScript.stunChance);
@@ -166,6 +167,7 @@ public class EndScreenTests
             run.Do("tap Stun", "tap Upgrade");
             Assert.Equal(1f, PlayerScript.stunChance);
             Assert.Equal(2900 - 500, PlayerScript.money);
+            Assert.Empty(Engine.errors);
         }
     }
 
@@ -181,6 +183,9 @@ public class EndScreenTests
             Assert.Contains("collider=on", printed);
             Assert.Contains("InAppStore.Buy(Atoms1500): not paid", run.Do("tap aItem1"));
             Assert.Equal(0, PlayerScript.energyPoints);
+            // A tile held in the shop is looked up in the shop, not among the skills.
+            run.Do("press Item2", "release");
+            Assert.DoesNotContain(Engine.Existing("upgradeMenu").GetComponentsInChildren<Renderer>(), r => r.name == "Item2");
         }
     }
 
