@@ -362,8 +362,8 @@ public class DirigibleScript : EnemyScript
 					angle = 270f + angle;
 				}
 				myTransform.rotation = Quaternion.RotateTowards(myTransform.rotation, Quaternion.Euler(0f, 0f, angle), 360f);
-				StartCoroutine("FireWeapon");
 				stop = true;
+				StartCoroutine("FireWeapon");
 				while (stop)
 				{
 					yield return null;

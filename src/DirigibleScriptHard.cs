@@ -276,8 +276,8 @@ void SetVariables (){
 						blink = false;
 					}
 				}
-				StartCoroutine("FireWeapon");
 				stop = true; //SHOOT			
+				StartCoroutine("FireWeapon");
 				while(stop){yield return null;}  //Wait until spawnint ends
 				blink = true;
 				timee = UnityEngine.Time.time;

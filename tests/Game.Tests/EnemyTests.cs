@@ -254,8 +254,7 @@ public class EnemyTests
             Assert.InRange(Math.Abs(p.x), 1f, 6f);
             Assert.InRange(Math.Abs(p.y), 2f, 3f);
             // Swarmers and copters each time it spawns, chargers where it is four units or more
-            // out (x + y): it is put five out as its first swarmer comes, since if it stands
-            // inside when it next fires, its Teleporter waits for good and no charger follows.
+            // out (x + y): it is put five out as its first swarmer comes.
             var seen = new System.Collections.Generic.HashSet<string>();
             Assert.True(Until(run, 20, () =>
             {
@@ -266,6 +265,14 @@ public class EnemyTests
                 seen.UnionWith(new[] { swarmer, charger, copter }.Where(m => Clones(m) > 0));
                 return seen.Count == 3;
             }));
+            // Held inside four (x + y) through its next fire, it goes on teleporting after it.
+            var inside = new Vector3(1.5f, 2.2f, 0);
+            for (var i = 0; i < 15 * 30; i++)
+            {
+                dirigible.transform.position = inside;
+                run.host.Frames(1);
+            }
+            Assert.True(Until(run, 8, () => dirigible.transform.position != inside));
 
             // 400 + 50 a level, 500 + 70 for the hard one; a kill pays 40.
             run.Do("set PlayerScript.playerDamage 2000", "set PlayerScript.fireRate 10");
