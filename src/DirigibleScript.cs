@@ -106,9 +106,13 @@ public class DirigibleScript : EnemyScript
 
 	public override void AnimateHit(float val)
 	{
-		Material material = new Material(originalMat);
+		if (myTransform.FindChild("phazer").GetComponent<Renderer>().sharedMaterial != originalMat)
+		{
+			Destroy(myTransform.FindChild("phazer").GetComponent<Renderer>().sharedMaterial);
+		}
 		if (val != -1f)
 		{
+			Material material = new Material(originalMat);
 			float num = 5f - 20f * val;
 			material.SetColor("_Color", new Color(num, num, num, 1f));
 			myTransform.FindChild("phazer").GetComponent<Renderer>().material = material;

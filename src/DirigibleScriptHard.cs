@@ -60,11 +60,14 @@ void SetVariables (){
 	}
 
 	public override void AnimateHit (float val){
-		UnityEngine.Material Mat = new UnityEngine.Material(originalMat);
+		if(myTransform.FindChild("phazer").GetComponent<UnityEngine.Renderer>().sharedMaterial != originalMat){
+			Destroy(myTransform.FindChild("phazer").GetComponent<UnityEngine.Renderer>().sharedMaterial);
+		}
 		if(val==-1){
 			myTransform.FindChild("phazer").GetComponent<UnityEngine.Renderer>().material =originalMat;
 		}
 		else{
+			UnityEngine.Material Mat = new UnityEngine.Material(originalMat);
 			float f = 5-20*val;
 			Mat.SetColor("_Color", new UnityEngine.Color(f,f,f,1));
 			myTransform.FindChild("phazer").GetComponent<UnityEngine.Renderer>().material =Mat;

@@ -61,6 +61,8 @@ float StartX, StartY, ControlX, ControlY,ControlX2, ControlY2, EndX, EndY, Curve
 Material Flash;
 Material Flash2;
 Material originalMat1, originalMat2;
+// The arms' hit copy: they may start with a material of their own, so this tells the copy.
+Material sideMat;
 Renderer GunFlash;
 public GameObject Dirigible;
 MothershipScript skripta;
@@ -82,9 +84,14 @@ public MothershipScript parent;
         if (What == string.Empty) { } else
             if (What == "leftSide1")
             {
-                Material colhelp = new Material(originalMat);
+                if (myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().sharedMaterial == sideMat)
+                {
+                    Destroy(sideMat);
+                }
                 if (val != -1)
                 {
+                    Material colhelp = new Material(originalMat);
+                    sideMat = colhelp;
                     float c11color = 5f - 20 * val;
                     colhelp.SetColor("_Color", new Color(c11color, c11color, c11color, 1f));
                     myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().material = colhelp;
@@ -99,9 +106,14 @@ public MothershipScript parent;
             else
                 if (What == "rightSide1")
                 {
-                    Material colhelp = new Material(originalMat);
+                    if (myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().sharedMaterial == sideMat)
+                    {
+                        Destroy(sideMat);
+                    }
                     if (val != -1)
                     {
+                        Material colhelp = new Material(originalMat);
+                        sideMat = colhelp;
                         float c11color = 5f - (20) * val;
                         colhelp.SetColor("_Color", new Color(c11color, c11color, c11color, 1f));
                         myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().material = colhelp;
@@ -115,9 +127,13 @@ public MothershipScript parent;
                 }
                 else
                 {
-                    Material colhelp = new Material(originalMat2);
+                    if (myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().sharedMaterial != originalMat2)
+                    {
+                        Destroy(myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().sharedMaterial);
+                    }
                     if (val != -1)
                     {
+                        Material colhelp = new Material(originalMat2);
                         float c11color = 5f - (20) * val;
                         colhelp.SetColor("_Color", new Color(c11color, c11color, c11color, 1f));
                         myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().material = colhelp;
@@ -146,7 +162,7 @@ public MothershipScript parent;
             {
                 float ispravanDMG = 1f * PlayerScript.iceDmg * PlayerScript.chargedBlast;
 
-                if (vurnable.Contains("leftSide1"))
+                if (vurnable.Contains("leftSide1") && lifePointsL > 0)
                 {
                     lifePointsL -= ispravanDMG;
                     if (lifePointsL <= 0 && myTransform.FindChild("SpawnL") != null) {
@@ -169,7 +185,7 @@ public MothershipScript parent;
                     }
                 }
 
-                if (vurnable.Contains("rightSide1"))
+                if (vurnable.Contains("rightSide1") && lifePointsR > 0)
                 {
                     lifePointsR -= ispravanDMG;
                     if (lifePointsR <= 0 && myTransform.FindChild("SpawnR") != null) {
@@ -288,7 +304,7 @@ public MothershipScript parent;
         myTransform.FindChild("BAM1_group").GetChild(0).GetComponent<Collider>().enabled = true;
         if (!wwhat.GetComponent<Renderer>().enabled) { 
             wwhat.enabled = true;
-            Flash2 = new Material(wwhat.sharedMaterial);
+            Flash2 = wwhat.material;
             Flash2.color = new Color(1, 1, 1, 0.1f);
             wwhat.sharedMaterial = Flash2;
             Flash2.color = new Color(1, 1, 1, 0.2f);
@@ -754,7 +770,7 @@ public MothershipScript parent;
 
         while (true)
         {
-            yield return new WaitForSeconds(Random.Range(2, 3));
+            yield return new WaitForSeconds(Random.Range(2, 3f));
 
             if (!freezed && !stunned)
             {

@@ -107,6 +107,8 @@ public class MothershipScriptHard : EnemyScript{
 	
 	private Material originalMat1;
 	private Material originalMat2;
+	// The arms' hit copy: they may start with a material of their own, so this tells the copy.
+	private Material sideMat;
 	
 	private Renderer GunFlash;
 	
@@ -191,9 +193,13 @@ public class MothershipScriptHard : EnemyScript{
 		if(What == ""){
 			
 		}else if(What=="leftSide1"){
-			Material pjo = new Material(originalMat);
+			if(myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().sharedMaterial == sideMat){
+				Destroy(sideMat);
+			}
 			
 			if(val != -1){
+				Material pjo = new Material(originalMat);
+				sideMat = pjo;
 				float bebeto = 5 - 20*(val);
 				pjo.SetColor("_Color", new Color(bebeto,bebeto,bebeto,1));
 				myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().material = pjo;
@@ -205,9 +211,13 @@ public class MothershipScriptHard : EnemyScript{
 			}
 			
 		}else if(What=="rightSide1"){
-			Material pjo = new Material(originalMat);
+			if(myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().sharedMaterial == sideMat){
+				Destroy(sideMat);
+			}
 			
 			if(val != -1){
+				Material pjo = new Material(originalMat);
+				sideMat = pjo;
 				float bebeto = 5 - 20*(val);
 				pjo.SetColor("_Color", new Color(bebeto,bebeto,bebeto,1));
 				myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().material = pjo;				
@@ -220,9 +230,12 @@ public class MothershipScriptHard : EnemyScript{
 			
 		}else{
 			
-			Material pjo = new Material(originalMat2);
+			if(myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().sharedMaterial != originalMat2){
+				Destroy(myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().sharedMaterial);
+			}
 			
 			if(val != -1){
+				Material pjo = new Material(originalMat2);
 				float bebeto = 5 - 20*(val);
 				pjo.SetColor("_Color", new Color(bebeto,bebeto,bebeto,1));
 				myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().material = pjo;
@@ -249,7 +262,7 @@ public class MothershipScriptHard : EnemyScript{
 			float dmg = (1*PlayerScript.iceDmg * PlayerScript.chargedBlast);
 			
 			
-			if(vurnable.Contains("leftSide1")){
+			if(vurnable.Contains("leftSide1") && lifePointsL > 0){
 				lifePointsL -= dmg;
 				
 				if(lifePointsL <= 0 && myTransform.FindChild("SpawnL") != null){
@@ -278,7 +291,7 @@ public class MothershipScriptHard : EnemyScript{
 				}
 			}
 			
-			if(vurnable.Contains("rightSide1")){
+			if(vurnable.Contains("rightSide1") && lifePointsR > 0){
 				lifePointsR -= dmg;
 				
 				if(lifePointsR <= 0  && myTransform.FindChild("SpawnR") != null ){
@@ -421,7 +434,7 @@ public class MothershipScriptHard : EnemyScript{
 		if(wwhat.GetComponent<Renderer>().enabled==false)
 		{
 			wwhat.enabled = true;
-			Flash2 = new Material(wwhat.sharedMaterial);
+			Flash2 = wwhat.material;
 			Flash2.color = new Color(1,1,1, 0.1f);
 			wwhat.sharedMaterial = Flash2;
 			
@@ -710,7 +723,7 @@ public class MothershipScriptHard : EnemyScript{
 		
 		
 		while(true){
-			yield return new WaitForSeconds(Random.Range(2,3));
+			yield return new WaitForSeconds(Random.Range(2,3f));
 			
 			
 			if(!freezed && !stunned)
@@ -1158,8 +1171,8 @@ public class MothershipScriptHard : EnemyScript{
 			x = Mathf.Pow(1 - t, 3) * StartX + 3 * Mathf.Pow(1 - t, 2) * t * ControlX + 3 * (1 - t) * Mathf.Pow(t, 2) * ControlX2 +
 				Mathf.Pow(t, 3) * EndX;
 			
-			y = Mathf.Pow(1 - t, 3) * StartX + 3 * Mathf.Pow(1 - t, 2) * t * ControlX + 3 * (1 - t) * Mathf.Pow(t, 2) * ControlX2 +
-				Mathf.Pow(t, 3) * EndX;
+			y = Mathf.Pow(1 - t, 3) * StartY + 3 * Mathf.Pow(1 - t, 2) * t * ControlY + 3 * (1 - t) * Mathf.Pow(t, 2) * ControlY2 +
+				Mathf.Pow(t, 3) * EndY;
 			
 			
 			if (i > 0) {
