@@ -58,11 +58,13 @@ public class SwarmerScript : EnemyScript
 	public override void AnimateHit(float val)
 	{
 		// A fresh copy of the original material is tinted so the shared material stays untouched,
-		// and -1 puts the original back. Example: val 0.1 gives c = 5 - 2 = 3, colour components
-		// above 1, while val 0.25 gives c = 0, black.
-		Material tempMat = new Material(originalMat);
+		// and -1 puts the original back; the copy the last call put on is destroyed first. Example:
+		// val 0.1 gives c = 5 - 2 = 3, colour components above 1, while val 0.25 gives c = 0, black.
+		if (myTransform.FindChild("swarmer").GetComponent<Renderer>().sharedMaterial != originalMat)
+			Destroy(myTransform.FindChild("swarmer").GetComponent<Renderer>().sharedMaterial);
 		if (val != -1)
 		{
+			Material tempMat = new Material(originalMat);
 			float c = 5- 20*val;
 			tempMat.SetColor("_Color", new Color (c,c,c, 1f));
 			myTransform.FindChild("swarmer").GetComponent<Renderer>().material = tempMat;
@@ -102,10 +104,11 @@ public class SwarmerScript : EnemyScript
 		
 		textPos = Vector3.up * 1f;
 		
-		// SetPath2 sets phazer and has already chosen a facing, so only other enemies get their
-		// starting rotation here. Each quadrant branch picks an atan2 form depending on whether
-		// the vertical or the horizontal offset to the start point is larger.
-		if (!phazer)
+		// SetPath2 sets phazer and has already chosen a facing, and one without a path turns in
+		// Move, so only other enemies get their starting rotation here. Each quadrant branch picks
+		// an atan2 form depending on whether the vertical or the horizontal offset to the start
+		// point is larger.
+		if (!phazer && DefPath != null)
 		{
 			
 			if (myTransform.position.y > 0)
@@ -122,7 +125,7 @@ public class SwarmerScript : EnemyScript
 				else
 				
 				if (Mathf.Abs(myTransform.position.y - StartP.position.y) > Mathf.Abs(myTransform.position.x - StartP.position.x))
-						angle = Mathf.Atan2(myTransform.position.y + StartP.position.y, -StartP.position.x + myTransform.position.x) * Mathf.Rad2Deg;
+						angle = Mathf.Atan2(myTransform.position.y - StartP.position.y, -StartP.position.x + myTransform.position.x) * Mathf.Rad2Deg;
 					else
 						angle = Mathf.Atan2(StartP.position.y - myTransform.position.y, myTransform.position.x - StartP.position.x) * Mathf.Rad2Deg;
 			}

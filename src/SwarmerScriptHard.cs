@@ -57,11 +57,13 @@ public class SwarmerScriptHard : EnemyScript
 	public override void AnimateHit(float val)
 	{
 		// The tint goes on a new copy so the shared material is never changed, and -1 restores the
-		// original. Example: val 0.1 gives c = 3, above 1 per channel, while val 0.25 gives c = 0,
-		// black.
-		Material tempMat = new Material(originalMat);
+		// original; the copy the last call put on is destroyed first. Example: val 0.1 gives c = 3,
+		// above 1 per channel, while val 0.25 gives c = 0, black.
+		if (myTransform.FindChild("swarmer").GetComponent<Renderer>().sharedMaterial != originalMat)
+			Destroy(myTransform.FindChild("swarmer").GetComponent<Renderer>().sharedMaterial);
 		if (val != -1)
 		{
+			Material tempMat = new Material(originalMat);
 			float c = 5- 20*val;
 			tempMat.SetColor("_Color", new Color (c,c,c, 1f));
 			myTransform.FindChild("swarmer").GetComponent<Renderer>().material = tempMat;
@@ -101,10 +103,10 @@ public class SwarmerScriptHard : EnemyScript
 		
 		textPos = Vector3.up * 1f;
 		
-		// Enemies placed through SetPath2 already have a facing, so only the others are turned
-		// here. Each branch chooses an atan2 form by whether the vertical or the horizontal
-		// distance to the start point is larger.
-		if (!phazer)
+		// Enemies placed through SetPath2 already have a facing and one without a path turns in
+		// Move, so only the others are turned here. Each branch chooses an atan2 form by whether
+		// the vertical or the horizontal distance to the start point is larger.
+		if (!phazer && DefPath != null)
 		{
 			
 			if (myTransform.position.y > 0)
@@ -121,7 +123,7 @@ public class SwarmerScriptHard : EnemyScript
 				else
 				
 				if (Mathf.Abs(myTransform.position.y - StartP.position.y) > Mathf.Abs(myTransform.position.x - StartP.position.x))
-						angle = Mathf.Atan2(myTransform.position.y + StartP.position.y, -StartP.position.x + myTransform.position.x) * Mathf.Rad2Deg;
+						angle = Mathf.Atan2(myTransform.position.y - StartP.position.y, -StartP.position.x + myTransform.position.x) * Mathf.Rad2Deg;
 					else
 						angle = Mathf.Atan2(StartP.position.y - myTransform.position.y, myTransform.position.x - StartP.position.x) * Mathf.Rad2Deg;
 			}

@@ -146,6 +146,23 @@ public class EnemyTests
             Assert.True(Far(swarmer.transform.position - before) > 2);
             Assert.Equal(100f, HP());
 
+            // A hit it lives through flashes it on copies of its material: each copy goes when the
+            // next one or the restore replaces it, and the original comes back whole.
+            var model = swarmer.transform.Find("swarmer").GetComponent<Renderer>();
+            var original = model.sharedMaterial;
+            run.Do("set PlayerScript.playerDamage 1", "press " + name + "(Clone)");
+            Assert.True(Until(run, 2, () => model.sharedMaterial != original));
+            run.Do("release");
+            var copy = model.sharedMaterial;
+            run.host.Frames(1);
+            Assert.True(copy == null);
+            copy = model.sharedMaterial;
+            run.Do("wait 0.5");
+            Assert.True(copy == null);
+            Assert.Same(original, model.sharedMaterial);
+            Assert.True(original != null);
+            run.Do("set PlayerScript.playerDamage 200");
+
             Assert.True(Until(run, 5, () =>
             {
                 if (swarmer != null)
@@ -156,6 +173,13 @@ public class EnemyTests
             }));
             run.Do("release");
             Assert.InRange(Money(run), 10, 12);
+
+            // Without a path it flies straight in, under the guns' line, and hurts the ship.
+            Aim(0);
+            swarmer = UnityEngine.Object.Instantiate(Scenes.prefabs[name], new Vector3(0, -6, 0), Quaternion.identity);
+            Assert.True(Until(run, 5, () => swarmer == null));
+            Assert.True(HP() < 100);
+            Assert.Empty(Engine.errors);
         }
     }
 
