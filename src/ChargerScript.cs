@@ -49,13 +49,16 @@ public class ChargerScript : EnemyScript {
 
     /// <summary>
     /// Brightness is 5 - 20 * val: val 0 gives 5 (overbright), val 0.1 gives 3 and val 0.25 gives
-    /// 0. Each call builds a fresh material copy. val -1 puts originalMat back.
+    /// 0. Each tinting call builds a fresh material copy. val -1 puts originalMat back. The copy
+    /// the last call put on is destroyed first.
     /// </summary>
     public override void AnimateHit(float val)
     {
-        var temp = new Material(originalMat);
+        if (myTransform.FindChild("chargerBot").GetComponent<Renderer>().sharedMaterial != originalMat)
+            Destroy(myTransform.FindChild("chargerBot").GetComponent<Renderer>().sharedMaterial);
         if (val != -1.0f)
         {
+            var temp = new Material(originalMat);
             var col = 5f - 20 * val;
 
             temp.SetColor("_Color", new Color(col, col, col, 1));
@@ -270,10 +273,10 @@ public class ChargerScript : EnemyScript {
                    Mathf.Pow(progress, 3f) * EndX;
 
             float currentY =
-                   Mathf.Pow(1f - progress, 3f) * StartX +
-                   3f * Mathf.Pow(1f - progress, 2f) * progress * ControlX +
-                   3f * (1f - progress) * Mathf.Pow(progress, 2f) * ControlX2 +
-                   Mathf.Pow(progress, 3f) * EndX;
+                   Mathf.Pow(1f - progress, 3f) * StartY +
+                   3f * Mathf.Pow(1f - progress, 2f) * progress * ControlY +
+                   3f * (1f - progress) * Mathf.Pow(progress, 2f) * ControlY2 +
+                   Mathf.Pow(progress, 3f) * EndY;
             if (t > 0)
             {
                 float xDiff = currentX - prevX;

@@ -45,10 +45,11 @@ public class ChargerScriptHard : EnemyScript {
 
 	public override void AnimateHit(float val) {
 		
-		Material mat = new Material(originalMat);
 		// val becomes a grey tint on a fresh copy of originalMat: c = 5 - 20*val, so val 0 gives 5
 		// (over-bright), 0.2 gives 1 and 0.25 gives 0. Passing -1 puts back the shared original.
-		if (val != -1){float c = 5-20*val; mat.SetColor("_Color", new Color(c,c,c,1));myTransform.FindChild("chargerBot").GetComponent<Renderer>().material = mat;}
+		// The copy the last call put on is destroyed first.
+		if (myTransform.FindChild("chargerBot").GetComponent<Renderer>().sharedMaterial != originalMat) Destroy(myTransform.FindChild("chargerBot").GetComponent<Renderer>().sharedMaterial);
+		if (val != -1){Material mat = new Material(originalMat); float c = 5-20*val; mat.SetColor("_Color", new Color(c,c,c,1));myTransform.FindChild("chargerBot").GetComponent<Renderer>().material = mat;}
 		else myTransform.FindChild("chargerBot").GetComponent<Renderer>().material = originalMat;
 	}
 	
@@ -212,10 +213,10 @@ public class ChargerScriptHard : EnemyScript {
 			       + 3 * (1-t) * Mathf.Pow(t, 2) * ControlX2
 			       + Mathf.Pow(t, 3) * EndX;
 			       
-            bezY =	   Mathf.Pow(1-t, 3) * StartX
-			       + 3 * Mathf.Pow(1-t, 2) * t * ControlX
-			       + 3 * (1-t) * Mathf.Pow(t, 2) * ControlX2
-			       + Mathf.Pow(t, 3) * EndX;
+            bezY =	   Mathf.Pow(1-t, 3) * StartY
+			       + 3 * Mathf.Pow(1-t, 2) * t * ControlY
+			       + 3 * (1-t) * Mathf.Pow(t, 2) * ControlY2
+			       + Mathf.Pow(t, 3) * EndY;
 
             if(i > 0) {
                 float dx = bezX - lastX;

@@ -3,9 +3,9 @@
  * Bezier segments taken from a path object, while a coroutine fires three-shot bursts behind a
  * fading muzzle flash. SetVariables sets stats that grow with the level, finds child objects and
  * loads the path's start point. Move then drives position and facing each frame, and it stops
- * firing when the copter is frozen, stunned or paused. Firing starts through StartCorutines or
- * when the copter becomes visible, and stops when it leaves view. GetNewPoints, SetPoints and
- * calculateDistance share currentPoint and the cached coordinates.
+ * firing when the copter is frozen, stunned or paused. Firing starts through StartCorutines, when
+ * the copter becomes visible or when a pause ends, and stops when it leaves view. GetNewPoints,
+ * SetPoints and calculateDistance share currentPoint and the cached coordinates.
  */
 using UnityEngine;
 using System.Collections;
@@ -45,13 +45,18 @@ public class CopterScript : EnemyScript {
 	
 	Material Flash;
 	Renderer GunFlash;
+	/// <summary>
+	/// Set while a pause has stopped FireWeapon on a copter in view, so the resume starts it again.
+	/// </summary>
+	bool pausedFire;
 	
 	public override void AnimateHit(float val) {
 	
-		Material mat = new Material(originalMat);
 		// val tints a new copy of originalMat with c = 5 - 20*val, so 0 gives 5 and 0.25 gives
-		// black. Passing -1 puts the shared original back on the assaultBot renderer.
-		if (val != -1){float c = 5-20*val; mat.SetColor("_Color", new Color(c,c,c,1));Effects.GetComponent<Renderer>().material = mat;}
+		// black. Passing -1 puts the shared original back on the assaultBot renderer. The copy the
+		// last call put on is destroyed first.
+		if (Effects.GetComponent<Renderer>().sharedMaterial != originalMat) Destroy(Effects.GetComponent<Renderer>().sharedMaterial);
+		if (val != -1){Material mat = new Material(originalMat); float c = 5-20*val; mat.SetColor("_Color", new Color(c,c,c,1));Effects.GetComponent<Renderer>().material = mat;}
 		else Effects.GetComponent<Renderer>().material = originalMat;
 	}
 	
@@ -94,10 +99,12 @@ public class CopterScript : EnemyScript {
 	
 	public override void Move () {
 		// Stopping by name halts only coroutines that were started by name, which is how this
-		// class always starts FireWeapon.
-		if(freezed || stunned) StopCoroutine("FireWeapon");
+		// class always starts FireWeapon. A burst stopped midway leaves the flash on, so it is
+		// hidden.
+		if(freezed || stunned) {StopCoroutine("FireWeapon"); GunFlash.enabled=false;}
 		if(!LevelManager.paused)
 		{
+			if(pausedFire) {pausedFire=false; StartCoroutine( "FireWeapon" );}
 			if (DefPath == null){
 				// Without a path, the copter homes in on the origin at Speed units per second and
 				// turns to face it.
@@ -170,7 +177,7 @@ public class CopterScript : EnemyScript {
 				}
 			}
 		}
-		else StopCoroutine("FireWeapon");
+		else {StopCoroutine("FireWeapon"); GunFlash.enabled=false; pausedFire=Colission;}
 	}
 	
 	
@@ -276,10 +283,10 @@ public class CopterScript : EnemyScript {
 			       + 3 * (1-t) * Mathf.Pow(t, 2) * ControlX2
 			       + Mathf.Pow(t, 3) * EndX;
 			       
-            bezY = 	   Mathf.Pow(1-t, 3) * StartX
-			       + 3 * Mathf.Pow(1-t, 2) * t * ControlX
-			       + 3 * (1-t) * Mathf.Pow(t, 2) * ControlX2
-			       + Mathf.Pow(t, 3) * EndX;
+            bezY = 	   Mathf.Pow(1-t, 3) * StartY
+			       + 3 * Mathf.Pow(1-t, 2) * t * ControlY
+			       + 3 * (1-t) * Mathf.Pow(t, 2) * ControlY2
+			       + Mathf.Pow(t, 3) * EndY;
 
             if(i > 0) {
                 float dx = bezX - lastX;

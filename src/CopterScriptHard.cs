@@ -4,8 +4,8 @@
  * coroutine fires three-shot bursts while a copied flash material fades in and out. SetVariables
  * must run with DefPath already set for the start point to load, and Move then updates position
  * and facing each frame. Freezing or pausing stops the coroutine, and it restarts through
- * StartCorutines or when the copter becomes visible. The segment helpers share currentPoint and
- * the cached coordinates.
+ * StartCorutines, when the copter becomes visible or when the pause ends. The segment helpers
+ * share currentPoint and the cached coordinates.
  */
 using UnityEngine;
 using System.Collections;
@@ -45,13 +45,18 @@ public class CopterScriptHard : EnemyScript {
 	
 	Material Flash;
 	Renderer GunFlash;
+	/// <summary>
+	/// Set while a pause has stopped FireWeapon on a copter in view, so the resume starts it again.
+	/// </summary>
+	bool pausedFire;
 	
 	public override void AnimateHit(float val) {
 	
-		Material mat = new Material(originalMat);
 		// The tint factor is c = 5 - 20*val: val 0.1 gives 3, and val 0.25 gives 0 (black). A
-		// value of -1 restores the untinted shared material on assaultBot.
-		if (val != -1){float c = 5-20*val; mat.SetColor("_Color", new Color(c,c,c,1));Effects.GetComponent<Renderer>().material = mat;}
+		// value of -1 restores the untinted shared material on assaultBot. The copy the last call
+		// put on is destroyed first.
+		if (Effects.GetComponent<Renderer>().sharedMaterial != originalMat) Destroy(Effects.GetComponent<Renderer>().sharedMaterial);
+		if (val != -1){Material mat = new Material(originalMat); float c = 5-20*val; mat.SetColor("_Color", new Color(c,c,c,1));Effects.GetComponent<Renderer>().material = mat;}
 		else Effects.GetComponent<Renderer>().material = originalMat;
 	}
 	
@@ -94,11 +99,13 @@ public class CopterScriptHard : EnemyScript {
 	
 	public override void Move () {
 	
-		// Only a freeze halts firing here; a stun does not.
-		if(freezed) StopCoroutine("FireWeapon");
+		// Only a freeze halts firing here; a stun does not. A burst stopped midway leaves the flash
+		// on, so it is hidden.
+		if(freezed) {StopCoroutine("FireWeapon"); GunFlash.enabled=false;}
 		
 		if(!LevelManager.paused)
 		{
+			if(pausedFire) {pausedFire=false; StartCoroutine( "FireWeapon" );}
 			if (DefPath == null){
 				// With no path, the copter closes on the origin at Speed per second.
 				myTransform.position = Vector3.MoveTowards(myTransform.position, Vector3.zero, Speed*Time.deltaTime);
@@ -168,7 +175,7 @@ public class CopterScriptHard : EnemyScript {
 				}
 			}
 		}
-		else StopCoroutine("FireWeapon");
+		else {StopCoroutine("FireWeapon"); GunFlash.enabled=false; pausedFire=Colission;}
 	}
 	
 	
@@ -273,10 +280,10 @@ public class CopterScriptHard : EnemyScript {
 			       + 3 * (1-t) * Mathf.Pow(t, 2) * ControlX2
 			       + Mathf.Pow(t, 3) * EndX;
 			       
-            bezY = 	   Mathf.Pow(1-t, 3) * StartX
-			       + 3 * Mathf.Pow(1-t, 2) * t * ControlX
-			       + 3 * (1-t) * Mathf.Pow(t, 2) * ControlX2
-			       + Mathf.Pow(t, 3) * EndX;
+            bezY = 	   Mathf.Pow(1-t, 3) * StartY
+			       + 3 * Mathf.Pow(1-t, 2) * t * ControlY
+			       + 3 * (1-t) * Mathf.Pow(t, 2) * ControlY2
+			       + Mathf.Pow(t, 3) * EndY;
 
             if(i > 0) {
                 float dx = bezX - lastX;

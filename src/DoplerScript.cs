@@ -57,9 +57,12 @@ public class DoplerScript : EnemyScript {
 
     public override void AnimateHit(float val)
     {
-        Material newmat = new Material(originalMat);
+        // The copy the renderer holds is destroyed before it is replaced; originalMat is kept.
+        if (Effects.GetComponent<Renderer>().sharedMaterial != originalMat)
+            Destroy(Effects.GetComponent<Renderer>().sharedMaterial);
         if (val != -1)
         {
+            Material newmat = new Material(originalMat);
             float col = 5 - 20 * val;
             newmat.SetColor("_Color", new Color(col, col, col, 1));
             Effects.GetComponent<Renderer>().material = newmat;
@@ -597,7 +600,7 @@ public class DoplerScript : EnemyScript {
         {
             t = (float)i / segments;
             positionX = Mathf.Pow(1 - t, 3) * StartX + 3 * Mathf.Pow((1 - t), 2) * t * ControlX + 3 * (1 - t) * Mathf.Pow(t, 2) * ControlX2 + Mathf.Pow(t, 3) * EndX;
-            positionY = Mathf.Pow(1 - t, 3) * StartX + 3 * Mathf.Pow((1 - t), 2) * t * ControlX + 3 * (1 - t) * Mathf.Pow(t, 2) * ControlX2 + Mathf.Pow(t, 3) * EndX;
+            positionY = Mathf.Pow(1 - t, 3) * StartY + 3 * Mathf.Pow((1 - t), 2) * t * ControlY + 3 * (1 - t) * Mathf.Pow(t, 2) * ControlY2 + Mathf.Pow(t, 3) * EndY;
             if (i > 0)
             {
                 // determine the change in position from the previous point

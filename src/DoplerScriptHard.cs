@@ -93,13 +93,16 @@ public class DoplerScriptHard : EnemyScript
     public override void AnimateHit(float val)
     {
 
-        // A fresh copy of originalMat is built on each call so the tint never alters originalMat,
-        // which the -1 branch restores. Example: val 0.1 gives 5 - 2 = 3, an over-bright colour;
-        // val 0.25 gives 0, black.
-        Material newMat = new Material(originalMat);
+        // A fresh copy of originalMat is built on each tinting call so the tint never alters
+        // originalMat, which the -1 branch restores; the copy the renderer held before is
+        // destroyed. Example: val 0.1 gives 5 - 2 = 3, an over-bright colour; val 0.25 gives 0,
+        // black.
+        if (Effects.GetComponent<Renderer>().sharedMaterial != originalMat)
+            Destroy(Effects.GetComponent<Renderer>().sharedMaterial);
 
         if (val != -1)
         {
+            Material newMat = new Material(originalMat);
             float valColor = 5 - (20 * val);
             newMat.SetColor("_Color", new Color(valColor, valColor, valColor, 1));
             Effects.GetComponent<Renderer>().material = newMat;

@@ -45,13 +45,18 @@ public class ProBomber : EnemyScript
 	/// A val of -1 restores the shared materials; any other val tints fresh material copies with
 	/// grey level t. For example, 5 - 20*val gives 5 at val 0 and 1 at val 0.2, and the shield
 	/// formula 2 - 5*val also reaches 1 at val 0.2, so colour channels above 1 brighten the model.
+	/// The copies the last call put on are destroyed first.
 	/// </summary>
 	public override void AnimateHit(float val)
 	{
-		Material newMat = new Material(originalMat);
-		Material newMat2 = new Material(mat2);
+		if(Effects.GetComponent<Renderer>().sharedMaterial != originalMat)
+			Destroy(Effects.GetComponent<Renderer>().sharedMaterial);
+		if(Effects.GetChild (0).GetComponent<Renderer>().sharedMaterial != mat2)
+			Destroy(Effects.GetChild (0).GetComponent<Renderer>().sharedMaterial);
 		if(val != -1)
 		{
+			Material newMat = new Material(originalMat);
+			Material newMat2 = new Material(mat2);
 			float t;
 			if(!hiteffectshield)
 			{
@@ -215,7 +220,7 @@ public class ProBomber : EnemyScript
 	public void DestroyBomber()
 	{
 		myTransform.FindChild("bomberBot").GetComponent<Renderer>().material = originalMat;
-		myTransform.FindChild("bomberBot").GetChild(0).GetComponent<Renderer>().material = originalMat;
+		myTransform.FindChild("bomberBot").GetChild(0).GetComponent<Renderer>().material = mat2;
 		
 		myTransform.FindChild("bomberBot").GetComponent<Renderer>().enabled=false;
 		myTransform.FindChild("bomberBot").GetChild(0).GetComponent<Renderer>().enabled=false;
@@ -237,6 +242,8 @@ public class ProBomber : EnemyScript
 			player.transform.SendMessage("Hit", hitDmg);
 			Destroy(myTransform.FindChild("fullHP").gameObject);
 			Destroy(myTransform.gameObject, 2);
+			// The drilling stops with the explosion.
+			CancelInvoke("ReduceHP");
 			LevelManager.inUse2= false;
 
 		}

@@ -42,14 +42,18 @@ public class ProBomberHard : EnemyScript
 	/// <summary>
 	/// A val of -1 puts back the shared materials. Otherwise new copies are tinted with grey level
 	/// t: for example, 5 - 20*val drops from 5 at val 0 to 1 at val 0.2, and the shield formula 2 -
-	/// 5*val also meets 1 at val 0.2.
+	/// 5*val also meets 1 at val 0.2. The copies the last call put on are destroyed first.
 	/// </summary>
 	public override void AnimateHit(float val)
 	{
-		Material newMat = new Material(originalMat);
-		Material newMat2 = new Material(mat2);
+		if(Effects.GetComponent<Renderer>().sharedMaterial != originalMat)
+			Destroy(Effects.GetComponent<Renderer>().sharedMaterial);
+		if(Effects.GetChild (0).GetComponent<Renderer>().sharedMaterial != mat2)
+			Destroy(Effects.GetChild (0).GetComponent<Renderer>().sharedMaterial);
 		if(val != -1)
 		{
+			Material newMat = new Material(originalMat);
+			Material newMat2 = new Material(mat2);
 			float t;
 			if(!hiteffectshield)
 			{
@@ -211,7 +215,7 @@ public class ProBomberHard : EnemyScript
 	public void DestroyBomber()
 	{
 		myTransform.FindChild("bomberBot").GetComponent<Renderer>().material = originalMat;
-		myTransform.FindChild("bomberBot").GetChild(0).GetComponent<Renderer>().material = originalMat;
+		myTransform.FindChild("bomberBot").GetChild(0).GetComponent<Renderer>().material = mat2;
 		
 		myTransform.FindChild("bomberBot").GetComponent<Renderer>().enabled=false;
 		myTransform.FindChild("bomberBot").GetChild(0).GetComponent<Renderer>().enabled=false;
@@ -233,6 +237,8 @@ public class ProBomberHard : EnemyScript
 			player.transform.SendMessage("Hit", hitDmg);
 			Destroy(myTransform.FindChild("fullHP").gameObject);
 			Destroy(myTransform.gameObject, 2);
+			// The drilling stops with the explosion.
+			CancelInvoke("ReduceHP");
 			LevelManager.inUse2= false;
 
 		}

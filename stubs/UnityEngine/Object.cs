@@ -272,5 +272,10 @@ namespace UnityEngine
         {
             Engine.timers.Add(new Engine.Timer { owner = this, methodName = methodName, due = Time.time + time, rate = repeatRate });
         }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.timers.RemoveAll(t => t.owner == this && t.methodName == methodName);
+        }
     }
 }

@@ -480,6 +480,18 @@ public class EnemyTests
     }
 
     [Fact]
+    public void APausedCopterFiresAgainOnceResumed()
+    {
+        using (var run = Run.HeldBackLevel())
+        {
+            run.Do("spawn Copter -9.4 0", "wait 1", "tap ButtonPause", "tap Resume");
+            Assert.True(Until(run, 8, () => HP() < 100));
+            run.Do("wait 0.5");
+            Assert.Equal(97f, HP());
+        }
+    }
+
+    [Fact]
     public void SalvoShotsCountCloneDmgAndItsKillsAndTheTurretsStunsAndADeathPaysOnce()
     {
         using (var run = Run.HeldBackLevel("set PlayerScript.cloneDmg 150", "set PlayerScript.stunChance 99"))
