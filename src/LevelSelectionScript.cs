@@ -213,12 +213,15 @@ public class LevelSelectionScript : MonoBehaviour {
 			if(Onoff==1){
 				scaleSave = btn.transform.localScale;
 				btn.transform.localScale = scaleSave*0.8f;
-				save = new Material(btn.GetComponent<Renderer>().sharedMaterial);
+				save = btn.GetComponent<Renderer>().sharedMaterial;
 				Material newMat = new Material(btn.GetComponent<Renderer>().sharedMaterial);
 				newMat.color = new Color(save.color.r-0.2f,save.color.g-0.2f,save.color.b-0.2f,save.color.a);
 				btn.GetComponent<Renderer>().sharedMaterial = newMat;
 			}else{
 				btn.transform.localScale = scaleSave;
+				if(btn.GetComponent<Renderer>().sharedMaterial != save){
+					Destroy(btn.GetComponent<Renderer>().sharedMaterial);
+				}
 				btn.GetComponent<Renderer>().sharedMaterial = save;
 			}
 		}

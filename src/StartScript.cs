@@ -4,6 +4,8 @@ using System.Collections;
 public class StartScript : MonoBehaviour {
 
 	private Material save2;
+	// The dimmed copy of save2 that AnimateButton2 put on the hovered object.
+	private Material dimmed2;
 	
 	private bool loading = false;
 
@@ -995,7 +997,7 @@ public class StartScript : MonoBehaviour {
 			}
 			
 			
-			save = new Material(Btn.GetComponent<Renderer>().sharedMaterial);
+			save = Btn.GetComponent<Renderer>().sharedMaterial;
 			Material newMaterial= new Material(Btn.GetComponent<Renderer>().sharedMaterial);
 			newMaterial.color = new Color( save.color.r, save.color.g, save.color.b, 0.8f );
 			Btn.GetComponent<Renderer>().sharedMaterial = newMaterial;
@@ -1004,7 +1006,11 @@ public class StartScript : MonoBehaviour {
 		{
 			
 			if(Btn!=null&&save!=null)
+			{
+				// The dimmed copy goes when the material it was copied from is put back.
+				if(Btn.GetComponent<Renderer>().sharedMaterial!=save) Destroy(Btn.GetComponent<Renderer>().sharedMaterial);
 				Btn.GetComponent<Renderer>().sharedMaterial= save;
+			}
 			
 			
 			if (btn2 == "Upgrade")
@@ -1145,6 +1151,8 @@ public class StartScript : MonoBehaviour {
 		
 		if(old!=string.Empty&&old!="Info")
 		{
+			// The dimmed copy made below goes before the saved material is put back.
+			if(dimmed2!=null) Destroy(dimmed2);
 			if(!old.Contains("aItem")&&old!="InAppBack" && old!="InApp" && old!="Play" && old!="Back" && old!="Skills" && old!="Invertory" && old!="Upgrade" && old!="Equip")
 			{
 				if(old.Contains("aItem"))
@@ -1154,15 +1162,11 @@ public class StartScript : MonoBehaviour {
 				}
 				else if(old.Contains("Item"))
 				{
-					if(GameObject.Find("InvertoryMenu").transform.FindChild(old).gameObject.GetComponent<Renderer>().sharedMaterial!=save2)
-						Destroy(GameObject.Find("InvertoryMenu").transform.FindChild(old).gameObject.GetComponent<Renderer>().sharedMaterial);
 					GameObject.Find("InvertoryMenu").transform.FindChild(old).gameObject.GetComponent<Renderer>().sharedMaterial= save2;
 
 				}
 				else
 				{
-					if(GameObject.Find("upgradeMenu").transform.FindChild(old).gameObject.GetComponent<Renderer>().sharedMaterial!=save2)
-						Destroy(GameObject.Find("upgradeMenu").transform.FindChild(old).gameObject.GetComponent<Renderer>().sharedMaterial);
 					GameObject.Find("upgradeMenu").transform.FindChild(old).gameObject.GetComponent<Renderer>().sharedMaterial= save2;
 				}
 			}
@@ -1207,6 +1211,7 @@ public class StartScript : MonoBehaviour {
 						Material  newMaterial2= new Material(GameObject.Find("InvertoryMenu").transform.FindChild(novv).gameObject.GetComponent<Renderer>().sharedMaterial);
 						newMaterial2.color = new Color(newMaterial2.color.r,newMaterial2.color.g,newMaterial2.color.b,0.6f);
 						GameObject.Find("InvertoryMenu").transform.FindChild(novv).gameObject.GetComponent<Renderer>().sharedMaterial= newMaterial2;
+						dimmed2 = newMaterial2;
 					}
 					else
 					{
@@ -1228,6 +1233,7 @@ public class StartScript : MonoBehaviour {
 						Material  newMaterial2= new Material(GameObject.Find("InvertoryMenu").transform.FindChild(novv).gameObject.GetComponent<Renderer>().sharedMaterial);
 						newMaterial2.color = new Color(newMaterial2.color.r,newMaterial2.color.g,newMaterial2.color.b,0.6f);
 						GameObject.Find("InvertoryMenu").transform.FindChild(novv).gameObject.GetComponent<Renderer>().sharedMaterial= newMaterial2;
+						dimmed2 = newMaterial2;
 					}
 				}
 				else
@@ -1239,6 +1245,7 @@ public class StartScript : MonoBehaviour {
 					Material  newMaterial2= new Material(GameObject.Find("upgradeMenu").transform.FindChild(novv).gameObject.GetComponent<Renderer>().sharedMaterial);
 					newMaterial2.color = new Color(newMaterial2.color.r,newMaterial2.color.g,newMaterial2.color.b,0.6f);
 					GameObject.Find("upgradeMenu").transform.FindChild(novv).gameObject.GetComponent<Renderer>().sharedMaterial= newMaterial2;
+					dimmed2 = newMaterial2;
 				}
 			}
 			else
@@ -1251,6 +1258,7 @@ public class StartScript : MonoBehaviour {
 				Material  newMaterial2= new Material(GameObject.Find(novv).GetComponent<Renderer>().sharedMaterial);
 				newMaterial2.color = new Color(newMaterial2.color.r,newMaterial2.color.g,newMaterial2.color.b,0.6f);
 				GameObject.Find(novv).GetComponent<Renderer>().sharedMaterial= newMaterial2;
+				dimmed2 = newMaterial2;
 
 
 				

@@ -55,7 +55,7 @@ public class SuperWeapons : MonoBehaviour
     {
         if (Onoff == 1)
         {
-            save = new Material(btn.GetComponent<Renderer>().sharedMaterial);
+            save = btn.GetComponent<Renderer>().sharedMaterial;
 
             Material m = new Material(btn.GetComponent<Renderer>().sharedMaterial);
             m.color = new Color(save.color.r, save.color.g, save.color.b, 0.8f);
@@ -64,6 +64,10 @@ public class SuperWeapons : MonoBehaviour
         }
         else
         {
+            if (btn.GetComponent<Renderer>().sharedMaterial != save)
+            {
+                Destroy(btn.GetComponent<Renderer>().sharedMaterial);
+            }
             btn.GetComponent<Renderer>().sharedMaterial = save;
         }
     }
