@@ -275,7 +275,7 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName)
         {
-            Engine.timers.RemoveAll(t => t.owner == this && t.methodName == methodName);
+            Engine.timers.RemoveAll(t => t.owner == (object)this && t.methodName == methodName);
         }
     }
 }
