@@ -1,5 +1,5 @@
 // Stand-in for the engine's player loop: the hooks the host calls (scenes, frames, pointer, keys,
-// Resources prefabs) and the frame order of shared/DESIGN.md rule 1. Not part of Unity's API.
+// Resources prefabs) and the frame order. Not part of Unity's API.
 using System;
 using System.Collections;
 using System.Collections.Generic;
