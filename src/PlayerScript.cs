@@ -190,7 +190,7 @@ public class PlayerScript : MonoBehaviour
         guns = new ParticleSystem[count];
         for (int i = 0; i < count; i++)
         {
-            GameObject g = (GameObject)Instantiate(gun);
+            GameObject g = Instantiate(gun);
             g.transform.parent = myTransform;
             g.transform.localPosition = gun.transform.localPosition;
             g.transform.localRotation = Quaternion.Euler(0, 0, (i - (count - 1) / 2f) * GunSpread) * gun.transform.localRotation;

@@ -128,15 +128,15 @@ public class SuperWeapons : MonoBehaviour
         Moved = false;
         cameraSize = cameraP.GetComponent<Camera>().orthographicSize;
 
-        aspectRatioH = (float)Screen.height / (cameraSize * 2);
-        aspectRatioW = (float)(aspectRatioH * (Screen.width / Screen.height));
+        aspectRatioH = Screen.height / (cameraSize * 2);
+        aspectRatioW = aspectRatioH * (Screen.width / Screen.height);
         SizeofPowers = Screen.height / 7;
         Vector2 DePos;
-        DePos = new Vector2((float)(Screen.width - SizeofPowers - 10), (float)(SizeofPowers));
+        DePos = new Vector2(Screen.width - SizeofPowers - 10, SizeofPowers);
         systemCharger = superCharger.transform.GetComponent<ParticleSystem>();
-        myTransform.position = new Vector3(((float)(DePos.x + SizeofPowers / 2) - scrnCntrX) / aspectRatioW, ((float)DePos.y - (Screen.height / 24) - scrnCntrY) / aspectRatioW, 0);
-        myTransform.GetChild(0).position = new Vector3(((float)(DePos.x + SizeofPowers / 2) - scrnCntrX) / aspectRatioW, ((float)(DePos.y + SizeofPowers / 2) - scrnCntrY) / aspectRatioW - 0.01f, -1);
-        myTransform.GetChild(1).position = new Vector3(((float)(DePos.x + SizeofPowers / 2) - scrnCntrX) / aspectRatioW - 0.013f, ((float)(DePos.y + SizeofPowers / 2) - scrnCntrY) / aspectRatioW - 0.01f, -1);
+        myTransform.position = new Vector3(((DePos.x + SizeofPowers / 2) - scrnCntrX) / aspectRatioW, (DePos.y - (Screen.height / 24) - scrnCntrY) / aspectRatioW, 0);
+        myTransform.GetChild(0).position = new Vector3(((DePos.x + SizeofPowers / 2) - scrnCntrX) / aspectRatioW, ((DePos.y + SizeofPowers / 2) - scrnCntrY) / aspectRatioW - 0.01f, -1);
+        myTransform.GetChild(1).position = new Vector3(((DePos.x + SizeofPowers / 2) - scrnCntrX) / aspectRatioW - 0.013f, ((DePos.y + SizeofPowers / 2) - scrnCntrY) / aspectRatioW - 0.01f, -1);
         myTransform.GetChild(1).GetChild(2).transform.position = new Vector3(player.transform.position.x, player.transform.position.y, -20);
 
         renderer1.mesh = fullTextureSalvo;

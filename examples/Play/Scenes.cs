@@ -44,7 +44,7 @@ public static partial class Scenes
 
     public static GameObject Spawn(GameObject prefab, Vector3 position)
     {
-        var go = (GameObject)Object.Instantiate(prefab, position, prefab.transform.rotation);
+        var go = Object.Instantiate(prefab, position, prefab.transform.rotation);
         GameObject path;
         if (paths.TryGetValue(prefab, out path))
         {
