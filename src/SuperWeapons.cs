@@ -13,7 +13,7 @@ public class SuperWeapons : MonoBehaviour
     public GameObject player;
     float cameraSize;
     float charging = 0;
-    string rez;
+    string pressedOn;
     string clickedOn;
     public GameObject superCharger;
     private ParticleSystem systemCharger;
@@ -722,24 +722,24 @@ public class SuperWeapons : MonoBehaviour
                     }
                     if (touch.phase == TouchPhase.Began)
                     {
-                        clickedOn = rez = RaycastFunct(touch.position);
-                        if (rez == "ButtonPause")
+                        clickedOn = pressedOn = RaycastFunct(touch.position);
+                        if (pressedOn == "ButtonPause")
                         {
-                            AnimateButton(GameObject.Find(rez), 1);
+                            AnimateButton(GameObject.Find(pressedOn), 1);
                         }
 
-                        if (rez != "MegaImg" && rez != "FireImg" && rez != "CloneImg" && rez != "ButtonPause")
+                        if (pressedOn != "MegaImg" && pressedOn != "FireImg" && pressedOn != "CloneImg" && pressedOn != "ButtonPause")
                         {
-                            rez = string.Empty;
+                            pressedOn = string.Empty;
                         }
-                        if (PlayerScript.chargedBlast >= (0.5f) && rez == "MegaImg" && Mana.GetMana2() >= 110)
+                        if (PlayerScript.chargedBlast >= (0.5f) && pressedOn == "MegaImg" && Mana.GetMana2() >= 110)
                         {
                             ActivePMega = true;
                             tID2 = touch.fingerId;
                             ActiveP = true;
                             PlayerScript.ActiveSupperPower = ActiveP;
                         }
-                        if (PlayerScript.iceDmg > 60 && rez == "FireImg" && Mana.GetMana2() >= 60)
+                        if (PlayerScript.iceDmg > 60 && pressedOn == "FireImg" && Mana.GetMana2() >= 60)
                         {
                             ActiveP = false;
                             tID2 = touch.fingerId;
@@ -749,7 +749,7 @@ public class SuperWeapons : MonoBehaviour
                             readyWeapon = true;
                             tID = touch.fingerId;
                         }
-                        if (PlayerScript.cloneDmg >= 100 && rez == "CloneImg" && cloneTimer == 0 && Mana.GetMana2() >= 50)
+                        if (PlayerScript.cloneDmg >= 100 && pressedOn == "CloneImg" && cloneTimer == 0 && Mana.GetMana2() >= 50)
                         {
                             ActiveP = true;
                             tID2 = touch.fingerId;
@@ -763,11 +763,11 @@ public class SuperWeapons : MonoBehaviour
                     {
                         ActivePFire = ActivePClone = false;
                         clickedOn = RaycastFunct(touch.position);
-                        if (rez == clickedOn)
+                        if (pressedOn == clickedOn)
                         {
-                            if (rez == "ButtonPause")
+                            if (pressedOn == "ButtonPause")
                             {
-                                AnimateButton(GameObject.Find(rez), 2);
+                                AnimateButton(GameObject.Find(pressedOn), 2);
                                 if (BeginScript.soundOn)
                                 {
                                     ClicksSound.GetComponent<AudioSource>().Play();
@@ -866,9 +866,9 @@ public class SuperWeapons : MonoBehaviour
                                 }
                             }
                         }
-                        else if (rez == "ButtonPause")
+                        else if (pressedOn == "ButtonPause")
                         {
-                            AnimateButton(GameObject.Find(rez), 2);
+                            AnimateButton(GameObject.Find(pressedOn), 2);
                         }
                         tID = -7564;
                         tID2 = -56;
