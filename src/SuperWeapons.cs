@@ -19,9 +19,9 @@ public class SuperWeapons : MonoBehaviour
     private ParticleSystem systemCharger;
     Transform myTransform;
     PlayerScript Mana;
-    MeshFilter renderer1;
-    MeshFilter renderer2;
-    MeshFilter renderer3;
+    MeshFilter salvoButton;
+    MeshFilter blastButton;
+    MeshFilter megaButton;
     GUITexture ClonePower, FirePower;
     float SizeofPowers;
     Mesh fullTextureSalvo;
@@ -98,9 +98,9 @@ public class SuperWeapons : MonoBehaviour
         fillingTextureMega = GameObject.Find("button_Mega_Off").GetComponent<MeshFilter>().mesh;
         fullTextureMega = GameObject.Find("button_Mega_On").GetComponent<MeshFilter>().mesh;
         myTransform = transform;
-        renderer1 = GameObject.Find("CloneImg").GetComponent<MeshFilter>();
-        renderer2 = GameObject.Find("FireImg").GetComponent<MeshFilter>();
-        renderer3 = GameObject.Find("MegaImg").GetComponent<MeshFilter>();
+        salvoButton = GameObject.Find("CloneImg").GetComponent<MeshFilter>();
+        blastButton = GameObject.Find("FireImg").GetComponent<MeshFilter>();
+        megaButton = GameObject.Find("MegaImg").GetComponent<MeshFilter>();
     }
 
     void Start()
@@ -139,9 +139,9 @@ public class SuperWeapons : MonoBehaviour
         myTransform.GetChild(1).position = new Vector3(((DePos.x + SizeofPowers / 2) - scrnCntrX) / aspectRatioW - 0.013f, ((DePos.y + SizeofPowers / 2) - scrnCntrY) / aspectRatioW - 0.01f, -1);
         myTransform.GetChild(1).GetChild(2).transform.position = new Vector3(player.transform.position.x, player.transform.position.y, -20);
 
-        renderer1.mesh = fullTextureSalvo;
+        salvoButton.mesh = fullTextureSalvo;
         isReadyOne = true;
-        renderer2.mesh = fullTextureBlast;
+        blastButton.mesh = fullTextureBlast;
         isReadyTwo = true;
 
         if (Application.loadedLevelName == "StoryScene")
@@ -156,41 +156,41 @@ public class SuperWeapons : MonoBehaviour
 
         if (PlayerScript.chargedBlast < 0.5f)
         {
-            renderer3.transform.GetComponent<Collider>().enabled = false;
-            renderer3.mesh = fillingTextureMega;
-            renderer3.transform.GetChild(0).GetComponent<Animation>().Stop();
-            renderer3.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+            megaButton.transform.GetComponent<Collider>().enabled = false;
+            megaButton.mesh = fillingTextureMega;
+            megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+            megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
             isReady3 = true;
         }
         else
         {
-            renderer3.mesh = fullTextureMega;
-            renderer3.transform.GetComponent<Collider>().enabled = true;
+            megaButton.mesh = fullTextureMega;
+            megaButton.transform.GetComponent<Collider>().enabled = true;
         }
         int noOfItems = 2;
         if (PlayerScript.cloneDmg < 100)
         {
             noOfItems--;
-            renderer1.transform.GetComponent<Collider>().enabled = false;
-            renderer1.mesh = fillingTextureSalvo;
-            renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-            renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+            salvoButton.transform.GetComponent<Collider>().enabled = false;
+            salvoButton.mesh = fillingTextureSalvo;
+            salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+            salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
         }
         else
         {
-            renderer1.transform.GetComponent<Collider>().enabled = true;
+            salvoButton.transform.GetComponent<Collider>().enabled = true;
         }
         if (PlayerScript.iceDmg <= 60)
         {
             noOfItems--;
-            renderer2.transform.GetComponent<Collider>().enabled = false;
-            renderer2.mesh = fillingTextureBlast;
-            renderer2.transform.GetChild(0).GetComponent<Animation>().Stop();
-            renderer2.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+            blastButton.transform.GetComponent<Collider>().enabled = false;
+            blastButton.mesh = fillingTextureBlast;
+            blastButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+            blastButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
         }
         else
         {
-            renderer2.transform.GetComponent<Collider>().enabled = true;
+            blastButton.transform.GetComponent<Collider>().enabled = true;
         }
         if (noOfItems > 0)
         {
@@ -207,10 +207,10 @@ public class SuperWeapons : MonoBehaviour
         isReady3 = true;
         PlayerScript.chargedBlast = 1f;
         isReady3 = true;
-        renderer3.gameObject.GetComponent<Collider>().enabled = true;
-        renderer3.transform.GetChild(0).GetComponent<Animation>().Play();
-        renderer3.mesh = fullTextureMega;
-        renderer3.gameObject.GetComponent<Collider>().enabled = true;
+        megaButton.gameObject.GetComponent<Collider>().enabled = true;
+        megaButton.transform.GetChild(0).GetComponent<Animation>().Play();
+        megaButton.mesh = fullTextureMega;
+        megaButton.gameObject.GetComponent<Collider>().enabled = true;
     }
 
     IEnumerator Yea()
@@ -321,10 +321,10 @@ public class SuperWeapons : MonoBehaviour
                 PlayerScript.ActiveSupperPower = false;
             }
             cloneTimer = Time.time;
-            renderer1.mesh = fillingTextureSalvo;
+            salvoButton.mesh = fillingTextureSalvo;
             isReadyOne = false;
-            renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-            renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+            salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+            salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
 
             StartCoroutine("Yea");
         }
@@ -411,10 +411,10 @@ public class SuperWeapons : MonoBehaviour
                 if (cloneTimer == 0 && !isReadyOne)
                 {
                     isReadyOne = true;
-                    renderer1.gameObject.GetComponent<Collider>().enabled = true;
-                    renderer1.transform.GetChild(0).GetComponent<Animation>().Play();
-                    renderer1.mesh = fullTextureSalvo;
-                    renderer1.gameObject.GetComponent<Collider>().enabled = true;
+                    salvoButton.gameObject.GetComponent<Collider>().enabled = true;
+                    salvoButton.transform.GetChild(0).GetComponent<Animation>().Play();
+                    salvoButton.mesh = fullTextureSalvo;
+                    salvoButton.gameObject.GetComponent<Collider>().enabled = true;
                     if (BeginScript.soundOn)
                     {
                         PowerReadySalvoSound.GetComponent<AudioSource>().Play();
@@ -423,9 +423,9 @@ public class SuperWeapons : MonoBehaviour
             }
             else
             {
-                renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
-                renderer1.mesh = fillingTextureSalvo;
+                salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                salvoButton.mesh = fillingTextureSalvo;
                 isReadyOne = false;
             }
         }
@@ -439,9 +439,9 @@ public class SuperWeapons : MonoBehaviour
                 if (!isReadyTwo)
                 {
                     isReadyTwo = true;
-                    renderer2.mesh = fullTextureBlast;
-                    renderer2.gameObject.GetComponent<Collider>().enabled = true;
-                    renderer2.transform.GetChild(0).GetComponent<Animation>().Play();
+                    blastButton.mesh = fullTextureBlast;
+                    blastButton.gameObject.GetComponent<Collider>().enabled = true;
+                    blastButton.transform.GetChild(0).GetComponent<Animation>().Play();
                     if (BeginScript.soundOn)
                     {
                         PowerReadyBlastSound.GetComponent<AudioSource>().Play();
@@ -450,10 +450,10 @@ public class SuperWeapons : MonoBehaviour
             }
             else
             {
-                renderer2.mesh = fillingTextureBlast;
+                blastButton.mesh = fillingTextureBlast;
                 isReadyTwo = false;
-                renderer2.transform.GetChild(0).GetComponent<Animation>().Stop();
-                renderer2.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                blastButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                blastButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
             }
         }
 
@@ -464,10 +464,10 @@ public class SuperWeapons : MonoBehaviour
                 if (!isReady3)
                 {
                     isReady3 = true;
-                    renderer3.gameObject.GetComponent<Collider>().enabled = true;
-                    renderer3.transform.GetChild(0).GetComponent<Animation>().Play();
-                    renderer3.mesh = fullTextureMega;
-                    renderer3.gameObject.GetComponent<Collider>().enabled = true;
+                    megaButton.gameObject.GetComponent<Collider>().enabled = true;
+                    megaButton.transform.GetChild(0).GetComponent<Animation>().Play();
+                    megaButton.mesh = fullTextureMega;
+                    megaButton.gameObject.GetComponent<Collider>().enabled = true;
                     if (BeginScript.soundOn)
                     {
                         PowerReadySalvoSound.GetComponent<AudioSource>().Play();
@@ -476,9 +476,9 @@ public class SuperWeapons : MonoBehaviour
             }
             else
             {
-                renderer3.transform.GetChild(0).GetComponent<Animation>().Stop();
-                renderer3.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
-                renderer3.mesh = fillingTextureMega;
+                megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                megaButton.mesh = fillingTextureMega;
                 isReady3 = false;
             }
         }
@@ -497,8 +497,8 @@ public class SuperWeapons : MonoBehaviour
                         if (!isReadyOne)
                         {
                             isReadyOne = true;
-                            renderer1.mesh = fullTextureSalvo;
-                            renderer1.transform.GetChild(0).GetComponent<Animation>().Play();
+                            salvoButton.mesh = fullTextureSalvo;
+                            salvoButton.transform.GetChild(0).GetComponent<Animation>().Play();
                             if (BeginScript.soundOn)
                             {
                                 PowerReadySalvoSound.GetComponent<AudioSource>().Play();
@@ -508,10 +508,10 @@ public class SuperWeapons : MonoBehaviour
                     }
                     else
                     {
-                        renderer1.mesh = fillingTextureSalvo;
+                        salvoButton.mesh = fillingTextureSalvo;
                         isReadyOne = false;
-                        renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                        renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                        salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                        salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                     }
                 }
             }
@@ -530,7 +530,7 @@ public class SuperWeapons : MonoBehaviour
             if (PlayerScript.cloneDmg >= 100 && Input.GetKeyDown("a"))
             {
                 Debug.Log(Mana.GetMana2());
-                if (Mana.GetMana2() >= 50 && renderer1.gameObject.GetComponent<Collider>().enabled)
+                if (Mana.GetMana2() >= 50 && salvoButton.gameObject.GetComponent<Collider>().enabled)
                 {
                     ActiveP = true;
                     cloneTimer = 0;
@@ -539,7 +539,7 @@ public class SuperWeapons : MonoBehaviour
                 }
             }
             if (Input.GetKeyUp("a"))
-                if (Mana.GetMana2() >= 50 && renderer1.gameObject.GetComponent<Collider>().enabled)
+                if (Mana.GetMana2() >= 50 && salvoButton.gameObject.GetComponent<Collider>().enabled)
             {
                 if (Application.loadedLevelName == "StoryScene")
                 {
@@ -551,10 +551,10 @@ public class SuperWeapons : MonoBehaviour
                             PlayerScript.ActiveSupperPower = false;
                         }
                         cloneTimer = Time.time;
-                        renderer1.mesh = fillingTextureSalvo;
+                        salvoButton.mesh = fillingTextureSalvo;
                         isReadyOne = false;
-                        renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                        renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                        salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                        salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                         StartCoroutine("Yea");
                     }
                 }
@@ -566,10 +566,10 @@ public class SuperWeapons : MonoBehaviour
                         PlayerScript.ActiveSupperPower = false;
                     }
                     cloneTimer = Time.time;
-                    renderer1.mesh = fillingTextureSalvo;
+                    salvoButton.mesh = fillingTextureSalvo;
                     isReadyOne = false;
-                    renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                    renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                    salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                    salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                     StartCoroutine("Yea");
                 }
             }
@@ -591,7 +591,7 @@ public class SuperWeapons : MonoBehaviour
                 }
 
                 //Mega Blast Button
-                if (PlayerScript.chargedBlast >= (0.5f) && Moga_Input.GetKeyDown(mControllerManager.p1ButtonY) && Mana.GetMana2() >= 110 && renderer3.gameObject.GetComponent<Collider>().enabled)
+                if (PlayerScript.chargedBlast >= (0.5f) && Moga_Input.GetKeyDown(mControllerManager.p1ButtonY) && Mana.GetMana2() >= 110 && megaButton.gameObject.GetComponent<Collider>().enabled)
                 {
                     ActivePMega = true;
                     ActiveP = true;
@@ -599,7 +599,7 @@ public class SuperWeapons : MonoBehaviour
                 }
 
                 //Blast Button
-                if (PlayerScript.iceDmg > 60 && Moga_Input.GetKeyDown(mControllerManager.p1ButtonB) && Mana.GetMana2() >= 60 && renderer2.gameObject.GetComponent<Collider>().enabled)
+                if (PlayerScript.iceDmg > 60 && Moga_Input.GetKeyDown(mControllerManager.p1ButtonB) && Mana.GetMana2() >= 60 && blastButton.gameObject.GetComponent<Collider>().enabled)
                 {
                     ActiveP = false;
                     ActiveP = true;
@@ -609,7 +609,7 @@ public class SuperWeapons : MonoBehaviour
                 }
 
                 //Salvo Button
-                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyDown(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && cloneTimer == 0 && renderer1.gameObject.GetComponent<Collider>().enabled)
+                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyDown(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && cloneTimer == 0 && salvoButton.gameObject.GetComponent<Collider>().enabled)
                 {
                     ActiveP = true;
                     cloneTimer = 0;
@@ -618,7 +618,7 @@ public class SuperWeapons : MonoBehaviour
                 }
 
                 //Blast Release
-                if (PlayerScript.iceDmg > 60 && Moga_Input.GetKeyUp(mControllerManager.p1ButtonB) && Mana.GetMana2() >= 60 && renderer2.gameObject.GetComponent<Collider>().enabled)
+                if (PlayerScript.iceDmg > 60 && Moga_Input.GetKeyUp(mControllerManager.p1ButtonB) && Mana.GetMana2() >= 60 && blastButton.gameObject.GetComponent<Collider>().enabled)
                 {
                     ReadyClone = false;
                     if (Application.loadedLevelName != "StoryScene")
@@ -647,7 +647,7 @@ public class SuperWeapons : MonoBehaviour
                 }
 
                 //Mega Blast Release
-                if (PlayerScript.chargedBlast >= (0.5f) && Moga_Input.GetKeyUp(mControllerManager.p1ButtonY) && Mana.GetMana2() >= 110 && renderer3.gameObject.GetComponent<Collider>().enabled)
+                if (PlayerScript.chargedBlast >= (0.5f) && Moga_Input.GetKeyUp(mControllerManager.p1ButtonY) && Mana.GetMana2() >= 110 && megaButton.gameObject.GetComponent<Collider>().enabled)
                 {
                     if (Application.loadedLevelName == "StoryScene")
                     {
@@ -655,9 +655,9 @@ public class SuperWeapons : MonoBehaviour
                         {
                             PlayerScript.ActiveSupperPower = false;
                         }
-                        renderer3.mesh = fillingTextureMega;
-                        renderer3.transform.GetChild(0).GetComponent<Animation>().Stop();
-                        renderer3.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                        megaButton.mesh = fillingTextureMega;
+                        megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                        megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                         StartCoroutine("FireSuperWeapon", 1);
                     }
                     else
@@ -667,15 +667,15 @@ public class SuperWeapons : MonoBehaviour
                         {
                             PlayerScript.ActiveSupperPower = false;
                         }
-                        renderer3.mesh = fillingTextureMega;
-                        renderer3.transform.GetChild(0).GetComponent<Animation>().Stop();
-                        renderer3.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                        megaButton.mesh = fillingTextureMega;
+                        megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                        megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                         StartCoroutine("FireSuperWeapon", 1);
                     }
                 }
 
                 //Salvo Release
-                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyUp(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && cloneTimer == 0 && renderer1.gameObject.GetComponent<Collider>().enabled)
+                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyUp(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && cloneTimer == 0 && salvoButton.gameObject.GetComponent<Collider>().enabled)
                 {
                     if (Application.loadedLevelName == "StoryScene")
                     {
@@ -687,10 +687,10 @@ public class SuperWeapons : MonoBehaviour
                                 PlayerScript.ActiveSupperPower = false;
                             }
                             cloneTimer = Time.time;
-                            renderer1.mesh = fillingTextureSalvo;
+                            salvoButton.mesh = fillingTextureSalvo;
                             isReadyOne = false;
-                            renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                            renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                            salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                            salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                             StartCoroutine("Yea");
                         }
                     }
@@ -702,10 +702,10 @@ public class SuperWeapons : MonoBehaviour
                             PlayerScript.ActiveSupperPower = false;
                         }
                         cloneTimer = Time.time;
-                        renderer1.mesh = fillingTextureSalvo;
+                        salvoButton.mesh = fillingTextureSalvo;
                         isReadyOne = false;
-                        renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                        renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                        salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                        salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                         StartCoroutine("Yea");
                     }
                 }
@@ -812,9 +812,9 @@ public class SuperWeapons : MonoBehaviour
                                     {
                                         PlayerScript.ActiveSupperPower = false;
                                     }
-                                    renderer3.mesh = fillingTextureMega;
-                                    renderer3.transform.GetChild(0).GetComponent<Animation>().Stop();
-                                    renderer3.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                                    megaButton.mesh = fillingTextureMega;
+                                    megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                                    megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                                     StartCoroutine("FireSuperWeapon", 1);
                                 }
                                 else
@@ -824,9 +824,9 @@ public class SuperWeapons : MonoBehaviour
                                     {
                                         PlayerScript.ActiveSupperPower = false;
                                     }
-                                    renderer3.mesh = fillingTextureMega;
-                                    renderer3.transform.GetChild(0).GetComponent<Animation>().Stop();
-                                    renderer3.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                                    megaButton.mesh = fillingTextureMega;
+                                    megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                                    megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                                     StartCoroutine("FireSuperWeapon", 1);
                                 }
                             }
@@ -843,10 +843,10 @@ public class SuperWeapons : MonoBehaviour
                                             PlayerScript.ActiveSupperPower = false;
                                         }
                                         cloneTimer = Time.time;
-                                        renderer1.mesh = fillingTextureSalvo;
+                                        salvoButton.mesh = fillingTextureSalvo;
                                         isReadyOne = false;
-                                        renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                                        renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                                        salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                                        salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                                         StartCoroutine("Yea");
                                     }
                                 }
@@ -858,10 +858,10 @@ public class SuperWeapons : MonoBehaviour
                                         PlayerScript.ActiveSupperPower = false;
                                     }
                                     cloneTimer = Time.time;
-                                    renderer1.mesh = fillingTextureSalvo;
+                                    salvoButton.mesh = fillingTextureSalvo;
                                     isReadyOne = false;
-                                    renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                                    renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                                    salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                                    salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                                     StartCoroutine("Yea");
                                 }
                             }
@@ -895,10 +895,10 @@ public class SuperWeapons : MonoBehaviour
     {
         PlayerScript.cloneDmg = 120;
         isReadyOne = true;
-        renderer1.gameObject.GetComponent<Collider>().enabled = true;
-        renderer1.transform.GetChild(0).GetComponent<Animation>().Play();
-        renderer1.mesh = fullTextureSalvo;
-        renderer1.gameObject.GetComponent<Collider>().enabled = true;
+        salvoButton.gameObject.GetComponent<Collider>().enabled = true;
+        salvoButton.transform.GetChild(0).GetComponent<Animation>().Play();
+        salvoButton.mesh = fullTextureSalvo;
+        salvoButton.gameObject.GetComponent<Collider>().enabled = true;
     }
     void DestroyClone()
     {
@@ -908,9 +908,9 @@ public class SuperWeapons : MonoBehaviour
     {
         PlayerScript.iceDmg = 120;
         isReadyTwo = true;
-        renderer2.mesh = fullTextureBlast;
-        renderer2.gameObject.GetComponent<Collider>().enabled = true;
-        renderer2.transform.GetChild(0).GetComponent<Animation>().Play();
+        blastButton.mesh = fullTextureBlast;
+        blastButton.gameObject.GetComponent<Collider>().enabled = true;
+        blastButton.transform.GetChild(0).GetComponent<Animation>().Play();
 
     }
     //Super
@@ -923,9 +923,9 @@ public class SuperWeapons : MonoBehaviour
             yield return null;
         }
         ActivePFire = ActiveP = false;
-        renderer3.transform.GetChild(0).GetComponent<Animation>().Stop();
-        renderer3.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
-        renderer3.gameObject.GetComponent<Collider>().enabled = false;
+        megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+        megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+        megaButton.gameObject.GetComponent<Collider>().enabled = false;
         GameObject.Find("SuperWeaponGunsHolder").transform.GetChild(0).GetComponent<Animation>()["CannonAnim"].time = 0;
         GameObject.Find("SuperWeaponGunsHolder").transform.GetChild(0).GetComponent<Animation>()["CannonAnim"].speed = 1;
         GameObject.Find("SuperWeaponGunsHolder").transform.GetChild(1).GetComponent<Animation>()["CannonAnim"].time = 0;
@@ -944,8 +944,8 @@ public class SuperWeapons : MonoBehaviour
         StartCoroutine(AnimationExtensions.Play(GameObject.Find("SuperWeaponGunsHolder").transform.GetChild(0).GetComponent<Animation>(), "CannonAnim", false, childContext => { }));
         StartCoroutine(AnimationExtensions.Play(GameObject.Find("SuperWeaponGunsHolder").transform.GetChild(1).GetComponent<Animation>(), "CannonAnim", false, childContext => { }));
         StartCoroutine(AnimationExtensions.Play(GameObject.Find("SuperWeaponGunsHolder").transform.GetChild(2).GetComponent<Animation>(), "CannonAnim", false, childContext => { }));
-        renderer3.mesh = fillingTextureMega;
-        renderer3.gameObject.GetComponent<Collider>().enabled = false;
+        megaButton.mesh = fillingTextureMega;
+        megaButton.gameObject.GetComponent<Collider>().enabled = false;
         MegaBlastSound.GetComponent<AudioSource>().time = 0.7f;
         if (Application.loadedLevelName == "StoryScene")
         {
@@ -1038,33 +1038,33 @@ public class SuperWeapons : MonoBehaviour
         }
         if (PlayerScript.iceDmg > 60 && Mana.GetMana2() >= 60)
         {
-            renderer2.mesh = fullTextureBlast;
-            renderer2.gameObject.GetComponent<Collider>().enabled = true;
-            renderer2.transform.GetChild(0).GetComponent<Animation>().Play();
-            renderer2.gameObject.GetComponent<Collider>().enabled = true;
+            blastButton.mesh = fullTextureBlast;
+            blastButton.gameObject.GetComponent<Collider>().enabled = true;
+            blastButton.transform.GetChild(0).GetComponent<Animation>().Play();
+            blastButton.gameObject.GetComponent<Collider>().enabled = true;
         }
 
         if (Mana.GetMana2() >= 110)
         {
-            renderer3.mesh = fullTextureMega;
-            renderer3.gameObject.GetComponent<Collider>().enabled = true;
-            renderer3.transform.GetChild(0).GetComponent<Animation>().Play();
-            renderer3.gameObject.GetComponent<Collider>().enabled = true;
+            megaButton.mesh = fullTextureMega;
+            megaButton.gameObject.GetComponent<Collider>().enabled = true;
+            megaButton.transform.GetChild(0).GetComponent<Animation>().Play();
+            megaButton.gameObject.GetComponent<Collider>().enabled = true;
         }
         if (PlayerScript.cloneDmg >= 100 && Mana.GetMana2() >= 50 && cloneTimer == 0)
         {
-            renderer1.mesh = fullTextureSalvo;
-            renderer1.transform.GetChild(0).GetComponent<Animation>().Play();
-            renderer1.gameObject.GetComponent<Collider>().enabled = true;
+            salvoButton.mesh = fullTextureSalvo;
+            salvoButton.transform.GetChild(0).GetComponent<Animation>().Play();
+            salvoButton.gameObject.GetComponent<Collider>().enabled = true;
         }
     }
 
     //SemiBlast
     IEnumerator FireWeaponPower(Vector2 tpos)
     {
-        renderer2.transform.GetChild(0).GetComponent<Animation>().Stop();
-        renderer2.mesh = fillingTextureBlast;
-        renderer2.gameObject.GetComponent<Collider>().enabled = false;
+        blastButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+        blastButton.mesh = fillingTextureBlast;
+        blastButton.gameObject.GetComponent<Collider>().enabled = false;
         PlayerScript.DontMove = false;
         ActivePFire = ActivePClone = false;
         GameObject.Find("BlastMarker").GetComponent<Animation>().Stop();
@@ -1139,9 +1139,9 @@ public class SuperWeapons : MonoBehaviour
         yield return new WaitForSeconds(1f);
         if (Mana.GetMana2() >= 60)
         {
-            renderer2.mesh = fullTextureBlast;
-            renderer2.transform.GetChild(0).GetComponent<Animation>().Play();
-            renderer2.gameObject.GetComponent<Collider>().enabled = true;
+            blastButton.mesh = fullTextureBlast;
+            blastButton.transform.GetChild(0).GetComponent<Animation>().Play();
+            blastButton.gameObject.GetComponent<Collider>().enabled = true;
         }
     }
 }
