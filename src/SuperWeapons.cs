@@ -38,9 +38,9 @@ public class SuperWeapons : MonoBehaviour
     float scrnCntrY = Screen.height / 2;
     float scrnCntrX = Screen.width / 2;
     float cloneTimer = 1f;
-    bool isReadyOne = true;
-    bool isReadyTwo = true;
-    bool isReady3 = true;
+    bool isSalvoReady = true;
+    bool isBlastReady = true;
+    bool isMegaReady = true;
     int tID = -56;
     int tID2 = -56;
     GameObject BlastSound;
@@ -140,9 +140,9 @@ public class SuperWeapons : MonoBehaviour
         myTransform.GetChild(1).GetChild(2).transform.position = new Vector3(player.transform.position.x, player.transform.position.y, -20);
 
         salvoButton.mesh = fullTextureSalvo;
-        isReadyOne = true;
+        isSalvoReady = true;
         blastButton.mesh = fullTextureBlast;
-        isReadyTwo = true;
+        isBlastReady = true;
 
         if (Application.loadedLevelName == "StoryScene")
         {
@@ -160,7 +160,7 @@ public class SuperWeapons : MonoBehaviour
             megaButton.mesh = fillingTextureMega;
             megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
             megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
-            isReady3 = true;
+            isMegaReady = true;
         }
         else
         {
@@ -204,9 +204,9 @@ public class SuperWeapons : MonoBehaviour
 
     public void ActiveSuper()
     {
-        isReady3 = true;
+        isMegaReady = true;
         PlayerScript.chargedBlast = 1f;
-        isReady3 = true;
+        isMegaReady = true;
         megaButton.gameObject.GetComponent<Collider>().enabled = true;
         megaButton.transform.GetChild(0).GetComponent<Animation>().Play();
         megaButton.mesh = fullTextureMega;
@@ -322,7 +322,7 @@ public class SuperWeapons : MonoBehaviour
             }
             cloneTimer = Time.time;
             salvoButton.mesh = fillingTextureSalvo;
-            isReadyOne = false;
+            isSalvoReady = false;
             salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
             salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
 
@@ -408,9 +408,9 @@ public class SuperWeapons : MonoBehaviour
         {
             if (Mana.GetMana2() >= 50)
             {
-                if (cloneTimer == 0 && !isReadyOne)
+                if (cloneTimer == 0 && !isSalvoReady)
                 {
-                    isReadyOne = true;
+                    isSalvoReady = true;
                     salvoButton.gameObject.GetComponent<Collider>().enabled = true;
                     salvoButton.transform.GetChild(0).GetComponent<Animation>().Play();
                     salvoButton.mesh = fullTextureSalvo;
@@ -426,7 +426,7 @@ public class SuperWeapons : MonoBehaviour
                 salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
                 salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                 salvoButton.mesh = fillingTextureSalvo;
-                isReadyOne = false;
+                isSalvoReady = false;
             }
         }
 
@@ -436,9 +436,9 @@ public class SuperWeapons : MonoBehaviour
         {
             if (Mana.GetMana2() >= 60)
             {
-                if (!isReadyTwo)
+                if (!isBlastReady)
                 {
-                    isReadyTwo = true;
+                    isBlastReady = true;
                     blastButton.mesh = fullTextureBlast;
                     blastButton.gameObject.GetComponent<Collider>().enabled = true;
                     blastButton.transform.GetChild(0).GetComponent<Animation>().Play();
@@ -451,7 +451,7 @@ public class SuperWeapons : MonoBehaviour
             else
             {
                 blastButton.mesh = fillingTextureBlast;
-                isReadyTwo = false;
+                isBlastReady = false;
                 blastButton.transform.GetChild(0).GetComponent<Animation>().Stop();
                 blastButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
             }
@@ -461,9 +461,9 @@ public class SuperWeapons : MonoBehaviour
         {
             if (Mana.GetMana2() >= 110)
             {
-                if (!isReady3)
+                if (!isMegaReady)
                 {
-                    isReady3 = true;
+                    isMegaReady = true;
                     megaButton.gameObject.GetComponent<Collider>().enabled = true;
                     megaButton.transform.GetChild(0).GetComponent<Animation>().Play();
                     megaButton.mesh = fullTextureMega;
@@ -479,7 +479,7 @@ public class SuperWeapons : MonoBehaviour
                 megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
                 megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                 megaButton.mesh = fillingTextureMega;
-                isReady3 = false;
+                isMegaReady = false;
             }
         }
 
@@ -494,9 +494,9 @@ public class SuperWeapons : MonoBehaviour
                 {
                     if ((Time.time - cloneTimer) >= PlayerScript.cloneDuration)
                     {
-                        if (!isReadyOne)
+                        if (!isSalvoReady)
                         {
-                            isReadyOne = true;
+                            isSalvoReady = true;
                             salvoButton.mesh = fullTextureSalvo;
                             salvoButton.transform.GetChild(0).GetComponent<Animation>().Play();
                             if (BeginScript.soundOn)
@@ -509,7 +509,7 @@ public class SuperWeapons : MonoBehaviour
                     else
                     {
                         salvoButton.mesh = fillingTextureSalvo;
-                        isReadyOne = false;
+                        isSalvoReady = false;
                         salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
                         salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                     }
@@ -552,7 +552,7 @@ public class SuperWeapons : MonoBehaviour
                         }
                         cloneTimer = Time.time;
                         salvoButton.mesh = fillingTextureSalvo;
-                        isReadyOne = false;
+                        isSalvoReady = false;
                         salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
                         salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                         StartCoroutine("Yea");
@@ -567,7 +567,7 @@ public class SuperWeapons : MonoBehaviour
                     }
                     cloneTimer = Time.time;
                     salvoButton.mesh = fillingTextureSalvo;
-                    isReadyOne = false;
+                    isSalvoReady = false;
                     salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
                     salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                     StartCoroutine("Yea");
@@ -688,7 +688,7 @@ public class SuperWeapons : MonoBehaviour
                             }
                             cloneTimer = Time.time;
                             salvoButton.mesh = fillingTextureSalvo;
-                            isReadyOne = false;
+                            isSalvoReady = false;
                             salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
                             salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                             StartCoroutine("Yea");
@@ -703,7 +703,7 @@ public class SuperWeapons : MonoBehaviour
                         }
                         cloneTimer = Time.time;
                         salvoButton.mesh = fillingTextureSalvo;
-                        isReadyOne = false;
+                        isSalvoReady = false;
                         salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
                         salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                         StartCoroutine("Yea");
@@ -844,7 +844,7 @@ public class SuperWeapons : MonoBehaviour
                                         }
                                         cloneTimer = Time.time;
                                         salvoButton.mesh = fillingTextureSalvo;
-                                        isReadyOne = false;
+                                        isSalvoReady = false;
                                         salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
                                         salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                                         StartCoroutine("Yea");
@@ -859,7 +859,7 @@ public class SuperWeapons : MonoBehaviour
                                     }
                                     cloneTimer = Time.time;
                                     salvoButton.mesh = fillingTextureSalvo;
-                                    isReadyOne = false;
+                                    isSalvoReady = false;
                                     salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
                                     salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                                     StartCoroutine("Yea");
@@ -894,7 +894,7 @@ public class SuperWeapons : MonoBehaviour
     public void ActivateSalvo()
     {
         PlayerScript.cloneDmg = 120;
-        isReadyOne = true;
+        isSalvoReady = true;
         salvoButton.gameObject.GetComponent<Collider>().enabled = true;
         salvoButton.transform.GetChild(0).GetComponent<Animation>().Play();
         salvoButton.mesh = fullTextureSalvo;
@@ -907,7 +907,7 @@ public class SuperWeapons : MonoBehaviour
     public void ActivateBlast()
     {
         PlayerScript.iceDmg = 120;
-        isReadyTwo = true;
+        isBlastReady = true;
         blastButton.mesh = fullTextureBlast;
         blastButton.gameObject.GetComponent<Collider>().enabled = true;
         blastButton.transform.GetChild(0).GetComponent<Animation>().Play();
@@ -992,7 +992,7 @@ public class SuperWeapons : MonoBehaviour
                 }
         }
         GameObject.Find("BlastMarker").GetComponent<Animation>().Play("Out");
-        isReady3 = false;
+        isMegaReady = false;
         transform.GetChild(1).GetChild(1).gameObject.tag = "SuperIce";
         Mana.reduceMana(110);
         transform.GetChild(1).GetChild(0).transform.position = player.transform.position;
