@@ -41,8 +41,8 @@ public class SuperWeapons : MonoBehaviour
     bool isSalvoReady = true;
     bool isBlastReady = true;
     bool isMegaReady = true;
-    int tID = -56;
-    int tID2 = -56;
+    int blastFingerId = -56;
+    int buttonFingerId = -56;
     GameObject BlastSound;
     GameObject MegaBlastSound;
     GameObject DTurretSound;
@@ -339,7 +339,7 @@ public class SuperWeapons : MonoBehaviour
         if (Input.GetKeyDown("e"))
         {
             readyWeapon = true;
-            tID = 1;
+            blastFingerId = 1;
 
         }
         if (Input.GetKey("e"))
@@ -715,8 +715,8 @@ public class SuperWeapons : MonoBehaviour
             {
                 foreach (Touch touch in Input.touches)
                 {
-                    // While a finger holds a power button (tID2), the other fingers leave its state alone.
-                    if (tID2 != -56 && touch.fingerId != tID2)
+                    // While a finger holds a power button (buttonFingerId), the other fingers leave its state alone.
+                    if (buttonFingerId != -56 && touch.fingerId != buttonFingerId)
                     {
                         continue;
                     }
@@ -735,24 +735,24 @@ public class SuperWeapons : MonoBehaviour
                         if (PlayerScript.chargedBlast >= (0.5f) && pressedOn == "MegaImg" && Mana.GetMana2() >= 110)
                         {
                             ActivePMega = true;
-                            tID2 = touch.fingerId;
+                            buttonFingerId = touch.fingerId;
                             ActiveP = true;
                             PlayerScript.ActiveSupperPower = ActiveP;
                         }
                         if (PlayerScript.iceDmg > 60 && pressedOn == "FireImg" && Mana.GetMana2() >= 60)
                         {
                             ActiveP = false;
-                            tID2 = touch.fingerId;
+                            buttonFingerId = touch.fingerId;
                             ActiveP = true;
                             readyWeapon = true;
                             PlayerScript.ActiveSupperPower = ActiveP;
                             readyWeapon = true;
-                            tID = touch.fingerId;
+                            blastFingerId = touch.fingerId;
                         }
                         if (PlayerScript.cloneDmg >= 100 && pressedOn == "CloneImg" && cloneTimer == 0 && Mana.GetMana2() >= 50)
                         {
                             ActiveP = true;
-                            tID2 = touch.fingerId;
+                            buttonFingerId = touch.fingerId;
                             cloneTimer = 0;
                             ReadyClone = true;
                             PlayerScript.ActiveSupperPower = ReadyClone;
@@ -870,8 +870,8 @@ public class SuperWeapons : MonoBehaviour
                         {
                             AnimateButton(GameObject.Find(pressedOn), 2);
                         }
-                        tID = -7564;
-                        tID2 = -56;
+                        blastFingerId = -7564;
+                        buttonFingerId = -56;
                         if (Application.loadedLevelName != "StoryScene")
                         {
                             PlayerScript.ActiveSupperPower = false;
@@ -886,7 +886,7 @@ public class SuperWeapons : MonoBehaviour
             }
             else
             {
-                tID2 = -56;
+                buttonFingerId = -56;
             }
         }
     }
