@@ -49,7 +49,7 @@ public class SuperWeapons : MonoBehaviour
     GameObject ClicksSound;
     GameObject PowerReadyBlastSound;
     GameObject PowerReadySalvoSound;
-    float NNgle;
+    float aimAngle;
 
     void AnimateButton(GameObject btn, int Onoff)
     {
@@ -249,7 +249,7 @@ public class SuperWeapons : MonoBehaviour
             float posX = pos.x / aspectRatioW;
             float posY = pos.y / aspectRatioH;
             float angle = Mathf.Atan2(posY + cameraP.transform.position.y, posX) * Mathf.Rad2Deg;
-            NNgle = angle;
+            aimAngle = angle;
             if (angle < 0) angle = 360 + angle;
             if (angle >= 90)
             {
@@ -976,19 +976,19 @@ public class SuperWeapons : MonoBehaviour
         Moved = false;
         ActivePMega = ActivePFire = ActivePClone = false;
         PlayerScript.DontMove = false;
-        foreach (GameObject T in GameObject.FindGameObjectsWithTag("Enemy"))
+        foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
         {
-            if (T.name != "Cannon")
-                if (T.name.Contains("other") || T.name.Contains("DoplerPrefab"))
+            if (enemy.name != "Cannon")
+                if (enemy.name.Contains("other") || enemy.name.Contains("DoplerPrefab"))
                 {
                     if (!PlayerScript.waitImMirroring)
                     {
-                        T.BroadcastMessage("SuperIce", SendMessageOptions.DontRequireReceiver);
+                        enemy.BroadcastMessage("SuperIce", SendMessageOptions.DontRequireReceiver);
                     }
                 }
                 else
                 {
-                    T.BroadcastMessage("SuperIce", SendMessageOptions.DontRequireReceiver);
+                    enemy.BroadcastMessage("SuperIce", SendMessageOptions.DontRequireReceiver);
                 }
         }
         GameObject.Find("BlastMarker").GetComponent<Animation>().Play("Out");
@@ -1124,10 +1124,10 @@ public class SuperWeapons : MonoBehaviour
                 BlastSound.GetComponent<AudioSource>().Play();
             }
             myTransform.GetChild(1).GetChild(2).transform.position = new Vector3(myTransform.GetChild(1).GetChild(2).transform.position.x, myTransform.GetChild(1).GetChild(2).transform.position.y, 0);
-            foreach (GameObject T in GameObject.FindGameObjectsWithTag("Enemy"))
+            foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
             {
 
-                T.BroadcastMessage("RegularBlast", angle, SendMessageOptions.DontRequireReceiver);
+                enemy.BroadcastMessage("RegularBlast", angle, SendMessageOptions.DontRequireReceiver);
             }
             yield return new WaitForSeconds(0.00001f);
         }
