@@ -13,15 +13,15 @@ public class SuperWeapons : MonoBehaviour
     public GameObject player;
     float cameraSize;
     float charging = 0;
-    string rez;
+    string pressedOn;
     string clickedOn;
     public GameObject superCharger;
     private ParticleSystem systemCharger;
     Transform myTransform;
     PlayerScript Mana;
-    MeshFilter renderer1;
-    MeshFilter renderer2;
-    MeshFilter renderer3;
+    MeshFilter salvoButton;
+    MeshFilter blastButton;
+    MeshFilter megaButton;
     GUITexture ClonePower, FirePower;
     float SizeofPowers;
     Mesh fullTextureSalvo;
@@ -38,18 +38,18 @@ public class SuperWeapons : MonoBehaviour
     float scrnCntrY = Screen.height / 2;
     float scrnCntrX = Screen.width / 2;
     float cloneTimer = 1f;
-    bool isReadyOne = true;
-    bool isReadyTwo = true;
-    bool isReady3 = true;
-    int tID = -56;
-    int tID2 = -56;
+    bool isSalvoReady = true;
+    bool isBlastReady = true;
+    bool isMegaReady = true;
+    int blastFingerId = -56;
+    int buttonFingerId = -56;
     GameObject BlastSound;
     GameObject MegaBlastSound;
     GameObject DTurretSound;
     GameObject ClicksSound;
     GameObject PowerReadyBlastSound;
     GameObject PowerReadySalvoSound;
-    float NNgle;
+    float aimAngle;
 
     void AnimateButton(GameObject btn, int Onoff)
     {
@@ -98,9 +98,9 @@ public class SuperWeapons : MonoBehaviour
         fillingTextureMega = GameObject.Find("button_Mega_Off").GetComponent<MeshFilter>().mesh;
         fullTextureMega = GameObject.Find("button_Mega_On").GetComponent<MeshFilter>().mesh;
         myTransform = transform;
-        renderer1 = GameObject.Find("CloneImg").GetComponent<MeshFilter>();
-        renderer2 = GameObject.Find("FireImg").GetComponent<MeshFilter>();
-        renderer3 = GameObject.Find("MegaImg").GetComponent<MeshFilter>();
+        salvoButton = GameObject.Find("CloneImg").GetComponent<MeshFilter>();
+        blastButton = GameObject.Find("FireImg").GetComponent<MeshFilter>();
+        megaButton = GameObject.Find("MegaImg").GetComponent<MeshFilter>();
     }
 
     void Start()
@@ -128,21 +128,21 @@ public class SuperWeapons : MonoBehaviour
         Moved = false;
         cameraSize = cameraP.GetComponent<Camera>().orthographicSize;
 
-        aspectRatioH = (float)Screen.height / (cameraSize * 2);
-        aspectRatioW = (float)(aspectRatioH * (Screen.width / Screen.height));
+        aspectRatioH = Screen.height / (cameraSize * 2);
+        aspectRatioW = aspectRatioH * (Screen.width / Screen.height);
         SizeofPowers = Screen.height / 7;
         Vector2 DePos;
-        DePos = new Vector2((float)(Screen.width - SizeofPowers - 10), (float)(SizeofPowers));
+        DePos = new Vector2(Screen.width - SizeofPowers - 10, SizeofPowers);
         systemCharger = superCharger.transform.GetComponent<ParticleSystem>();
-        myTransform.position = new Vector3(((float)(DePos.x + SizeofPowers / 2) - scrnCntrX) / aspectRatioW, ((float)DePos.y - (Screen.height / 24) - scrnCntrY) / aspectRatioW, 0);
-        myTransform.GetChild(0).position = new Vector3(((float)(DePos.x + SizeofPowers / 2) - scrnCntrX) / aspectRatioW, ((float)(DePos.y + SizeofPowers / 2) - scrnCntrY) / aspectRatioW - 0.01f, -1);
-        myTransform.GetChild(1).position = new Vector3(((float)(DePos.x + SizeofPowers / 2) - scrnCntrX) / aspectRatioW - 0.013f, ((float)(DePos.y + SizeofPowers / 2) - scrnCntrY) / aspectRatioW - 0.01f, -1);
+        myTransform.position = new Vector3(((DePos.x + SizeofPowers / 2) - scrnCntrX) / aspectRatioW, (DePos.y - (Screen.height / 24) - scrnCntrY) / aspectRatioW, 0);
+        myTransform.GetChild(0).position = new Vector3(((DePos.x + SizeofPowers / 2) - scrnCntrX) / aspectRatioW, ((DePos.y + SizeofPowers / 2) - scrnCntrY) / aspectRatioW - 0.01f, -1);
+        myTransform.GetChild(1).position = new Vector3(((DePos.x + SizeofPowers / 2) - scrnCntrX) / aspectRatioW - 0.013f, ((DePos.y + SizeofPowers / 2) - scrnCntrY) / aspectRatioW - 0.01f, -1);
         myTransform.GetChild(1).GetChild(2).transform.position = new Vector3(player.transform.position.x, player.transform.position.y, -20);
 
-        renderer1.mesh = fullTextureSalvo;
-        isReadyOne = true;
-        renderer2.mesh = fullTextureBlast;
-        isReadyTwo = true;
+        salvoButton.mesh = fullTextureSalvo;
+        isSalvoReady = true;
+        blastButton.mesh = fullTextureBlast;
+        isBlastReady = true;
 
         if (Application.loadedLevelName == "StoryScene")
         {
@@ -156,41 +156,41 @@ public class SuperWeapons : MonoBehaviour
 
         if (PlayerScript.chargedBlast < 0.5f)
         {
-            renderer3.transform.GetComponent<Collider>().enabled = false;
-            renderer3.mesh = fillingTextureMega;
-            renderer3.transform.GetChild(0).GetComponent<Animation>().Stop();
-            renderer3.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
-            isReady3 = true;
+            megaButton.transform.GetComponent<Collider>().enabled = false;
+            megaButton.mesh = fillingTextureMega;
+            megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+            megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+            isMegaReady = true;
         }
         else
         {
-            renderer3.mesh = fullTextureMega;
-            renderer3.transform.GetComponent<Collider>().enabled = true;
+            megaButton.mesh = fullTextureMega;
+            megaButton.transform.GetComponent<Collider>().enabled = true;
         }
         int noOfItems = 2;
         if (PlayerScript.cloneDmg < 100)
         {
             noOfItems--;
-            renderer1.transform.GetComponent<Collider>().enabled = false;
-            renderer1.mesh = fillingTextureSalvo;
-            renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-            renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+            salvoButton.transform.GetComponent<Collider>().enabled = false;
+            salvoButton.mesh = fillingTextureSalvo;
+            salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+            salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
         }
         else
         {
-            renderer1.transform.GetComponent<Collider>().enabled = true;
+            salvoButton.transform.GetComponent<Collider>().enabled = true;
         }
         if (PlayerScript.iceDmg <= 60)
         {
             noOfItems--;
-            renderer2.transform.GetComponent<Collider>().enabled = false;
-            renderer2.mesh = fillingTextureBlast;
-            renderer2.transform.GetChild(0).GetComponent<Animation>().Stop();
-            renderer2.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+            blastButton.transform.GetComponent<Collider>().enabled = false;
+            blastButton.mesh = fillingTextureBlast;
+            blastButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+            blastButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
         }
         else
         {
-            renderer2.transform.GetComponent<Collider>().enabled = true;
+            blastButton.transform.GetComponent<Collider>().enabled = true;
         }
         if (noOfItems > 0)
         {
@@ -204,13 +204,13 @@ public class SuperWeapons : MonoBehaviour
 
     public void ActiveSuper()
     {
-        isReady3 = true;
+        isMegaReady = true;
         PlayerScript.chargedBlast = 1f;
-        isReady3 = true;
-        renderer3.gameObject.GetComponent<Collider>().enabled = true;
-        renderer3.transform.GetChild(0).GetComponent<Animation>().Play();
-        renderer3.mesh = fullTextureMega;
-        renderer3.gameObject.GetComponent<Collider>().enabled = true;
+        isMegaReady = true;
+        megaButton.gameObject.GetComponent<Collider>().enabled = true;
+        megaButton.transform.GetChild(0).GetComponent<Animation>().Play();
+        megaButton.mesh = fullTextureMega;
+        megaButton.gameObject.GetComponent<Collider>().enabled = true;
     }
 
     IEnumerator Yea()
@@ -249,7 +249,7 @@ public class SuperWeapons : MonoBehaviour
             float posX = pos.x / aspectRatioW;
             float posY = pos.y / aspectRatioH;
             float angle = Mathf.Atan2(posY + cameraP.transform.position.y, posX) * Mathf.Rad2Deg;
-            NNgle = angle;
+            aimAngle = angle;
             if (angle < 0) angle = 360 + angle;
             if (angle >= 90)
             {
@@ -321,10 +321,10 @@ public class SuperWeapons : MonoBehaviour
                 PlayerScript.ActiveSupperPower = false;
             }
             cloneTimer = Time.time;
-            renderer1.mesh = fillingTextureSalvo;
-            isReadyOne = false;
-            renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-            renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+            salvoButton.mesh = fillingTextureSalvo;
+            isSalvoReady = false;
+            salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+            salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
 
             StartCoroutine("Yea");
         }
@@ -339,7 +339,7 @@ public class SuperWeapons : MonoBehaviour
         if (Input.GetKeyDown("e"))
         {
             readyWeapon = true;
-            tID = 1;
+            blastFingerId = 1;
 
         }
         if (Input.GetKey("e"))
@@ -408,13 +408,13 @@ public class SuperWeapons : MonoBehaviour
         {
             if (Mana.GetMana2() >= 50)
             {
-                if (cloneTimer == 0 && !isReadyOne)
+                if (cloneTimer == 0 && !isSalvoReady)
                 {
-                    isReadyOne = true;
-                    renderer1.gameObject.GetComponent<Collider>().enabled = true;
-                    renderer1.transform.GetChild(0).GetComponent<Animation>().Play();
-                    renderer1.mesh = fullTextureSalvo;
-                    renderer1.gameObject.GetComponent<Collider>().enabled = true;
+                    isSalvoReady = true;
+                    salvoButton.gameObject.GetComponent<Collider>().enabled = true;
+                    salvoButton.transform.GetChild(0).GetComponent<Animation>().Play();
+                    salvoButton.mesh = fullTextureSalvo;
+                    salvoButton.gameObject.GetComponent<Collider>().enabled = true;
                     if (BeginScript.soundOn)
                     {
                         PowerReadySalvoSound.GetComponent<AudioSource>().Play();
@@ -423,10 +423,10 @@ public class SuperWeapons : MonoBehaviour
             }
             else
             {
-                renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
-                renderer1.mesh = fillingTextureSalvo;
-                isReadyOne = false;
+                salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                salvoButton.mesh = fillingTextureSalvo;
+                isSalvoReady = false;
             }
         }
 
@@ -436,12 +436,12 @@ public class SuperWeapons : MonoBehaviour
         {
             if (Mana.GetMana2() >= 60)
             {
-                if (!isReadyTwo)
+                if (!isBlastReady)
                 {
-                    isReadyTwo = true;
-                    renderer2.mesh = fullTextureBlast;
-                    renderer2.gameObject.GetComponent<Collider>().enabled = true;
-                    renderer2.transform.GetChild(0).GetComponent<Animation>().Play();
+                    isBlastReady = true;
+                    blastButton.mesh = fullTextureBlast;
+                    blastButton.gameObject.GetComponent<Collider>().enabled = true;
+                    blastButton.transform.GetChild(0).GetComponent<Animation>().Play();
                     if (BeginScript.soundOn)
                     {
                         PowerReadyBlastSound.GetComponent<AudioSource>().Play();
@@ -450,10 +450,10 @@ public class SuperWeapons : MonoBehaviour
             }
             else
             {
-                renderer2.mesh = fillingTextureBlast;
-                isReadyTwo = false;
-                renderer2.transform.GetChild(0).GetComponent<Animation>().Stop();
-                renderer2.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                blastButton.mesh = fillingTextureBlast;
+                isBlastReady = false;
+                blastButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                blastButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
             }
         }
 
@@ -461,13 +461,13 @@ public class SuperWeapons : MonoBehaviour
         {
             if (Mana.GetMana2() >= 110)
             {
-                if (!isReady3)
+                if (!isMegaReady)
                 {
-                    isReady3 = true;
-                    renderer3.gameObject.GetComponent<Collider>().enabled = true;
-                    renderer3.transform.GetChild(0).GetComponent<Animation>().Play();
-                    renderer3.mesh = fullTextureMega;
-                    renderer3.gameObject.GetComponent<Collider>().enabled = true;
+                    isMegaReady = true;
+                    megaButton.gameObject.GetComponent<Collider>().enabled = true;
+                    megaButton.transform.GetChild(0).GetComponent<Animation>().Play();
+                    megaButton.mesh = fullTextureMega;
+                    megaButton.gameObject.GetComponent<Collider>().enabled = true;
                     if (BeginScript.soundOn)
                     {
                         PowerReadySalvoSound.GetComponent<AudioSource>().Play();
@@ -476,10 +476,10 @@ public class SuperWeapons : MonoBehaviour
             }
             else
             {
-                renderer3.transform.GetChild(0).GetComponent<Animation>().Stop();
-                renderer3.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
-                renderer3.mesh = fillingTextureMega;
-                isReady3 = false;
+                megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                megaButton.mesh = fillingTextureMega;
+                isMegaReady = false;
             }
         }
 
@@ -494,11 +494,11 @@ public class SuperWeapons : MonoBehaviour
                 {
                     if ((Time.time - cloneTimer) >= PlayerScript.cloneDuration)
                     {
-                        if (!isReadyOne)
+                        if (!isSalvoReady)
                         {
-                            isReadyOne = true;
-                            renderer1.mesh = fullTextureSalvo;
-                            renderer1.transform.GetChild(0).GetComponent<Animation>().Play();
+                            isSalvoReady = true;
+                            salvoButton.mesh = fullTextureSalvo;
+                            salvoButton.transform.GetChild(0).GetComponent<Animation>().Play();
                             if (BeginScript.soundOn)
                             {
                                 PowerReadySalvoSound.GetComponent<AudioSource>().Play();
@@ -508,10 +508,10 @@ public class SuperWeapons : MonoBehaviour
                     }
                     else
                     {
-                        renderer1.mesh = fillingTextureSalvo;
-                        isReadyOne = false;
-                        renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                        renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                        salvoButton.mesh = fillingTextureSalvo;
+                        isSalvoReady = false;
+                        salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                        salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                     }
                 }
             }
@@ -530,7 +530,7 @@ public class SuperWeapons : MonoBehaviour
             if (PlayerScript.cloneDmg >= 100 && Input.GetKeyDown("a"))
             {
                 Debug.Log(Mana.GetMana2());
-                if (Mana.GetMana2() >= 50 && renderer1.gameObject.GetComponent<Collider>().enabled)
+                if (Mana.GetMana2() >= 50 && salvoButton.gameObject.GetComponent<Collider>().enabled)
                 {
                     ActiveP = true;
                     cloneTimer = 0;
@@ -539,7 +539,7 @@ public class SuperWeapons : MonoBehaviour
                 }
             }
             if (Input.GetKeyUp("a"))
-                if (Mana.GetMana2() >= 50 && renderer1.gameObject.GetComponent<Collider>().enabled)
+                if (Mana.GetMana2() >= 50 && salvoButton.gameObject.GetComponent<Collider>().enabled)
             {
                 if (Application.loadedLevelName == "StoryScene")
                 {
@@ -551,10 +551,10 @@ public class SuperWeapons : MonoBehaviour
                             PlayerScript.ActiveSupperPower = false;
                         }
                         cloneTimer = Time.time;
-                        renderer1.mesh = fillingTextureSalvo;
-                        isReadyOne = false;
-                        renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                        renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                        salvoButton.mesh = fillingTextureSalvo;
+                        isSalvoReady = false;
+                        salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                        salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                         StartCoroutine("Yea");
                     }
                 }
@@ -566,10 +566,10 @@ public class SuperWeapons : MonoBehaviour
                         PlayerScript.ActiveSupperPower = false;
                     }
                     cloneTimer = Time.time;
-                    renderer1.mesh = fillingTextureSalvo;
-                    isReadyOne = false;
-                    renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                    renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                    salvoButton.mesh = fillingTextureSalvo;
+                    isSalvoReady = false;
+                    salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                    salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                     StartCoroutine("Yea");
                 }
             }
@@ -591,7 +591,7 @@ public class SuperWeapons : MonoBehaviour
                 }
 
                 //Mega Blast Button
-                if (PlayerScript.chargedBlast >= (0.5f) && Moga_Input.GetKeyDown(mControllerManager.p1ButtonY) && Mana.GetMana2() >= 110 && renderer3.gameObject.GetComponent<Collider>().enabled)
+                if (PlayerScript.chargedBlast >= (0.5f) && Moga_Input.GetKeyDown(mControllerManager.p1ButtonY) && Mana.GetMana2() >= 110 && megaButton.gameObject.GetComponent<Collider>().enabled)
                 {
                     ActivePMega = true;
                     ActiveP = true;
@@ -599,7 +599,7 @@ public class SuperWeapons : MonoBehaviour
                 }
 
                 //Blast Button
-                if (PlayerScript.iceDmg > 60 && Moga_Input.GetKeyDown(mControllerManager.p1ButtonB) && Mana.GetMana2() >= 60 && renderer2.gameObject.GetComponent<Collider>().enabled)
+                if (PlayerScript.iceDmg > 60 && Moga_Input.GetKeyDown(mControllerManager.p1ButtonB) && Mana.GetMana2() >= 60 && blastButton.gameObject.GetComponent<Collider>().enabled)
                 {
                     ActiveP = false;
                     ActiveP = true;
@@ -609,7 +609,7 @@ public class SuperWeapons : MonoBehaviour
                 }
 
                 //Salvo Button
-                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyDown(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && cloneTimer == 0 && renderer1.gameObject.GetComponent<Collider>().enabled)
+                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyDown(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && cloneTimer == 0 && salvoButton.gameObject.GetComponent<Collider>().enabled)
                 {
                     ActiveP = true;
                     cloneTimer = 0;
@@ -618,7 +618,7 @@ public class SuperWeapons : MonoBehaviour
                 }
 
                 //Blast Release
-                if (PlayerScript.iceDmg > 60 && Moga_Input.GetKeyUp(mControllerManager.p1ButtonB) && Mana.GetMana2() >= 60 && renderer2.gameObject.GetComponent<Collider>().enabled)
+                if (PlayerScript.iceDmg > 60 && Moga_Input.GetKeyUp(mControllerManager.p1ButtonB) && Mana.GetMana2() >= 60 && blastButton.gameObject.GetComponent<Collider>().enabled)
                 {
                     ReadyClone = false;
                     if (Application.loadedLevelName != "StoryScene")
@@ -647,7 +647,7 @@ public class SuperWeapons : MonoBehaviour
                 }
 
                 //Mega Blast Release
-                if (PlayerScript.chargedBlast >= (0.5f) && Moga_Input.GetKeyUp(mControllerManager.p1ButtonY) && Mana.GetMana2() >= 110 && renderer3.gameObject.GetComponent<Collider>().enabled)
+                if (PlayerScript.chargedBlast >= (0.5f) && Moga_Input.GetKeyUp(mControllerManager.p1ButtonY) && Mana.GetMana2() >= 110 && megaButton.gameObject.GetComponent<Collider>().enabled)
                 {
                     if (Application.loadedLevelName == "StoryScene")
                     {
@@ -655,9 +655,9 @@ public class SuperWeapons : MonoBehaviour
                         {
                             PlayerScript.ActiveSupperPower = false;
                         }
-                        renderer3.mesh = fillingTextureMega;
-                        renderer3.transform.GetChild(0).GetComponent<Animation>().Stop();
-                        renderer3.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                        megaButton.mesh = fillingTextureMega;
+                        megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                        megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                         StartCoroutine("FireSuperWeapon", 1);
                     }
                     else
@@ -667,15 +667,15 @@ public class SuperWeapons : MonoBehaviour
                         {
                             PlayerScript.ActiveSupperPower = false;
                         }
-                        renderer3.mesh = fillingTextureMega;
-                        renderer3.transform.GetChild(0).GetComponent<Animation>().Stop();
-                        renderer3.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                        megaButton.mesh = fillingTextureMega;
+                        megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                        megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                         StartCoroutine("FireSuperWeapon", 1);
                     }
                 }
 
                 //Salvo Release
-                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyUp(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && cloneTimer == 0 && renderer1.gameObject.GetComponent<Collider>().enabled)
+                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyUp(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && cloneTimer == 0 && salvoButton.gameObject.GetComponent<Collider>().enabled)
                 {
                     if (Application.loadedLevelName == "StoryScene")
                     {
@@ -687,10 +687,10 @@ public class SuperWeapons : MonoBehaviour
                                 PlayerScript.ActiveSupperPower = false;
                             }
                             cloneTimer = Time.time;
-                            renderer1.mesh = fillingTextureSalvo;
-                            isReadyOne = false;
-                            renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                            renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                            salvoButton.mesh = fillingTextureSalvo;
+                            isSalvoReady = false;
+                            salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                            salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                             StartCoroutine("Yea");
                         }
                     }
@@ -702,10 +702,10 @@ public class SuperWeapons : MonoBehaviour
                             PlayerScript.ActiveSupperPower = false;
                         }
                         cloneTimer = Time.time;
-                        renderer1.mesh = fillingTextureSalvo;
-                        isReadyOne = false;
-                        renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                        renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                        salvoButton.mesh = fillingTextureSalvo;
+                        isSalvoReady = false;
+                        salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                        salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                         StartCoroutine("Yea");
                     }
                 }
@@ -715,44 +715,44 @@ public class SuperWeapons : MonoBehaviour
             {
                 foreach (Touch touch in Input.touches)
                 {
-                    // While a finger holds a power button (tID2), the other fingers leave its state alone.
-                    if (tID2 != -56 && touch.fingerId != tID2)
+                    // While a finger holds a power button (buttonFingerId), the other fingers leave its state alone.
+                    if (buttonFingerId != -56 && touch.fingerId != buttonFingerId)
                     {
                         continue;
                     }
                     if (touch.phase == TouchPhase.Began)
                     {
-                        clickedOn = rez = RaycastFunct(touch.position);
-                        if (rez == "ButtonPause")
+                        clickedOn = pressedOn = RaycastFunct(touch.position);
+                        if (pressedOn == "ButtonPause")
                         {
-                            AnimateButton(GameObject.Find(rez), 1);
+                            AnimateButton(GameObject.Find(pressedOn), 1);
                         }
 
-                        if (rez != "MegaImg" && rez != "FireImg" && rez != "CloneImg" && rez != "ButtonPause")
+                        if (pressedOn != "MegaImg" && pressedOn != "FireImg" && pressedOn != "CloneImg" && pressedOn != "ButtonPause")
                         {
-                            rez = string.Empty;
+                            pressedOn = string.Empty;
                         }
-                        if (PlayerScript.chargedBlast >= (0.5f) && rez == "MegaImg" && Mana.GetMana2() >= 110)
+                        if (PlayerScript.chargedBlast >= (0.5f) && pressedOn == "MegaImg" && Mana.GetMana2() >= 110)
                         {
                             ActivePMega = true;
-                            tID2 = touch.fingerId;
+                            buttonFingerId = touch.fingerId;
                             ActiveP = true;
                             PlayerScript.ActiveSupperPower = ActiveP;
                         }
-                        if (PlayerScript.iceDmg > 60 && rez == "FireImg" && Mana.GetMana2() >= 60)
+                        if (PlayerScript.iceDmg > 60 && pressedOn == "FireImg" && Mana.GetMana2() >= 60)
                         {
                             ActiveP = false;
-                            tID2 = touch.fingerId;
+                            buttonFingerId = touch.fingerId;
                             ActiveP = true;
                             readyWeapon = true;
                             PlayerScript.ActiveSupperPower = ActiveP;
                             readyWeapon = true;
-                            tID = touch.fingerId;
+                            blastFingerId = touch.fingerId;
                         }
-                        if (PlayerScript.cloneDmg >= 100 && rez == "CloneImg" && cloneTimer == 0 && Mana.GetMana2() >= 50)
+                        if (PlayerScript.cloneDmg >= 100 && pressedOn == "CloneImg" && cloneTimer == 0 && Mana.GetMana2() >= 50)
                         {
                             ActiveP = true;
-                            tID2 = touch.fingerId;
+                            buttonFingerId = touch.fingerId;
                             cloneTimer = 0;
                             ReadyClone = true;
                             PlayerScript.ActiveSupperPower = ReadyClone;
@@ -763,11 +763,11 @@ public class SuperWeapons : MonoBehaviour
                     {
                         ActivePFire = ActivePClone = false;
                         clickedOn = RaycastFunct(touch.position);
-                        if (rez == clickedOn)
+                        if (pressedOn == clickedOn)
                         {
-                            if (rez == "ButtonPause")
+                            if (pressedOn == "ButtonPause")
                             {
-                                AnimateButton(GameObject.Find(rez), 2);
+                                AnimateButton(GameObject.Find(pressedOn), 2);
                                 if (BeginScript.soundOn)
                                 {
                                     ClicksSound.GetComponent<AudioSource>().Play();
@@ -812,9 +812,9 @@ public class SuperWeapons : MonoBehaviour
                                     {
                                         PlayerScript.ActiveSupperPower = false;
                                     }
-                                    renderer3.mesh = fillingTextureMega;
-                                    renderer3.transform.GetChild(0).GetComponent<Animation>().Stop();
-                                    renderer3.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                                    megaButton.mesh = fillingTextureMega;
+                                    megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                                    megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                                     StartCoroutine("FireSuperWeapon", 1);
                                 }
                                 else
@@ -824,9 +824,9 @@ public class SuperWeapons : MonoBehaviour
                                     {
                                         PlayerScript.ActiveSupperPower = false;
                                     }
-                                    renderer3.mesh = fillingTextureMega;
-                                    renderer3.transform.GetChild(0).GetComponent<Animation>().Stop();
-                                    renderer3.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                                    megaButton.mesh = fillingTextureMega;
+                                    megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                                    megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                                     StartCoroutine("FireSuperWeapon", 1);
                                 }
                             }
@@ -843,10 +843,10 @@ public class SuperWeapons : MonoBehaviour
                                             PlayerScript.ActiveSupperPower = false;
                                         }
                                         cloneTimer = Time.time;
-                                        renderer1.mesh = fillingTextureSalvo;
-                                        isReadyOne = false;
-                                        renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                                        renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                                        salvoButton.mesh = fillingTextureSalvo;
+                                        isSalvoReady = false;
+                                        salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                                        salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                                         StartCoroutine("Yea");
                                     }
                                 }
@@ -858,20 +858,20 @@ public class SuperWeapons : MonoBehaviour
                                         PlayerScript.ActiveSupperPower = false;
                                     }
                                     cloneTimer = Time.time;
-                                    renderer1.mesh = fillingTextureSalvo;
-                                    isReadyOne = false;
-                                    renderer1.transform.GetChild(0).GetComponent<Animation>().Stop();
-                                    renderer1.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+                                    salvoButton.mesh = fillingTextureSalvo;
+                                    isSalvoReady = false;
+                                    salvoButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+                                    salvoButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
                                     StartCoroutine("Yea");
                                 }
                             }
                         }
-                        else if (rez == "ButtonPause")
+                        else if (pressedOn == "ButtonPause")
                         {
-                            AnimateButton(GameObject.Find(rez), 2);
+                            AnimateButton(GameObject.Find(pressedOn), 2);
                         }
-                        tID = -7564;
-                        tID2 = -56;
+                        blastFingerId = -7564;
+                        buttonFingerId = -56;
                         if (Application.loadedLevelName != "StoryScene")
                         {
                             PlayerScript.ActiveSupperPower = false;
@@ -886,7 +886,7 @@ public class SuperWeapons : MonoBehaviour
             }
             else
             {
-                tID2 = -56;
+                buttonFingerId = -56;
             }
         }
     }
@@ -894,11 +894,11 @@ public class SuperWeapons : MonoBehaviour
     public void ActivateSalvo()
     {
         PlayerScript.cloneDmg = 120;
-        isReadyOne = true;
-        renderer1.gameObject.GetComponent<Collider>().enabled = true;
-        renderer1.transform.GetChild(0).GetComponent<Animation>().Play();
-        renderer1.mesh = fullTextureSalvo;
-        renderer1.gameObject.GetComponent<Collider>().enabled = true;
+        isSalvoReady = true;
+        salvoButton.gameObject.GetComponent<Collider>().enabled = true;
+        salvoButton.transform.GetChild(0).GetComponent<Animation>().Play();
+        salvoButton.mesh = fullTextureSalvo;
+        salvoButton.gameObject.GetComponent<Collider>().enabled = true;
     }
     void DestroyClone()
     {
@@ -907,10 +907,10 @@ public class SuperWeapons : MonoBehaviour
     public void ActivateBlast()
     {
         PlayerScript.iceDmg = 120;
-        isReadyTwo = true;
-        renderer2.mesh = fullTextureBlast;
-        renderer2.gameObject.GetComponent<Collider>().enabled = true;
-        renderer2.transform.GetChild(0).GetComponent<Animation>().Play();
+        isBlastReady = true;
+        blastButton.mesh = fullTextureBlast;
+        blastButton.gameObject.GetComponent<Collider>().enabled = true;
+        blastButton.transform.GetChild(0).GetComponent<Animation>().Play();
 
     }
     //Super
@@ -923,9 +923,9 @@ public class SuperWeapons : MonoBehaviour
             yield return null;
         }
         ActivePFire = ActiveP = false;
-        renderer3.transform.GetChild(0).GetComponent<Animation>().Stop();
-        renderer3.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
-        renderer3.gameObject.GetComponent<Collider>().enabled = false;
+        megaButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+        megaButton.transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+        megaButton.gameObject.GetComponent<Collider>().enabled = false;
         GameObject.Find("SuperWeaponGunsHolder").transform.GetChild(0).GetComponent<Animation>()["CannonAnim"].time = 0;
         GameObject.Find("SuperWeaponGunsHolder").transform.GetChild(0).GetComponent<Animation>()["CannonAnim"].speed = 1;
         GameObject.Find("SuperWeaponGunsHolder").transform.GetChild(1).GetComponent<Animation>()["CannonAnim"].time = 0;
@@ -944,8 +944,8 @@ public class SuperWeapons : MonoBehaviour
         StartCoroutine(AnimationExtensions.Play(GameObject.Find("SuperWeaponGunsHolder").transform.GetChild(0).GetComponent<Animation>(), "CannonAnim", false, childContext => { }));
         StartCoroutine(AnimationExtensions.Play(GameObject.Find("SuperWeaponGunsHolder").transform.GetChild(1).GetComponent<Animation>(), "CannonAnim", false, childContext => { }));
         StartCoroutine(AnimationExtensions.Play(GameObject.Find("SuperWeaponGunsHolder").transform.GetChild(2).GetComponent<Animation>(), "CannonAnim", false, childContext => { }));
-        renderer3.mesh = fillingTextureMega;
-        renderer3.gameObject.GetComponent<Collider>().enabled = false;
+        megaButton.mesh = fillingTextureMega;
+        megaButton.gameObject.GetComponent<Collider>().enabled = false;
         MegaBlastSound.GetComponent<AudioSource>().time = 0.7f;
         if (Application.loadedLevelName == "StoryScene")
         {
@@ -976,23 +976,23 @@ public class SuperWeapons : MonoBehaviour
         Moved = false;
         ActivePMega = ActivePFire = ActivePClone = false;
         PlayerScript.DontMove = false;
-        foreach (GameObject T in GameObject.FindGameObjectsWithTag("Enemy"))
+        foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
         {
-            if (T.name != "Cannon")
-                if (T.name.Contains("other") || T.name.Contains("DoplerPrefab"))
+            if (enemy.name != "Cannon")
+                if (enemy.name.Contains("other") || enemy.name.Contains("DoplerPrefab"))
                 {
                     if (!PlayerScript.waitImMirroring)
                     {
-                        T.BroadcastMessage("SuperIce", SendMessageOptions.DontRequireReceiver);
+                        enemy.BroadcastMessage("SuperIce", SendMessageOptions.DontRequireReceiver);
                     }
                 }
                 else
                 {
-                    T.BroadcastMessage("SuperIce", SendMessageOptions.DontRequireReceiver);
+                    enemy.BroadcastMessage("SuperIce", SendMessageOptions.DontRequireReceiver);
                 }
         }
         GameObject.Find("BlastMarker").GetComponent<Animation>().Play("Out");
-        isReady3 = false;
+        isMegaReady = false;
         transform.GetChild(1).GetChild(1).gameObject.tag = "SuperIce";
         Mana.reduceMana(110);
         transform.GetChild(1).GetChild(0).transform.position = player.transform.position;
@@ -1038,33 +1038,33 @@ public class SuperWeapons : MonoBehaviour
         }
         if (PlayerScript.iceDmg > 60 && Mana.GetMana2() >= 60)
         {
-            renderer2.mesh = fullTextureBlast;
-            renderer2.gameObject.GetComponent<Collider>().enabled = true;
-            renderer2.transform.GetChild(0).GetComponent<Animation>().Play();
-            renderer2.gameObject.GetComponent<Collider>().enabled = true;
+            blastButton.mesh = fullTextureBlast;
+            blastButton.gameObject.GetComponent<Collider>().enabled = true;
+            blastButton.transform.GetChild(0).GetComponent<Animation>().Play();
+            blastButton.gameObject.GetComponent<Collider>().enabled = true;
         }
 
         if (Mana.GetMana2() >= 110)
         {
-            renderer3.mesh = fullTextureMega;
-            renderer3.gameObject.GetComponent<Collider>().enabled = true;
-            renderer3.transform.GetChild(0).GetComponent<Animation>().Play();
-            renderer3.gameObject.GetComponent<Collider>().enabled = true;
+            megaButton.mesh = fullTextureMega;
+            megaButton.gameObject.GetComponent<Collider>().enabled = true;
+            megaButton.transform.GetChild(0).GetComponent<Animation>().Play();
+            megaButton.gameObject.GetComponent<Collider>().enabled = true;
         }
         if (PlayerScript.cloneDmg >= 100 && Mana.GetMana2() >= 50 && cloneTimer == 0)
         {
-            renderer1.mesh = fullTextureSalvo;
-            renderer1.transform.GetChild(0).GetComponent<Animation>().Play();
-            renderer1.gameObject.GetComponent<Collider>().enabled = true;
+            salvoButton.mesh = fullTextureSalvo;
+            salvoButton.transform.GetChild(0).GetComponent<Animation>().Play();
+            salvoButton.gameObject.GetComponent<Collider>().enabled = true;
         }
     }
 
     //SemiBlast
     IEnumerator FireWeaponPower(Vector2 tpos)
     {
-        renderer2.transform.GetChild(0).GetComponent<Animation>().Stop();
-        renderer2.mesh = fillingTextureBlast;
-        renderer2.gameObject.GetComponent<Collider>().enabled = false;
+        blastButton.transform.GetChild(0).GetComponent<Animation>().Stop();
+        blastButton.mesh = fillingTextureBlast;
+        blastButton.gameObject.GetComponent<Collider>().enabled = false;
         PlayerScript.DontMove = false;
         ActivePFire = ActivePClone = false;
         GameObject.Find("BlastMarker").GetComponent<Animation>().Stop();
@@ -1124,10 +1124,10 @@ public class SuperWeapons : MonoBehaviour
                 BlastSound.GetComponent<AudioSource>().Play();
             }
             myTransform.GetChild(1).GetChild(2).transform.position = new Vector3(myTransform.GetChild(1).GetChild(2).transform.position.x, myTransform.GetChild(1).GetChild(2).transform.position.y, 0);
-            foreach (GameObject T in GameObject.FindGameObjectsWithTag("Enemy"))
+            foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
             {
 
-                T.BroadcastMessage("RegularBlast", angle, SendMessageOptions.DontRequireReceiver);
+                enemy.BroadcastMessage("RegularBlast", angle, SendMessageOptions.DontRequireReceiver);
             }
             yield return new WaitForSeconds(0.00001f);
         }
@@ -1139,9 +1139,9 @@ public class SuperWeapons : MonoBehaviour
         yield return new WaitForSeconds(1f);
         if (Mana.GetMana2() >= 60)
         {
-            renderer2.mesh = fullTextureBlast;
-            renderer2.transform.GetChild(0).GetComponent<Animation>().Play();
-            renderer2.gameObject.GetComponent<Collider>().enabled = true;
+            blastButton.mesh = fullTextureBlast;
+            blastButton.transform.GetChild(0).GetComponent<Animation>().Play();
+            blastButton.gameObject.GetComponent<Collider>().enabled = true;
         }
     }
 }
