@@ -93,15 +93,15 @@ public class BeginScript : MonoBehaviour
     }
     void Start()
     {
-        var saveref = string.Empty;
-        string s2;string s3;
-        saveref=s2=s3=string.Empty;
-        s2=PlayerPrefs.GetString("Save1");
-        s3=PlayerPrefs.GetString("Save2");
-        saveref=PlayerPrefs.GetString("Save3");
+        var save3 = string.Empty;
+        string save1;string save2;
+        save3=save1=save2=string.Empty;
+        save1=PlayerPrefs.GetString("Save1");
+        save2=PlayerPrefs.GetString("Save2");
+        save3=PlayerPrefs.GetString("Save3");
         // Survival is enabled only if at least one of the three save slots holds a non-empty
         // string. Otherwise its collider is off, so raycasts miss it, and it is greyed to 40%.
-        if (s2 == string.Empty && s3 == string.Empty && saveref==string.Empty)
+        if (save1 == string.Empty && save2 == string.Empty && save3==string.Empty)
         {
             GameObject.Find("Survival").GetComponent<Collider>().enabled=false;
             GameObject.Find("Survival").GetComponent<Renderer>().material.color=new Color(0.4f,0.4f,0.4f,1f);
