@@ -381,8 +381,8 @@ public class BeginScript : MonoBehaviour
                 AnimateButton(GameObject.Find(rez), 2);
                 // A second raycast on release means dragging off a button cancels it; only a
                 // release on the same object name acts.
-                var rez1 = RaycastFunct(Input.mousePosition);
-                if (rez == rez1)
+                var nowOn = RaycastFunct(Input.mousePosition);
+                if (rez == nowOn)
                 {
                     if (rez == "Quit")
                     {

@@ -200,9 +200,9 @@ public class First : MonoBehaviour
                 if (rez != string.Empty)
                 {
                     AnimateButton(GameObject.Find(rez), 2);
-                    string cat = RaycastFunct(Input.mousePosition);
+                    string nowOn = RaycastFunct(Input.mousePosition);
 
-                    if (rez == cat)
+                    if (rez == nowOn)
                     {
                         if (rez == "RateAppYes")
                         {
@@ -272,10 +272,10 @@ public class First : MonoBehaviour
             else if (rez != string.Empty)
             {
                 AnimateButton(GameObject.Find(rez), 2);
-                string cat = RaycastFunct(Input.mousePosition);
-                if (rez == cat)
+                string nowOn = RaycastFunct(Input.mousePosition);
+                if (rez == nowOn)
                 {
-                    if (cat == "Back")
+                    if (nowOn == "Back")
                     {
                         BeginScript.Back = true;
                         GetComponent<Animation>()["MovLeft1"].time = GetComponent<Animation>()["MovLeft1"].length;
@@ -283,7 +283,7 @@ public class First : MonoBehaviour
                         GetComponent<Animation>().Play("MovLeft1");
                     }
 
-                    if (cat == "Save1")
+                    if (nowOn == "Save1")
                     {
                         if (save1 == string.Empty)
                         {
@@ -335,7 +335,7 @@ public class First : MonoBehaviour
                         GetComponent<Animation>().Play("MovLeftFirstToStart");
                     }
 
-                    if (cat == "Save2")
+                    if (nowOn == "Save2")
                     {
                         if (save2 == string.Empty)
                         {
@@ -385,7 +385,7 @@ public class First : MonoBehaviour
                         GetComponent<Animation>().Play("MovLeftFirstToStart");
                     }
 
-                    if (cat == "Save3")
+                    if (nowOn == "Save3")
                     {
                         if (save3 == string.Empty)
                         {
@@ -435,7 +435,7 @@ public class First : MonoBehaviour
                         GetComponent<Animation>().Play("MovLeftFirstToStart");
                     }
 
-                    if (cat == "Save1Delete")
+                    if (nowOn == "Save1Delete")
                     {
 						GameObject.Find("AreYouSure").GetComponent<Animation>()["rateAppAnimation 2"].speed = 1;
 						GameObject.Find("AreYouSure").GetComponent<Animation>()["rateAppAnimation 2"].time = 0;
@@ -443,7 +443,7 @@ public class First : MonoBehaviour
                         confirmDelete = true;
                         whatDel = 1;
                     }
-                    if (cat == "Save2Delete")
+                    if (nowOn == "Save2Delete")
                     {
 						GameObject.Find("AreYouSure").GetComponent<Animation>()["rateAppAnimation 2"].speed = 1;
 						GameObject.Find("AreYouSure").GetComponent<Animation>()["rateAppAnimation 2"].time = 0;
@@ -451,7 +451,7 @@ public class First : MonoBehaviour
                         confirmDelete = true;
                         whatDel = 2;
                     }
-                    if (cat == "Save3Delete")
+                    if (nowOn == "Save3Delete")
                     {
 						GameObject.Find("AreYouSure").GetComponent<Animation>()["rateAppAnimation 2"].speed = 1;
 						GameObject.Find("AreYouSure").GetComponent<Animation>()["rateAppAnimation 2"].time = 0;

@@ -90,8 +90,8 @@ public class PauseScript : MonoBehaviour {
 			if(Input.GetMouseButtonUp(0)||MogaCursorScript.simulateMouseButtonUp) {
 				if(rez=="MainMenu"||rez=="Restart" || rez == "Resume" || rez == "Sound" || rez == "Music" || rez == "Stick" || rez == "Settings" || rez == "SettingsSound" || rez == "SettingsJoyPad" || rez == "SettingsMusic"|| rez=="ButtonPause") {
 					AnimateButton(GameObject.Find(rez), 2);
-					string sol = RaycastFunct(Input.mousePosition);
-					if(sol==rez) {
+					string nowOn = RaycastFunct(Input.mousePosition);
+					if(nowOn==rez) {
 						
 						
 						
@@ -115,7 +115,7 @@ public class PauseScript : MonoBehaviour {
 							
 							Time.timeScale = 1;
 							LevelManager.paused = false;
-							rez = sol = string.Empty;
+							rez = nowOn = string.Empty;
 							
 						}
 						
