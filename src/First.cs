@@ -22,9 +22,9 @@ public class First : MonoBehaviour
     {
         GameObject.Find("LogoLoopSounds").GetComponent<AudioSource>().Stop();
 
-        float ycal = Screen.height / 2; float xcal = Screen.width / 2;
-        float cal = Screen.height / (GetComponent<Camera>().orthographicSize * 2);
-        GameObject.Find("Back").transform.position = new Vector3((Screen.width * .095f - (xcal)) / cal, (Screen.height * .13f - (ycal)) / cal, 3.5f);
+        float screenCenterY = Screen.height / 2; float screenCenterX = Screen.width / 2;
+        float aspectRatio = Screen.height / (GetComponent<Camera>().orthographicSize * 2);
+        GameObject.Find("Back").transform.position = new Vector3((Screen.width * .095f - (screenCenterX)) / aspectRatio, (Screen.height * .13f - (screenCenterY)) / aspectRatio, 3.5f);
 
         if (!Back)
             GetComponent<Animation>().Play("MovLeft1");
