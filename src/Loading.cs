@@ -31,28 +31,28 @@ public class Loading : MonoBehaviour {
             GameObject.Find("text").GetComponent<Animation>().Stop();
             // The integer Range excludes its upper bound, giving 0 to 15. Each of the five
             // messages has a 2 in 16 chance, and the remaining 6 in 16 hide the text.
-            int cnt = Random.Range(0, 16);
-            if (cnt < 2)
+            int pick = Random.Range(0, 16);
+            if (pick < 2)
             {
                 GameObject.Find("text").GetComponent<TextMesh>().text = "Stop Clicking!!\nIm working!!!";
                 StartCoroutine("animText");
             }
-            else if (cnt < 4)
+            else if (pick < 4)
             {
                 GameObject.Find("text").GetComponent<TextMesh>().text = "Leave me Alone!!!";
                 StartCoroutine("animText");
             }
-            else if (cnt < 6)
+            else if (pick < 6)
             {
                 GameObject.Find("text").GetComponent<TextMesh>().text = "I wont load any faster\nno matter how much you click!";
                 StartCoroutine("animText");
             }
-            else if (cnt < 8)
+            else if (pick < 8)
             {
                 GameObject.Find("text").GetComponent<TextMesh>().text = "I don't think we're\nin kansas anymore!";
                 StartCoroutine("animText");
             }
-            else if (cnt < 10)
+            else if (pick < 10)
             {
                 GameObject.Find("text").GetComponent<TextMesh>().text = "These aren't the\ndroids you're looking for!";
                 StartCoroutine("animText");
