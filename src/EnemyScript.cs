@@ -524,7 +524,7 @@ public abstract class EnemyScript : MonoBehaviour
 
 	/// <summary>
 	/// Adds one to an end-screen counter: 0 Blast kills, 2 stuns by the Salvo turret's shots, 4
-	/// Mayhem kills, 5 Salvo kills, 7 critical strikes (see Win.2.cs).
+	/// Mayhem kills, 5 Salvo kills, 7 critical strikes (see Win.Start.cs).
 	/// </summary>
 	static void Count(int index)
 	{
