@@ -102,7 +102,7 @@ public class StartScript : MonoBehaviour {
 	//End
 	
 	//Othe
-	string rezzz = "";
+	string pressedOnPanel = "";
 	private bool backingUp;
 	
 	
@@ -1748,9 +1748,9 @@ public class StartScript : MonoBehaviour {
 				this.moved=false;
 				this.clicked = true;
 				
-				rezzz = RaycastFunct(Input.mousePosition);
-				if(rezzz!="Close")
-					rezzz = "";
+				pressedOnPanel = RaycastFunct(Input.mousePosition);
+				if(pressedOnPanel!="Close")
+					pressedOnPanel = "";
 				
 				EndY =this.StartY = Input.mousePosition.y; 
 				
@@ -1759,8 +1759,8 @@ public class StartScript : MonoBehaviour {
 			{
 				
 				EndY =this.StartY = 0;
-				string at = RaycastFunct(Input.mousePosition);
-				if (at == this.rezzz &&this.rezzz=="Close")
+				string releasedOnPanel = RaycastFunct(Input.mousePosition);
+				if (releasedOnPanel == this.pressedOnPanel &&this.pressedOnPanel=="Close")
 				{
 					StartCoroutine("FlickerOut");
 				}

@@ -11,15 +11,15 @@ public partial class Win : MonoBehaviour
             {
                 moved = false;
                 clicked = true;
-                rezzz = RaycastFunct(Input.mousePosition);
-                if (rezzz != "Close") rezzz = string.Empty;
+                pressedOnPanel = RaycastFunct(Input.mousePosition);
+                if (pressedOnPanel != "Close") pressedOnPanel = string.Empty;
                 StartY = EndY = Input.mousePosition.y;
             }
             else if (Input.GetMouseButtonUp(0) || MogaCursorScript.simulateMouseButtonUp)
             {
                 StartY = EndY = 0;
-                var rezzz2 = RaycastFunct(Input.mousePosition);
-                if (rezzz2 == rezzz && rezzz == "Close")
+                var releasedOnPanel = RaycastFunct(Input.mousePosition);
+                if (releasedOnPanel == pressedOnPanel && pressedOnPanel == "Close")
                     StartCoroutine("FlickerOff");
             }
             else if (Input.GetMouseButton(0) || MogaCursorScript.simulateMouseButton)

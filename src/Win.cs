@@ -60,7 +60,7 @@ public partial class Win : MonoBehaviour {
 	
 	private bool NotClickable = false;
 	
-	private string rezzz = string.Empty;
+	private string pressedOnPanel = string.Empty;
 	
 	
 	
