@@ -51,7 +51,7 @@ public class StartScript : MonoBehaviour {
 
 	private string clickedOn = "";
 	private string clickedOnMove = "";
-	private string clickedOn2 = "";
+	private string pressedButton = "";
 
 	//Mult mtr
 	public Material enabledMenu;
@@ -1897,10 +1897,10 @@ public class StartScript : MonoBehaviour {
 						if(s.Contains("aItem")||s =="Close"||s=="AchIcon"||s=="moreApps"||s=="Equip"||s=="Upgrade" || s=="Play" || s=="Back" || s=="Skills" || s=="Invertory" || s == "InApp" || s == "InAppBack")
 						{
 							AnimateButton(s ,1);
-							clickedOn2 = s;
+							pressedButton = s;
 						}
 						else
-							clickedOn2 = string.Empty;
+							pressedButton = string.Empty;
 					}
 				}
 			}
@@ -1923,11 +1923,11 @@ public class StartScript : MonoBehaviour {
 						AnimateButton3(clickedOnMove, string.Empty);
 					}
 					
-					if(clickedOn2!=null)
+					if(pressedButton!=null)
 					{
-						if(clickedOn2.Contains("aItem")||clickedOn2 =="Close"||clickedOn2=="AchIcon"||clickedOn2=="moreApps" || clickedOn2=="Play" || clickedOn2=="Back"||clickedOn2=="Upgrade" || clickedOn2=="Equip" || clickedOn2=="Skills" || clickedOn2=="Invertory" || clickedOn2 == "InApp" || clickedOn2 == "InAppBack")
+						if(pressedButton.Contains("aItem")||pressedButton =="Close"||pressedButton=="AchIcon"||pressedButton=="moreApps" || pressedButton=="Play" || pressedButton=="Back"||pressedButton=="Upgrade" || pressedButton=="Equip" || pressedButton=="Skills" || pressedButton=="Invertory" || pressedButton == "InApp" || pressedButton == "InAppBack")
 						{
-							AnimateButton(clickedOn2 ,2);
+							AnimateButton(pressedButton ,2);
 						}
 					}
 					
@@ -1937,12 +1937,12 @@ public class StartScript : MonoBehaviour {
 					
 					setTexts(s);
 					
-					if(clickedOn2==s)
+					if(pressedButton==s)
 					{
 						if(s.Contains("aItem"))
 						{
-							AnimateButton(clickedOn2,2);
-							clickedOn2 = string.Empty;
+							AnimateButton(pressedButton,2);
+							pressedButton = string.Empty;
 							
 							if(s.Contains("1"))
 								GameObject.Find("StartUpGameObject(Clone)").SendMessage("Buy","Atoms1500");
@@ -1958,12 +1958,12 @@ public class StartScript : MonoBehaviour {
 								GameObject.Find("StartUpGameObject(Clone)").SendMessage("Buy","Coins50000");
 						}
 					}
-					if(clickedOn2==s)
+					if(pressedButton==s)
 					{
 						if(s=="Play")
 						{//Mouse Up
-							AnimateButton(clickedOn2 ,2);
-							clickedOn2 = string.Empty;
+							AnimateButton(pressedButton ,2);
+							pressedButton = string.Empty;
 							
 								PlayerPrefs.SetFloat(PlayerScript.loadedSave+"IceDmg",PlayerScript.iceDmg);
 								PlayerPrefs.SetFloat(PlayerScript.loadedSave+"IceDur",PlayerScript.iceDur);
@@ -2031,26 +2031,26 @@ public class StartScript : MonoBehaviour {
 						else if(s=="Invertory")
 						{
 							StartCoroutine("Transition", s);
-							AnimateButton(clickedOn2 ,2);
-							clickedOn2 = string.Empty;
+							AnimateButton(pressedButton ,2);
+							pressedButton = string.Empty;
 						}
 						else if(s=="Skills")
 						{
 							StartCoroutine("Transition", s);
-							AnimateButton(clickedOn2 ,2);
-							clickedOn2 = string.Empty;
+							AnimateButton(pressedButton ,2);
+							pressedButton = string.Empty;
 						}
 						else if(s=="InApp")
 						{
 							StartCoroutine("Transition2", s);
-							AnimateButton(clickedOn2 ,2);
-							clickedOn2 = string.Empty;
+							AnimateButton(pressedButton ,2);
+							pressedButton = string.Empty;
 						}
 						else if(s=="InAppBack")
 						{
 							StartCoroutine("Transition2", s);
-							AnimateButton(clickedOn2 ,2);
-							clickedOn2 = string.Empty;
+							AnimateButton(pressedButton ,2);
+							pressedButton = string.Empty;
 						}
 						else if(s=="Back")
 						{
@@ -2094,8 +2094,8 @@ public class StartScript : MonoBehaviour {
 						}
 						else if(s=="Upgrade")
 						{
-							AnimateButton(clickedOn2 ,2);
-							clickedOn2 = string.Empty;
+							AnimateButton(pressedButton ,2);
+							pressedButton = string.Empty;
 							if(clickedOn!=string.Empty && clickedOn !="Play" && clickedOn!="Back")
 							{
 								if(OnTop=="Skills")
@@ -2778,8 +2778,8 @@ public class StartScript : MonoBehaviour {
 						
 					if(s=="Equip")
 					{
-						AnimateButton(clickedOn2 ,2);
-						clickedOn2 = string.Empty;
+						AnimateButton(pressedButton ,2);
+						pressedButton = string.Empty;
 						if(clickedOn!=string.Empty && clickedOn !="Play" && clickedOn!="Back")
 						{
 							if(OnTop=="Invertory")

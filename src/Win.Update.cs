@@ -174,9 +174,9 @@ public partial class Win : MonoBehaviour
                         if (s.Contains("aItem") || s == "AchIcon" || s == "moreApps" || s == "Equip" || s == "Upgrade" || s == "Play" || s == "Back" || s == "Skills" || s == "Invertory" || s == "InApp" || s == "InAppBack")
                         {
                             AnimateButton(s, 1);
-                            clickedOn2 = s;
+                            pressedButton = s;
                         }
-                        else clickedOn2 = string.Empty;
+                        else pressedButton = string.Empty;
                     }
                 }
             }
@@ -191,8 +191,8 @@ public partial class Win : MonoBehaviour
                 {
                     if (OnTop != "InApp") AnimateButton2(clickedOnMove, string.Empty);
                     else AnimateButton3(clickedOnMove, string.Empty);
-                    if (clickedOn2 != null)
-                        if (clickedOn2.Contains("aItem") || clickedOn2 == "AchIcon" || clickedOn2 == "moreApps" || clickedOn2 == "Play" || clickedOn2 == "Back" || clickedOn2 == "Upgrade" || clickedOn2 == "Equip" || clickedOn2 == "Skills" || clickedOn2 == "Invertory" || clickedOn2 == "InApp" || clickedOn2 == "InAppBack") AnimateButton(clickedOn2, 2);
+                    if (pressedButton != null)
+                        if (pressedButton.Contains("aItem") || pressedButton == "AchIcon" || pressedButton == "moreApps" || pressedButton == "Play" || pressedButton == "Back" || pressedButton == "Upgrade" || pressedButton == "Equip" || pressedButton == "Skills" || pressedButton == "Invertory" || pressedButton == "InApp" || pressedButton == "InAppBack") AnimateButton(pressedButton, 2);
                     var s = RaycastFunct(Input.mousePosition);
                     if (tutorialDamage)
                     {
@@ -212,12 +212,12 @@ public partial class Win : MonoBehaviour
                     {
                         setTexts(s);
                     }
-                    if (clickedOn2 == s)
+                    if (pressedButton == s)
                     {
                         if (s.Contains("aItem"))
                         {
-                            AnimateButton(clickedOn2, 2);
-                            clickedOn2 = string.Empty;
+                            AnimateButton(pressedButton, 2);
+                            pressedButton = string.Empty;
                             if (s.Contains("1")) GameObject.Find("StartUpGameObject(Clone)").SendMessage("Buy", "Atoms1500");
                             if (s.Contains("2")) GameObject.Find("StartUpGameObject(Clone)").SendMessage("Buy", "Atoms3500");
                             if (s.Contains("3")) GameObject.Find("StartUpGameObject(Clone)").SendMessage("Buy", "Atoms10000");
@@ -253,8 +253,8 @@ public partial class Win : MonoBehaviour
                         }
                         if (s == "Play")
                         {
-                            AnimateButton(clickedOn2, 2);
-                            clickedOn2 = string.Empty;
+                            AnimateButton(pressedButton, 2);
+                            pressedButton = string.Empty;
                             PlayerPrefs.SetFloat(PlayerScript.loadedSave + "IceDmg", PlayerScript.iceDmg);
                             PlayerPrefs.SetFloat(PlayerScript.loadedSave + "IceDur", PlayerScript.iceDur);
                             PlayerPrefs.SetFloat(PlayerScript.loadedSave + "ChargedBlast", PlayerScript.chargedBlast);
@@ -283,27 +283,27 @@ public partial class Win : MonoBehaviour
                         if (s == "Invertory")
                         {
                             StartCoroutine("Transition", s);
-                            AnimateButton(clickedOn2, 2);
-                            clickedOn2 = string.Empty;
+                            AnimateButton(pressedButton, 2);
+                            pressedButton = string.Empty;
                         }
                         
                         if (s == "Skills")
                         {
                             StartCoroutine("Transition", s);
-                            AnimateButton(clickedOn2, 2);
-                            clickedOn2 = string.Empty;
+                            AnimateButton(pressedButton, 2);
+                            pressedButton = string.Empty;
                         }
                         if (s == "InApp")
                         {
                             StartCoroutine("Transition2", s);
-                            AnimateButton(clickedOn2, 2);
-                            clickedOn2 = string.Empty;
+                            AnimateButton(pressedButton, 2);
+                            pressedButton = string.Empty;
                         }
                         if (s == "InAppBack")
                         {
                             StartCoroutine("Transition2", s);
-                            AnimateButton(clickedOn2, 2);
-                            clickedOn2 = string.Empty;
+                            AnimateButton(pressedButton, 2);
+                            pressedButton = string.Empty;
                         }
                         if (s == "Back")
                         {
@@ -335,8 +335,8 @@ public partial class Win : MonoBehaviour
                         }
                         if (s == "Upgrade")
                         {
-                            AnimateButton(clickedOn2, 2);
-                            clickedOn2 = string.Empty;
+                            AnimateButton(pressedButton, 2);
+                            pressedButton = string.Empty;
                             if (clickedOn != string.Empty && clickedOn != "Play" && clickedOn != "Back")
                             {
                                 if (OnTop == "Skills")
@@ -909,8 +909,8 @@ public partial class Win : MonoBehaviour
                     }
                     if (s == "Equip")
                     {
-                        AnimateButton(clickedOn2, 2);
-                        clickedOn2 = string.Empty;
+                        AnimateButton(pressedButton, 2);
+                        pressedButton = string.Empty;
                         if (clickedOn != string.Empty && clickedOn != "Play" && clickedOn != "Back")
                         {
                             if (OnTop == "Invertory")

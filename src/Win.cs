@@ -35,7 +35,7 @@ public partial class Win : MonoBehaviour {
 	
 	private string clickedOn = string.Empty;
 	private string clickedOnMove = string.Empty;
-	private string clickedOn2 = string.Empty;
+	private string pressedButton = string.Empty;
 	private string OnTop = "Skills";
 	
 	
