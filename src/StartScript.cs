@@ -1840,8 +1840,8 @@ public class StartScript : MonoBehaviour {
 					PlayerPrefs.SetInt(PlayerScript.loadedSave+"EnergyPoints", PlayerScript.energyPoints);
 					
 					PlayerPrefs.SetInt(PlayerScript.loadedSave+"Level", LevelManager.Level);
-					string sm = "Level: "+LevelManager.Level+"\n\n"+PlayerScript.money+"\n\n"+PlayerScript.energyPoints;
-					PlayerPrefs.SetString("Save"+PlayerScript.loadedSave, sm);
+					string data = "Level: "+LevelManager.Level+"\n\n"+PlayerScript.money+"\n\n"+PlayerScript.energyPoints;
+					PlayerPrefs.SetString("Save"+PlayerScript.loadedSave, data);
 					
 					
 					PlayerPrefs.SetString(PlayerScript.loadedSave+"Invertory", PlayerScript.saveInvertory());
@@ -1991,8 +1991,8 @@ public class StartScript : MonoBehaviour {
 								PlayerPrefs.SetInt(PlayerScript.loadedSave+"EnergyPoints", PlayerScript.energyPoints);
 								
 								PlayerPrefs.SetInt(PlayerScript.loadedSave+"Level", LevelManager.Level);
-								string sm = "Level: "+LevelManager.Level+"\n\n"+PlayerScript.money+"\n\n"+PlayerScript.energyPoints;
-								PlayerPrefs.SetString("Save"+PlayerScript.loadedSave, sm);
+								string data = "Level: "+LevelManager.Level+"\n\n"+PlayerScript.money+"\n\n"+PlayerScript.energyPoints;
+								PlayerPrefs.SetString("Save"+PlayerScript.loadedSave, data);
 								
 								
 								PlayerPrefs.SetString(PlayerScript.loadedSave+"Invertory", PlayerScript.saveInvertory());
@@ -2079,8 +2079,8 @@ public class StartScript : MonoBehaviour {
 							PlayerPrefs.SetInt(PlayerScript.loadedSave+"EnergyPoints", PlayerScript.energyPoints);
 							
 							PlayerPrefs.SetInt(PlayerScript.loadedSave+"Level", LevelManager.Level);
-							string sm = "Level: "+LevelManager.Level+"\n\n"+PlayerScript.money+"\n\n"+PlayerScript.energyPoints;
-							PlayerPrefs.SetString("Save"+PlayerScript.loadedSave, sm);
+							string data = "Level: "+LevelManager.Level+"\n\n"+PlayerScript.money+"\n\n"+PlayerScript.energyPoints;
+							PlayerPrefs.SetString("Save"+PlayerScript.loadedSave, data);
 							
 							
 							PlayerPrefs.SetString(PlayerScript.loadedSave+"Invertory", PlayerScript.saveInvertory());

@@ -87,8 +87,8 @@ public partial class Win : MonoBehaviour
                         PlayerPrefs.SetFloat(PlayerScript.loadedSave + "ScaterPercente", PlayerScript.scaterPercent);
                         PlayerPrefs.SetInt(PlayerScript.loadedSave + "EnergyPoints", PlayerScript.energyPoints);
                         PlayerPrefs.SetInt(PlayerScript.loadedSave + "Level", LevelManager.Level);
-                        string vl = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
-                        PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, vl);
+                        string data = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
+                        PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, data);
                         PlayerPrefs.SetString(PlayerScript.loadedSave + "Invertory", PlayerScript.saveInvertory());
                         PlayerPrefs.SetInt(PlayerScript.loadedSave + "Equipped", PlayerScript.equipped);
                         PlayerPrefs.Save();
@@ -273,8 +273,8 @@ public partial class Win : MonoBehaviour
                             PlayerPrefs.SetFloat(PlayerScript.loadedSave + "ScaterPercente", PlayerScript.scaterPercent);
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "EnergyPoints", PlayerScript.energyPoints);
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "Level", LevelManager.Level);
-                            string vl = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
-                            PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, vl);
+                            string data = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
+                            PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, data);
                             PlayerPrefs.SetString(PlayerScript.loadedSave + "Invertory", PlayerScript.saveInvertory());
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "Equipped", PlayerScript.equipped);
                             PlayerPrefs.Save();
@@ -325,8 +325,8 @@ public partial class Win : MonoBehaviour
                             PlayerPrefs.SetFloat(PlayerScript.loadedSave + "ScaterPercente", PlayerScript.scaterPercent);
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "EnergyPoints", PlayerScript.energyPoints);
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "Level", LevelManager.Level);
-                            string vl = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
-                            PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, vl);
+                            string data = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
+                            PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, data);
                             PlayerPrefs.SetString(PlayerScript.loadedSave + "Invertory", PlayerScript.saveInvertory());
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "Equipped", PlayerScript.equipped);
                             PlayerPrefs.Save();
