@@ -1299,9 +1299,9 @@ public class StartScript : MonoBehaviour {
 	
 	void UnlockStuff()
 	{
-		int min2 = PlayerScript.ScatterLevel;
+		int numberToUnlock = PlayerScript.ScatterLevel;
 		string what;
-		if (min2 >= 1) 
+		if (numberToUnlock >= 1) 
 		{ 
 			what = "Scatter";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
@@ -1332,8 +1332,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = ((int)(PlayerScript.MaxHP-100)/10);
-		if (min2 >=1) 
+		numberToUnlock = ((int)(PlayerScript.MaxHP-100)/10);
+		if (numberToUnlock >=1) 
 		{   
 			what = "Barrier";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
@@ -1357,8 +1357,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = ((int)(PlayerScript.MaxMana-100)/20);
-		if (min2 >=1) 
+		numberToUnlock = ((int)(PlayerScript.MaxMana-100)/20);
+		if (numberToUnlock >=1) 
 		{   
 			what="Capacity";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
@@ -1381,14 +1381,14 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = ((int)(PlayerScript.criticalChance));
-		if (min2 >=1) 
+		numberToUnlock = ((int)(PlayerScript.criticalChance));
+		if (numberToUnlock >=1) 
 		{   
 			what="Critical";
 			GameObject.Find("upgradeMenu").transform.FindChild(what).GetComponent<Renderer>().material = enabledMenu;
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
 			GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText").GetComponent<Renderer>().enabled = true;
-			if(min2<99)
+			if(numberToUnlock<99)
 			{
 				GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text = ((int)(PlayerScript.criticalChance)).ToString("F0");
 				if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].Critical>0)
@@ -1410,8 +1410,8 @@ public class StartScript : MonoBehaviour {
 		
 		
 		
-		min2 = ((PlayerScript.playerDamage-18)/4);
-		if (min2 >=1) 
+		numberToUnlock = ((PlayerScript.playerDamage-18)/4);
+		if (numberToUnlock >=1) 
 		{   
 			what="Damage";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
@@ -1431,8 +1431,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = (int)((PlayerScript.cloneDuration-4.5f)/0.5f);
-		if (min2 >=1) 
+		numberToUnlock = (int)((PlayerScript.cloneDuration-4.5f)/0.5f);
+		if (numberToUnlock >=1) 
 		{   
 			what="DualTime";
 			GameObject.Find("upgradeMenu").transform.FindChild(what).GetComponent<Renderer>().material = enabledMenu;
@@ -1446,8 +1446,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = (int)(PlayerScript.cloneDmg-99);
-		if (min2 >=1) 
+		numberToUnlock = (int)(PlayerScript.cloneDmg-99);
+		if (numberToUnlock >=1) 
 		{   
 			what="Dual";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
@@ -1456,8 +1456,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = (int)((PlayerScript.iceDmg-60)/5);
-		if (min2 >=1) 
+		numberToUnlock = (int)((PlayerScript.iceDmg-60)/5);
+		if (numberToUnlock >=1) 
 		{   
 			what="EnergyBlast";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
@@ -1466,8 +1466,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = (int)(PlayerScript.iceDur/0.5f);
-		if (min2 >=1) 
+		numberToUnlock = (int)(PlayerScript.iceDur/0.5f);
+		if (numberToUnlock >=1) 
 		{   
 			what="Freeze";
 			GameObject.Find("upgradeMenu").transform.FindChild(what).GetComponent<Renderer>().material = enabledMenu;
@@ -1481,8 +1481,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = (int)(PlayerScript.chargedBlast*10-4);
-		if (min2 > 0) 
+		numberToUnlock = (int)(PlayerScript.chargedBlast*10-4);
+		if (numberToUnlock > 0) 
 		{   
 			what="Mega";
 			GameObject.Find("upgradeMenu").transform.FindChild(what).GetComponent<Renderer>().material = enabledMenu;
@@ -1496,8 +1496,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = ((int)((PlayerScript.fireRate-2f)/0.2f));
-		if (min2 >=1) 
+		numberToUnlock = ((int)((PlayerScript.fireRate-2f)/0.2f));
+		if (numberToUnlock >=1) 
 		{   
 			what="Speed";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
@@ -1519,8 +1519,8 @@ public class StartScript : MonoBehaviour {
 		
 		
 		
-		min2 =((int)PlayerScript.stunChance);
-		if (min2 >=1) 
+		numberToUnlock =((int)PlayerScript.stunChance);
+		if (numberToUnlock >=1) 
 		{   
 			what="Stun";
 			GameObject.Find("upgradeMenu").transform.FindChild(what).GetComponent<Renderer>().material = enabledMenu;
@@ -1528,7 +1528,7 @@ public class StartScript : MonoBehaviour {
 			GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText").GetComponent<Renderer>().enabled = true;
 			
 			
-			if(min2<99)
+			if(numberToUnlock<99)
 			{
 				GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text = PlayerScript.stunChance.ToString("F0");
 				if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].Stun>0)
