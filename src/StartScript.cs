@@ -109,8 +109,8 @@ public class StartScript : MonoBehaviour {
 	public static bool Back = false;
 	IEnumerator Flicker()
 	{
-		Material mat1 = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
-		Material mat4 = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
+		Material textMaterial = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
+		Material surfaceMaterial = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
 		
 		if(BeginScript.soundOn)
 			GameObject.Find("AchivmentOnSounds").GetComponent<AudioSource>().Play();
@@ -122,9 +122,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -138,9 +138,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -151,9 +151,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -166,9 +166,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -182,9 +182,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -197,9 +197,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -212,9 +212,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -228,9 +228,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -244,9 +244,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -260,9 +260,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -276,9 +276,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -292,9 +292,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -308,9 +308,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -324,9 +324,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -340,9 +340,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -356,9 +356,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -372,9 +372,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -387,8 +387,8 @@ public class StartScript : MonoBehaviour {
 	IEnumerator FlickerOut()
 	{
 		StopCoroutine("Flicker");
-		Material mat1 = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
-		Material mat4 = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
+		Material textMaterial = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
+		Material surfaceMaterial = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
 
 
 		if(BeginScript.soundOn)
@@ -397,8 +397,8 @@ public class StartScript : MonoBehaviour {
 		NotClickable  = false;
 		clicked=false;
 		force =0;
-		mat1 = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
-		mat4 = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
+		textMaterial = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
+		surfaceMaterial = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
 		this.NotClickable = false;
 		timeClicked = 0;
 		yield return new WaitForSeconds(.036f);  
@@ -408,9 +408,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -426,9 +426,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -441,9 +441,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -455,9 +455,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -469,9 +469,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -484,9 +484,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;
@@ -500,9 +500,9 @@ public class StartScript : MonoBehaviour {
 		
 		HolderMat.color =color4;
 		color4 =color4;
-		mat1.color = color4;
+		textMaterial.color = color4;
 		color4 =color4;
-		mat4.color = color4;
+		surfaceMaterial.color = color4;
 		color4 =color4;
 		Maton.color = color4;
 		color4 =color4;

@@ -454,8 +454,8 @@ public partial class Win : MonoBehaviour {
 		NotClickable = false;
 		clicked = false;
 		force = 0;
-		var tt = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
-		var th = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
+		var textMaterial = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
+		var surfaceMaterial = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
 		NotClickable = false;
 		timeClicked = 0;
 		
@@ -463,59 +463,59 @@ public partial class Win : MonoBehaviour {
 		yield return new WaitForSeconds(0.036f);
 		matOff.color = new Color(1,1,1,0.6f);
 		HolderMat.color = new Color(1,1,1,0.6f);
-		tt.color = new Color(1,1,1,0.6f);
-		th.color = new Color(1,1,1,0.6f);
+		textMaterial.color = new Color(1,1,1,0.6f);
+		surfaceMaterial.color = new Color(1,1,1,0.6f);
 		Maton.color = new Color(1,1,1,0.6f);
 		
 		yield return new WaitForSeconds(0.036f);
 		matOff.color = new Color(1,1,1,0.3f);
 		HolderMat.color = new Color(1,1,1,0.3f);
-		tt.color = new Color(1,1,1,0.3f);
-		th.color = new Color(1,1,1,0.3f);
+		textMaterial.color = new Color(1,1,1,0.3f);
+		surfaceMaterial.color = new Color(1,1,1,0.3f);
 		Maton.color = new Color(1,1,1,0.3f);
 		
 		yield return new WaitForSeconds(0.02f);
 		matOff.color = new Color(1,1,1,0.5f);
 		HolderMat.color = new Color(1,1,1,0.5f);
-		tt.color = new Color(1,1,1,0.5f);
-		th.color = new Color(1,1,1,0.5f);
+		textMaterial.color = new Color(1,1,1,0.5f);
+		surfaceMaterial.color = new Color(1,1,1,0.5f);
 		Maton.color = new Color(1,1,1,0.5f);
 		
 		yield return new WaitForSeconds(0.04f);
 		matOff.color = new Color(1,1,1,0.2f);
 		HolderMat.color = new Color(1,1,1,0.2f);
-		tt.color = new Color(1,1,1,0.2f);
-		th.color = new Color(1,1,1,0.2f);
+		textMaterial.color = new Color(1,1,1,0.2f);
+		surfaceMaterial.color = new Color(1,1,1,0.2f);
 		Maton.color = new Color(1,1,1,0.2f);
 		
 		
 		yield return new WaitForSeconds(0.036f);
 		matOff.color = new Color(1,1,1,0.6f);
 		HolderMat.color = new Color(1,1,1,0.6f);
-		tt.color = new Color(1,1,1,0.6f);
+		textMaterial.color = new Color(1,1,1,0.6f);
 		Maton.color = new Color(1,1,1,0.6f);
-		th.color = new Color(1,1,1,0.6f);
+		surfaceMaterial.color = new Color(1,1,1,0.6f);
 		
 		yield return new WaitForSeconds(0.03f);
 		matOff.color = new Color(1,1,1,0.8f);
 		HolderMat.color = new Color(1,1,1,0.8f);
-		tt.color = new Color(1,1,1,0.8f);
+		textMaterial.color = new Color(1,1,1,0.8f);
 		Maton.color = new Color(1,1,1,0.8f);
-		th.color = new Color(1,1,1,0.8f);
+		surfaceMaterial.color = new Color(1,1,1,0.8f);
 		
 		yield return new WaitForSeconds(0.03f);
 		matOff.color = new Color(1,1,1,0.4f);
 		HolderMat.color = new Color(1,1,1,0.4f);
-		tt.color = new Color(1,1,1,0.4f);
+		textMaterial.color = new Color(1,1,1,0.4f);
 		Maton.color = new Color(1,1,1,0.4f);
-		th.color = new Color(1,1,1,0.4f);
+		surfaceMaterial.color = new Color(1,1,1,0.4f);
 		
 		yield return new WaitForSeconds(0.03f);
 		matOff.color = new Color(1,1,1,0f);
 		HolderMat.color = new Color(1,1,1,0f);
-		tt.color = new Color(1,1,1,0f);
+		textMaterial.color = new Color(1,1,1,0f);
 		Maton.color = new Color(1,1,1,0f);
-		th.color = new Color(1,1,1,0f);
+		surfaceMaterial.color = new Color(1,1,1,0f);
 		
 		achivmentHolder.transform.parent.transform.position = new Vector3(-0.5f, -41.73747f, -0.55f);
 	}
@@ -526,12 +526,12 @@ public partial class Win : MonoBehaviour {
 		
 		
 		NotClickable = true;
-		var tt = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
-		var th = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
+		var textMaterial = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
+		var surfaceMaterial = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
 		matOff.color = new Color(1,1,1,0f);
 		HolderMat.color = new Color(1,1,1,0f);
-		tt.color = new Color(1,1,1,0f);
-		th.color = new Color(1,1,1,0f);
+		textMaterial.color = new Color(1,1,1,0f);
+		surfaceMaterial.color = new Color(1,1,1,0f);
 		Maton.color = new Color(1,1,1,0f);
 		achivmentHolder.transform.parent.transform.position = new Vector3(-0.50f,-5.275394f, -3.6f);
 		
@@ -539,116 +539,116 @@ public partial class Win : MonoBehaviour {
 		
 		matOff.color = new Color(1,1,1,0.4f);
 		HolderMat.color = new Color(1,1,1,0.4f);
-		tt.color = new Color(1,1,1,0.4f);
-		th.color = new Color(1,1,1,0.4f);
+		textMaterial.color = new Color(1,1,1,0.4f);
+		surfaceMaterial.color = new Color(1,1,1,0.4f);
 		Maton.color = new Color(1,1,1,0.4f);
 		
 		
 		yield return new WaitForSeconds(0.04f);
 		matOff.color = new Color(1,1,1,0.2f);
 		HolderMat.color = new Color(1,1,1,0.2f);
-		tt.color = new Color(1,1,1,0.2f);
-		th.color = new Color(1,1,1,0.2f);
+		textMaterial.color = new Color(1,1,1,0.2f);
+		surfaceMaterial.color = new Color(1,1,1,0.2f);
 		Maton.color = new Color(1,1,1,0.2f);
 		
 		
 		yield return new WaitForSeconds(0.036f);
 		matOff.color = new Color(1,1,1,0.6f);
 		HolderMat.color = new Color(1,1,1,0.6f);
-		tt.color = new Color(1,1,1,0.6f);
+		textMaterial.color = new Color(1,1,1,0.6f);
 		Maton.color = new Color(1,1,1,0.6f);
-		th.color = new Color(1,1,1,0.6f);
+		surfaceMaterial.color = new Color(1,1,1,0.6f);
 		
 		yield return new WaitForSeconds(0.03f);
 		matOff.color = new Color(1,1,1,0.1f);
 		HolderMat.color = new Color(1,1,1,0.1f);
-		tt.color = new Color(1,1,1,0.1f);
+		textMaterial.color = new Color(1,1,1,0.1f);
 		Maton.color = new Color(1,1,1,0.1f);
-		th.color = new Color(1,1,1,0.1f);
+		surfaceMaterial.color = new Color(1,1,1,0.1f);
 		
 		yield return new WaitForSeconds(0.013f);
 		matOff.color = new Color(1,1,1,0.3f);
 		HolderMat.color = new Color(1,1,1,0.3f);
-		tt.color = new Color(1,1,1,0.3f);
+		textMaterial.color = new Color(1,1,1,0.3f);
 		Maton.color = new Color(1,1,1,0.3f);
-		th.color = new Color(1,1,1,0.3f);
+		surfaceMaterial.color = new Color(1,1,1,0.3f);
 		
 		yield return new WaitForSeconds(0.02f);
 		matOff.color = new Color(1,1,1,0.1f);
 		HolderMat.color = new Color(1,1,1,0.1f);
-		tt.color = new Color(1,1,1,0.1f);
+		textMaterial.color = new Color(1,1,1,0.1f);
 		Maton.color = new Color(1,1,1,0.1f);
-		th.color = new Color(1,1,1,0.1f);
+		surfaceMaterial.color = new Color(1,1,1,0.1f);
 		
 		yield return new WaitForSeconds(0.04f);
 		matOff.color = new Color(1,1,1,0.6f);
 		HolderMat.color = new Color(1,1,1,0.6f);
-		tt.color = new Color(1,1,1,0.6f);
+		textMaterial.color = new Color(1,1,1,0.6f);
 		Maton.color = new Color(1,1,1,0.6f);
-		th.color = new Color(1,1,1,0.6f);
+		surfaceMaterial.color = new Color(1,1,1,0.6f);
 		
 		
 		yield return new WaitForSeconds(0.036f);
 		matOff.color = new Color(1,1,1,0.3f);
 		HolderMat.color = new Color(1,1,1,0.3f);
-		tt.color = new Color(1,1,1,0.3f);
-		th.color = new Color(1,1,1,0.3f);
+		textMaterial.color = new Color(1,1,1,0.3f);
+		surfaceMaterial.color = new Color(1,1,1,0.3f);
 		Maton.color = new Color(1,1,1,0.3f);
 		
 		yield return new WaitForSeconds(0.02f);
 		matOff.color = new Color(1,1,1,0.5f);
 		HolderMat.color = new Color(1,1,1,0.5f);
-		tt.color = new Color(1,1,1,0.5f);
+		textMaterial.color = new Color(1,1,1,0.5f);
 		Maton.color = new Color(1,1,1,0.5f);
-		th.color = new Color(1,1,1,0.5f);
+		surfaceMaterial.color = new Color(1,1,1,0.5f);
 		
 		yield return new WaitForSeconds(0.04f);
 		matOff.color = new Color(1,1,1,0.2f);
 		HolderMat.color = new Color(1,1,1,0.2f);
-		tt.color = new Color(1,1,1,0.2f);
+		textMaterial.color = new Color(1,1,1,0.2f);
 		Maton.color = new Color(1,1,1,0.2f);
-		th.color = new Color(1,1,1,0.2f);
+		surfaceMaterial.color = new Color(1,1,1,0.2f);
 		
 		
 		yield return new WaitForSeconds(0.036f);
 		matOff.color = new Color(1,1,1,0.6f);
 		HolderMat.color = new Color(1,1,1,0.6f);
-		tt.color = new Color(1,1,1,0.6f);
+		textMaterial.color = new Color(1,1,1,0.6f);
 		Maton.color = new Color(1,1,1,0.6f);
-		th.color = new Color(1,1,1,0.6f);
+		surfaceMaterial.color = new Color(1,1,1,0.6f);
 		
 		yield return new WaitForSeconds(0.03f);
 		matOff.color = new Color(1,1,1,0.8f);
 		HolderMat.color = new Color(1,1,1,0.8f);
-		tt.color = new Color(1,1,1,0.8f);
+		textMaterial.color = new Color(1,1,1,0.8f);
 		Maton.color = new Color(1,1,1,0.8f);
-		th.color = new Color(1,1,1,0.8f);
+		surfaceMaterial.color = new Color(1,1,1,0.8f);
 		yield return new WaitForSeconds(0.03f);
 		matOff.color = new Color(1,1,1,1f);
 		HolderMat.color = new Color(1,1,1,1f);
-		tt.color = new Color(1,1,1,1f);
+		textMaterial.color = new Color(1,1,1,1f);
 		Maton.color = new Color(1,1,1,1f);
-		th.color = new Color(1,1,1,1f);
+		surfaceMaterial.color = new Color(1,1,1,1f);
 		yield return new WaitForSeconds(0.9f);
 		yield return new WaitForSeconds(0.036f);
 		matOff.color = new Color(1,1,1,0.6f);
 		HolderMat.color = new Color(1,1,1,0.6f);
-		tt.color = new Color(1,1,1,0.6f);
+		textMaterial.color = new Color(1,1,1,0.6f);
 		Maton.color = new Color(1,1,1,0.6f);
-		th.color = new Color(1,1,1,0.6f);
+		surfaceMaterial.color = new Color(1,1,1,0.6f);
 		
 		yield return new WaitForSeconds(0.03f);
 		matOff.color = new Color(1,1,1,0.8f);
 		HolderMat.color = new Color(1,1,1,0.8f);
-		tt.color = new Color(1,1,1,0.8f);
+		textMaterial.color = new Color(1,1,1,0.8f);
 		Maton.color = new Color(1,1,1,0.8f);
-		th.color = new Color(1,1,1,0.8f);
+		surfaceMaterial.color = new Color(1,1,1,0.8f);
 		yield return new WaitForSeconds(0.03f);
 		matOff.color = new Color(1,1,1,1f);
 		HolderMat.color = new Color(1,1,1,1f);
-		tt.color = new Color(1,1,1,1f);
+		textMaterial.color = new Color(1,1,1,1f);
 		Maton.color = new Color(1,1,1,1f);
-		th.color = new Color(1,1,1,1f);
+		surfaceMaterial.color = new Color(1,1,1,1f);
 		NotClickable = true;
 		
 	}
