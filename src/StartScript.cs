@@ -121,13 +121,9 @@ public class StartScript : MonoBehaviour {
 		Color color4 = new Color (1,1,1,0);
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
 		
@@ -137,26 +133,18 @@ public class StartScript : MonoBehaviour {
 		color4 = new Color (1,1,1,0.4f); 
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
 		yield return new WaitForSeconds(.04f);
 		color4 = new Color (1,1,1,0.2f);
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
 		yield return new WaitForSeconds(.036f);
@@ -165,13 +153,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
 		yield return new WaitForSeconds(.03f);
@@ -181,13 +165,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
 		yield return new WaitForSeconds(.013f);
@@ -196,13 +176,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
 		yield return new WaitForSeconds(.02f);
@@ -211,13 +187,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
 		yield return new WaitForSeconds(.04f);
@@ -227,13 +199,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
         yield return new WaitForSeconds(.036f);
@@ -243,13 +211,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
         yield return new WaitForSeconds(.03f);
@@ -259,13 +223,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
         yield return new WaitForSeconds(.024f);
@@ -275,13 +235,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
         yield return new WaitForSeconds(.03f);
@@ -291,13 +247,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
         yield return new WaitForSeconds(.03f); 
@@ -307,13 +259,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
 		yield return new WaitForSeconds(.9f);    
@@ -323,13 +271,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
         yield return new WaitForSeconds(.036f);
@@ -339,13 +283,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
         yield return new WaitForSeconds(.03f);
@@ -355,13 +295,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
         yield return new WaitForSeconds(.03f); 
@@ -371,13 +307,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
 		NotClickable = true;
@@ -407,13 +339,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 
 		yield return new WaitForSeconds(.036f);  
@@ -425,13 +353,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
         yield return new WaitForSeconds(.04f);
@@ -440,13 +364,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
 		yield return new WaitForSeconds(.02f);
@@ -454,13 +374,9 @@ public class StartScript : MonoBehaviour {
 		color4 = new Color (1,1,1,0.3f);
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
         yield return new WaitForSeconds(.02f);
@@ -468,13 +384,9 @@ public class StartScript : MonoBehaviour {
 		color4 = new Color (1,1,1,0.1f);
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 
 		yield return new WaitForSeconds(.04f);
@@ -483,13 +395,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
 		yield return new WaitForSeconds(.036f);
@@ -499,13 +407,9 @@ public class StartScript : MonoBehaviour {
 		
 		
 		HolderMat.color =color4;
-		color4 =color4;
 		textMaterial.color = color4;
-		color4 =color4;
 		surfaceMaterial.color = color4;
-		color4 =color4;
 		Maton.color = color4;
-		color4 =color4;
 		matOff.color = color4;
 		
 		achivmentHolder.transform.parent.transform.position =  new Vector3(-0.5f,-41.73747f,-.55f);
