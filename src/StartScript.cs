@@ -118,199 +118,199 @@ public class StartScript : MonoBehaviour {
 		NotClickable  = true;
 		yield return new WaitForSeconds(.15f);  
 		
-		Color color4 = new Color (1,1,1,0);
+		Color color = new Color (1,1,1,0);
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		
 		this.achivmentHolder.transform.parent.transform.position =  new Vector3(-0.5f,-5.275394f,-3.6f);
 		
 		yield return new WaitForSeconds(.15f); 
-		color4 = new Color (1,1,1,0.4f); 
+		color = new Color (1,1,1,0.4f); 
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.04f);
-		color4 = new Color (1,1,1,0.2f);
+		color = new Color (1,1,1,0.2f);
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.036f);
 		
-		color4 = new Color (1,1,1,0.6f);
+		color = new Color (1,1,1,0.6f);
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.03f);
 		
-		color4 = new Color (1,1,1,0.1f);
+		color = new Color (1,1,1,0.1f);
 		
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.013f);
 		
-		color4 = new Color (1,1,1,0.3f);
+		color = new Color (1,1,1,0.3f);
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.02f);
 		
-		color4 = new Color (1,1,1,0.1f);
+		color = new Color (1,1,1,0.1f);
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.04f);
 		
-		color4 = new Color (1,1,1,0.6f);
+		color = new Color (1,1,1,0.6f);
 		
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.036f);
 		
-		color4 = new Color (1,1,1,0.2f);
+		color = new Color (1,1,1,0.2f);
 		
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.03f);
 		
-		color4 = new Color (1,1,1,0.4f);
+		color = new Color (1,1,1,0.4f);
 		
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.024f);
 		
-		color4 = new Color (1,1,1,0.6f);
+		color = new Color (1,1,1,0.6f);
 		
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.03f);
 		
-		color4 = new Color (1,1,1,0.8f);
+		color = new Color (1,1,1,0.8f);
 		
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.03f); 
 		
-		color4 = new Color (1,1,1,1f);
+		color = new Color (1,1,1,1f);
 		
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.9f);    
 		
-		color4 = new Color (1,1,1,1f);
+		color = new Color (1,1,1,1f);
 		
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.036f);
 		
-		color4 = new Color (1,1,1,0.6f);
+		color = new Color (1,1,1,0.6f);
 		
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.03f);
 		
-		color4 = new Color (1,1,1,0.8f);
+		color = new Color (1,1,1,0.8f);
 		
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.03f); 
 		
-		color4 = new Color (1,1,1,1f);
+		color = new Color (1,1,1,1f);
 		
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		NotClickable = true;
 		
@@ -335,82 +335,82 @@ public class StartScript : MonoBehaviour {
 		timeClicked = 0;
 		yield return new WaitForSeconds(.036f);  
 
-		Color color4 = new Color (1,1,1,0.6f);
+		Color color = new Color (1,1,1,0.6f);
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 
 		yield return new WaitForSeconds(.036f);  
 		
 		yield return new WaitForSeconds(.02f);
 		
-		color4 = new Color (1,1,1,0.3f);
+		color = new Color (1,1,1,0.3f);
 		
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.04f);
 		
-		color4 = new Color (1,1,1,0.5f);
+		color = new Color (1,1,1,0.5f);
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.02f);
 		
-		color4 = new Color (1,1,1,0.3f);
+		color = new Color (1,1,1,0.3f);
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.02f);
 		
-		color4 = new Color (1,1,1,0.1f);
+		color = new Color (1,1,1,0.1f);
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 
 		yield return new WaitForSeconds(.04f);
 		
-		color4 = new Color (1,1,1,0.4f);
+		color = new Color (1,1,1,0.4f);
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.036f);
 		
-		color4 = new Color (1,1,1,0);
+		color = new Color (1,1,1,0);
 		
 		
 		
-		HolderMat.color =color4;
-		textMaterial.color = color4;
-		surfaceMaterial.color = color4;
-		Maton.color = color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		achivmentHolder.transform.parent.transform.position =  new Vector3(-0.5f,-41.73747f,-.55f);
 		
