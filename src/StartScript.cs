@@ -878,18 +878,18 @@ public class StartScript : MonoBehaviour {
 		}
 	}
 	
-	void AnimateButton(string btn2,int Onoff)
+	void AnimateButton(string buttonName,int Onoff)
 	{
-		GameObject Btn = GameObject.Find(btn2);
+		GameObject Btn = GameObject.Find(buttonName);
 		if(Onoff==1)
 		{
-			if(btn2.Contains("aItem")||btn2=="Skills"||btn2=="Equip"||btn2=="Back" || btn2=="Play" || btn2=="Invertory" || btn2 == "InApp" || btn2 == "InAppBack")
+			if(buttonName.Contains("aItem")||buttonName=="Skills"||buttonName=="Equip"||buttonName=="Back" || buttonName=="Play" || buttonName=="Invertory" || buttonName == "InApp" || buttonName == "InAppBack")
 			{//Mouse Down
 				if(BeginScript.soundOn)
 				{
 					if(OnTop=="Invertory")
 					{
-						if(btn2=="Equip")
+						if(buttonName=="Equip")
 							GameObject.Find("EquipSound").GetComponent<AudioSource>().Play();
 						else
 							GameObject.Find("ClickSounds").GetComponent<AudioSource>().Play();
@@ -917,7 +917,7 @@ public class StartScript : MonoBehaviour {
 			}
 			
 			
-			if (btn2 == "Upgrade")
+			if (buttonName == "Upgrade")
 			{
 				if(BeginScript.soundOn)
 					GameObject.Find("UpgradeSound").GetComponent<AudioSource>().Play();

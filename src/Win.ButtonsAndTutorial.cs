@@ -56,13 +56,13 @@ public partial class Win : MonoBehaviour
 
     }
     
-    void AnimateButton(string btn2, int Onoff)
+    void AnimateButton(string buttonName, int Onoff)
     {
-        GameObject vFind = GameObject.Find(btn2);
+        GameObject Btn = GameObject.Find(buttonName);
 
         if (Onoff == 1)
         {
-            if (btn2.Contains("aItem") || btn2 == "Skills" || btn2 == "Equip" || btn2 == "Back" || btn2 == "Play" || btn2 == "Invertory" || btn2 == "InApp" || btn2 == "InAppBack")
+            if (buttonName.Contains("aItem") || buttonName == "Skills" || buttonName == "Equip" || buttonName == "Back" || buttonName == "Play" || buttonName == "Invertory" || buttonName == "InApp" || buttonName == "InAppBack")
             {
 
 
@@ -70,7 +70,7 @@ public partial class Win : MonoBehaviour
                 {
                     if (OnTop=="Invertory")
                     {
-                        if (btn2 == "Equip")
+                        if (buttonName == "Equip")
                         {
                             GameObject.Find("EquipSound").GetComponent<AudioSource>().Play();
                         }
@@ -88,24 +88,24 @@ public partial class Win : MonoBehaviour
                     }
                 }
             }
-            save = vFind.GetComponent<Renderer>().sharedMaterial;
-            Material m = new Material(vFind.GetComponent<Renderer>().sharedMaterial);
+            save = Btn.GetComponent<Renderer>().sharedMaterial;
+            Material m = new Material(Btn.GetComponent<Renderer>().sharedMaterial);
 
             m.color = new Color(save.color.r, save.color.g, save.color.b, 0.8f);
 
-            vFind.GetComponent<Renderer>().sharedMaterial = m;
+            Btn.GetComponent<Renderer>().sharedMaterial = m;
 
         }
         else
         {
-            if (vFind != null && save != null)
+            if (Btn != null && save != null)
             {
                 // The dimmed copy goes when the material it was copied from is put back.
-                if (vFind.GetComponent<Renderer>().sharedMaterial != save) Destroy(vFind.GetComponent<Renderer>().sharedMaterial);
-                vFind.GetComponent<Renderer>().sharedMaterial = save;
+                if (Btn.GetComponent<Renderer>().sharedMaterial != save) Destroy(Btn.GetComponent<Renderer>().sharedMaterial);
+                Btn.GetComponent<Renderer>().sharedMaterial = save;
             }
 
-            if (btn2 == "Upgrade")
+            if (buttonName == "Upgrade")
             {
                 if (BeginScript.soundOn)
                 {
