@@ -480,11 +480,11 @@ public partial class Win : MonoBehaviour
                     {
                         save3 = GameObject.Find("BuyMenu").transform.FindChild(novv).gameObject.GetComponent<Renderer>().sharedMaterial;
 
-                        foreach (Renderer r2 in GameObject.Find("BuyMenu").GetComponentsInChildren<Renderer>())
+                        foreach (Renderer rend in GameObject.Find("BuyMenu").GetComponentsInChildren<Renderer>())
                         {
-                            if (r2.name.Contains("Sel"))
+                            if (rend.name.Contains("Sel"))
                             {
-                                r2.enabled = false;
+                                rend.enabled = false;
                             }
                         }
 
@@ -495,11 +495,11 @@ public partial class Win : MonoBehaviour
                     else
                     {
                         save3 = GameObject.Find("InvertoryMenu").transform.FindChild(novv).gameObject.GetComponent<Renderer>().sharedMaterial;
-                        foreach (Renderer r2 in GameObject.Find("InvertoryMenu").GetComponentsInChildren<Renderer>())
+                        foreach (Renderer rend in GameObject.Find("InvertoryMenu").GetComponentsInChildren<Renderer>())
                         {
-                            if (r2.name.Contains("Sel"))
+                            if (rend.name.Contains("Sel"))
                             {
-                                r2.enabled = false;
+                                rend.enabled = false;
                             }
                         }
                         GameObject.Find("InvertoryMenu").transform.FindChild(novv + "Sel").gameObject.GetComponent<Renderer>().enabled = true;
@@ -598,11 +598,11 @@ public partial class Win : MonoBehaviour
                     {
                         save2 = GameObject.Find("BuyMenu").transform.FindChild(novv).gameObject.GetComponent<Renderer>().sharedMaterial;
 
-                        foreach (Renderer r2 in GameObject.Find("BuyMenu").GetComponentsInChildren<Renderer>())
+                        foreach (Renderer rend in GameObject.Find("BuyMenu").GetComponentsInChildren<Renderer>())
                         {
-                            if (r2.name.Contains("Sel"))
+                            if (rend.name.Contains("Sel"))
                             {
-                                r2.enabled = false;
+                                rend.enabled = false;
                             }
                         }
                         GameObject.Find("BuyMenu").transform.FindChild(novv +"Sel").gameObject.GetComponent<Renderer>().enabled = true;
@@ -617,11 +617,11 @@ public partial class Win : MonoBehaviour
                     else
                     {
                         save2 = GameObject.Find("InvertoryMenu").transform.FindChild(novv).gameObject.GetComponent<Renderer>().sharedMaterial;
-                        foreach (Renderer r2 in GameObject.Find("InvertoryMenu").GetComponentsInChildren<Renderer>())
+                        foreach (Renderer rend in GameObject.Find("InvertoryMenu").GetComponentsInChildren<Renderer>())
                         {
-                            if (r2.name.Contains("Sel"))
+                            if (rend.name.Contains("Sel"))
                             {
-                                r2.enabled = false;
+                                rend.enabled = false;
                             }
                         }
                         GameObject.Find("InvertoryMenu").transform.FindChild(novv + "Sel").gameObject.GetComponent<Renderer>().enabled = true;

@@ -544,9 +544,9 @@ public partial class Win : MonoBehaviour
                                     {
                                         if (PlayerScript.energyPoints >= 150 + 50 * (int)(PlayerScript.cloneDmg - 99))
                                         {
-                                            float gr = 1.0f;
+                                            float add = 1.0f;
                                             PlayerScript.energyPoints -= 150 + 50 * (int)(PlayerScript.cloneDmg - 99);
-                                            PlayerScript.cloneDmg += gr;
+                                            PlayerScript.cloneDmg += add;
                                             try
                                             {
                                                 using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
@@ -1066,12 +1066,12 @@ public partial class Win : MonoBehaviour
                     {
                         if (OnTop == "Skills")
                         {
-                            foreach (Renderer br in GameObject.Find("upgradeMenuSelection").transform.GetComponentsInChildren<MeshRenderer>())
+                            foreach (Renderer ren in GameObject.Find("upgradeMenuSelection").transform.GetComponentsInChildren<MeshRenderer>())
                             {
-                                if (br.gameObject.name != s) br.enabled = false;
+                                if (ren.gameObject.name != s) ren.enabled = false;
                                 else
                                 {
-                                    br.enabled = true;
+                                    ren.enabled = true;
                                     setTexts(s);
                                 }
                             }
