@@ -109,7 +109,7 @@ public partial class Win : MonoBehaviour
                 {
                     if (startTime + 1 < Time.time)
                     {
-                        NeedToHideNotification2 = true;
+                        HidingNotification = true;
                         GameObject.Find("NotificationText").GetComponent<Animation>().Stop("NotificationText");
                         GameObject.Find("NotificationText").GetComponent<Animation>().Play("NotificationTextExits");
                         GameObject.Find("NotificationText").GetComponent<Animation>().Stop("NotificationRotateExit");
@@ -184,8 +184,8 @@ public partial class Win : MonoBehaviour
             {
                 if (NeedToHideNotification)
                 {
-                    if (NeedToHideNotification2)
-                        NeedToHideNotification2 = NeedToHideNotification = false;
+                    if (HidingNotification)
+                        HidingNotification = NeedToHideNotification = false;
                 }
                 else if (!NeedToHideNotificationHp && !NeedToHideNotificationMana)
                 {

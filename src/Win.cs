@@ -68,7 +68,7 @@ public partial class Win : MonoBehaviour {
 	private float NotificationTime = 0f;
 	
 	
-	private bool NeedToHideNotification2 = false;
+	private bool HidingNotification = false;
 	
 	
 	private Font Red;
