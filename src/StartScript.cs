@@ -4,7 +4,7 @@ using System.Collections;
 public class StartScript : MonoBehaviour {
 
 	private Material save2;
-	// The dimmed copy of save2 that AnimateButton2 put on the hovered object.
+	// The dimmed copy of save2 that AnimateHover put on the hovered object.
 	private Material dimmed2;
 	
 	private bool loading = false;
@@ -941,7 +941,7 @@ public class StartScript : MonoBehaviour {
 	}
 
 
-	void AnimateButton3(string old, string novv)
+	void AnimateInAppHover(string old, string novv)
 	{
 
 		if(novv!=string.Empty&&novv!="Info")
@@ -1040,7 +1040,7 @@ public class StartScript : MonoBehaviour {
 		
 	}
 
-	void AnimateButton2(string old, string novv)
+	void AnimateHover(string old, string novv)
 	{
 
 		if(old.Contains("aItem"))
@@ -1820,11 +1820,11 @@ public class StartScript : MonoBehaviour {
 					
 					if(OnTop!="InApp")
 					{
-						AnimateButton2(clickedOnMove, string.Empty);
+						AnimateHover(clickedOnMove, string.Empty);
 					}
 					else
 					{
-						AnimateButton3(clickedOnMove, string.Empty);
+						AnimateInAppHover(clickedOnMove, string.Empty);
 					}
 					
 					if(pressedButton!=null)
@@ -2884,11 +2884,11 @@ public class StartScript : MonoBehaviour {
 							{
 								if(OnTop!="InApp")
 								{
-									AnimateButton2(clickedOnMove, S);
+									AnimateHover(clickedOnMove, S);
 								}
 								else
 								{
-									AnimateButton3(clickedOnMove, S);
+									AnimateInAppHover(clickedOnMove, S);
 								}
 								clickedOnMove = S;
 							}

@@ -458,7 +458,7 @@ public partial class Win : MonoBehaviour
         yield return null;
     }
 
-    void AnimateButton3(string old, string novv)
+    void AnimateInAppHover(string old, string novv)
     {
         if (novv != string.Empty && novv != "Info")
         {
@@ -537,7 +537,7 @@ public partial class Win : MonoBehaviour
         }
 
     }
-    void AnimateButton2(string old, string novv)
+    void AnimateHover(string old, string novv)
     {
             if (old.Contains("aItem"))
             {

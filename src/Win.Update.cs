@@ -189,8 +189,8 @@ public partial class Win : MonoBehaviour
                 }
                 else if (!NeedToHideNotificationHp && !NeedToHideNotificationMana)
                 {
-                    if (OnTop != "InApp") AnimateButton2(clickedOnMove, string.Empty);
-                    else AnimateButton3(clickedOnMove, string.Empty);
+                    if (OnTop != "InApp") AnimateHover(clickedOnMove, string.Empty);
+                    else AnimateInAppHover(clickedOnMove, string.Empty);
                     if (pressedButton != null)
                         if (pressedButton.Contains("aItem") || pressedButton == "AchIcon" || pressedButton == "moreApps" || pressedButton == "Play" || pressedButton == "Back" || pressedButton == "Upgrade" || pressedButton == "Equip" || pressedButton == "Skills" || pressedButton == "Invertory" || pressedButton == "InApp" || pressedButton == "InAppBack") AnimateButton(pressedButton, 2);
                     var s = RaycastFunct(Input.mousePosition);
@@ -1086,8 +1086,8 @@ public partial class Win : MonoBehaviour
                         }
                         if (s != string.Empty)
                         {
-                            if (OnTop != "InApp") AnimateButton2(clickedOnMove, s);
-                            else AnimateButton3(clickedOnMove, s);
+                            if (OnTop != "InApp") AnimateHover(clickedOnMove, s);
+                            else AnimateInAppHover(clickedOnMove, s);
                             clickedOnMove = s;
                         }
                     }

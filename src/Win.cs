@@ -121,7 +121,7 @@ public partial class Win : MonoBehaviour {
 	
 	private Material save2;
 	private Material save3;
-	// The dimmed copy of save2 that AnimateButton2 put on the hovered object.
+	// The dimmed copy of save2 that AnimateHover put on the hovered object.
 	private Material dimmed2;
 	
 	
