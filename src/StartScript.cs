@@ -2874,11 +2874,11 @@ public class StartScript : MonoBehaviour {
 							}
 							else if(OnTop=="Invertory")
 							{
-								setTexts2(S);
+								setInventoryTexts(S);
 							}
 							else
 							{
-								setTexts3(S);
+								setInAppTexts(S);
 							}
 							if(S!=string.Empty)
 							{
@@ -2917,7 +2917,7 @@ public class StartScript : MonoBehaviour {
 	
 	
 	
-	void setTexts2(string text)
+	void setInventoryTexts(string text)
 	{
 		if(text.Contains("1"))
 		{
@@ -3199,7 +3199,7 @@ public class StartScript : MonoBehaviour {
 	
 	
 
-	void setTexts3(string text)
+	void setInAppTexts(string text)
 	{
 		if(text.Contains("1"))
 		{

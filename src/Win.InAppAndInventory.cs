@@ -117,7 +117,7 @@ public partial class Win : MonoBehaviour
 		}	
 	}
 
-	void setTexts2(string text)
+	void setInventoryTexts(string text)
 	{
 		if (text.Contains ("1")) {			
 			
@@ -306,7 +306,7 @@ public partial class Win : MonoBehaviour
 		}
 	}
 
-	void setTexts3(string text)
+	void setInAppTexts(string text)
 	{
 		if (text.Contains ("1")) {
 			

@@ -1078,11 +1078,11 @@ public partial class Win : MonoBehaviour
                         }
                         else if (OnTop == "Invertory")
                         {
-                            setTexts2(s);
+                            setInventoryTexts(s);
                         }
                         else
                         {
-                            setTexts3(s);
+                            setInAppTexts(s);
                         }
                         if (s != string.Empty)
                         {
