@@ -185,21 +185,21 @@ public partial class Win : MonoBehaviour {
 	}
 	
 	private IEnumerator Flicker() {
-		float startTime = 0;
+		float elapsed = 0;
 		float start = Time.time;
 		Color c = achivmentHolder.GetComponent<Renderer>().material.color;
-		while(startTime < 0.8f) {
-			startTime = Time.time - start;
+		while(elapsed < 0.8f) {
+			elapsed = Time.time - start;
 			float time = Mathf.Cos(-Time.time * 20) * 1f + 1.5f;
 			Color c2 = new Color(c.r, c.g, c.b, Mathf.Lerp(Mathf.Max(c.a - 0.2f,0.1f), 0.8f, time));
 			achivmentHolder.GetComponent<Renderer>().material.color = c2;
 			yield return new WaitForSeconds(0.025f);
 		}
 		achivmentHolder.GetComponent<Renderer>().material.color = new Color(c.r, c.g, c.b, 0.8f);
-		startTime = 0;
+		elapsed = 0;
 		start = Time.time;
-		while(startTime < 0.35f) {
-			startTime = Time.time - start;
+		while(elapsed < 0.35f) {
+			elapsed = Time.time - start;
 			float time = Mathf.Cos(-Time.time * 8) * 1f + 1.5f;
 			Color c2 = new Color(c.r, c.g, c.b, Mathf.Lerp(0.8f, 1f, time));
 			achivmentHolder.GetComponent<Renderer>().material.color = c2;
@@ -208,20 +208,20 @@ public partial class Win : MonoBehaviour {
 		NeedToHideNotification = true;
 		achivmentHolder.GetComponent<Renderer>().material.color = new Color(c.r, c.g, c.b, 1f);
 		yield return new WaitForSeconds(2f);
-		startTime = 0;
+		elapsed = 0;
 		start = Time.time;
-		while(startTime < 0.35f) {
-			startTime = Time.time - start;
+		while(elapsed < 0.35f) {
+			elapsed = Time.time - start;
 			float time = Mathf.Cos(-Time.time * 8) * 1f + 1.5f;
 			Color c2 = new Color(c.r, c.g, c.b, Mathf.Lerp(0.8f, 1f, time));
 			achivmentHolder.GetComponent<Renderer>().material.color = c2;
 			yield return new WaitForSeconds(0.025f);
 		}
-		startTime = 0;
+		elapsed = 0;
 		achivmentHolder.GetComponent<Renderer>().material.color = new Color(c.r, c.g, c.b, 0.8f);
 		start = Time.time;
-		while(startTime < 0.8f) {
-			startTime = Time.time - start;
+		while(elapsed < 0.8f) {
+			elapsed = Time.time - start;
 			float time = Mathf.Cos(-Time.time * 20) * 1f + 1.5f;
 			Color c2 = new Color(c.r, c.g, c.b, Mathf.Lerp(0.8f, 0.2f, time));
 			achivmentHolder.GetComponent<Renderer>().material.color = c2;
