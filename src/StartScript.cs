@@ -1446,7 +1446,7 @@ public class StartScript : MonoBehaviour {
 			else
 				GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text = "max";
 		}
-		else if((int)((PlayerScript.playerDamage-18)/4)>=3)
+		else if(((PlayerScript.playerDamage-18)/4)>=3)
 		{
 			GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponent<Renderer>().material = enabledMenu;
 		}
