@@ -4,7 +4,7 @@ using System.Collections;
 public class StartScript : MonoBehaviour {
 
 	private Material save2;
-	// The dimmed copy of save2 that AnimateButton2 put on the hovered object.
+	// The dimmed copy of save2 that AnimateHover put on the hovered object.
 	private Material dimmed2;
 	
 	private bool loading = false;
@@ -51,7 +51,7 @@ public class StartScript : MonoBehaviour {
 
 	private string clickedOn = "";
 	private string clickedOnMove = "";
-	private string clickedOn2 = "";
+	private string pressedButton = "";
 
 	//Mult mtr
 	public Material enabledMenu;
@@ -102,15 +102,15 @@ public class StartScript : MonoBehaviour {
 	//End
 	
 	//Othe
-	string rezzz = "";
+	string pressedOnPanel = "";
 	private bool backingUp;
 	
 	
 	public static bool Back = false;
 	IEnumerator Flicker()
 	{
-		Material mat1 = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
-		Material mat4 = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
+		Material textMaterial = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
+		Material surfaceMaterial = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
 		
 		if(BeginScript.soundOn)
 			GameObject.Find("AchivmentOnSounds").GetComponent<AudioSource>().Play();
@@ -118,267 +118,199 @@ public class StartScript : MonoBehaviour {
 		NotClickable  = true;
 		yield return new WaitForSeconds(.15f);  
 		
-		Color color4 = new Color (1,1,1,0);
+		Color color = new Color (1,1,1,0);
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		
 		this.achivmentHolder.transform.parent.transform.position =  new Vector3(-0.5f,-5.275394f,-3.6f);
 		
 		yield return new WaitForSeconds(.15f); 
-		color4 = new Color (1,1,1,0.4f); 
+		color = new Color (1,1,1,0.4f); 
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.04f);
-		color4 = new Color (1,1,1,0.2f);
+		color = new Color (1,1,1,0.2f);
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.036f);
 		
-		color4 = new Color (1,1,1,0.6f);
+		color = new Color (1,1,1,0.6f);
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.03f);
 		
-		color4 = new Color (1,1,1,0.1f);
+		color = new Color (1,1,1,0.1f);
 		
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.013f);
 		
-		color4 = new Color (1,1,1,0.3f);
+		color = new Color (1,1,1,0.3f);
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.02f);
 		
-		color4 = new Color (1,1,1,0.1f);
+		color = new Color (1,1,1,0.1f);
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.04f);
 		
-		color4 = new Color (1,1,1,0.6f);
+		color = new Color (1,1,1,0.6f);
 		
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.036f);
 		
-		color4 = new Color (1,1,1,0.2f);
+		color = new Color (1,1,1,0.2f);
 		
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.03f);
 		
-		color4 = new Color (1,1,1,0.4f);
+		color = new Color (1,1,1,0.4f);
 		
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.024f);
 		
-		color4 = new Color (1,1,1,0.6f);
+		color = new Color (1,1,1,0.6f);
 		
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.03f);
 		
-		color4 = new Color (1,1,1,0.8f);
+		color = new Color (1,1,1,0.8f);
 		
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.03f); 
 		
-		color4 = new Color (1,1,1,1f);
+		color = new Color (1,1,1,1f);
 		
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.9f);    
 		
-		color4 = new Color (1,1,1,1f);
+		color = new Color (1,1,1,1f);
 		
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.036f);
 		
-		color4 = new Color (1,1,1,0.6f);
+		color = new Color (1,1,1,0.6f);
 		
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.03f);
 		
-		color4 = new Color (1,1,1,0.8f);
+		color = new Color (1,1,1,0.8f);
 		
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.03f); 
 		
-		color4 = new Color (1,1,1,1f);
+		color = new Color (1,1,1,1f);
 		
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		NotClickable = true;
 		
@@ -387,8 +319,8 @@ public class StartScript : MonoBehaviour {
 	IEnumerator FlickerOut()
 	{
 		StopCoroutine("Flicker");
-		Material mat1 = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
-		Material mat4 = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
+		Material textMaterial = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
+		Material surfaceMaterial = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
 
 
 		if(BeginScript.soundOn)
@@ -397,116 +329,88 @@ public class StartScript : MonoBehaviour {
 		NotClickable  = false;
 		clicked=false;
 		force =0;
-		mat1 = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
-		mat4 = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
+		textMaterial = GameObject.Find("text3").GetComponent<Renderer>().sharedMaterial;
+		surfaceMaterial = GameObject.Find("polySurface27").GetComponent<Renderer>().sharedMaterial;
 		this.NotClickable = false;
 		timeClicked = 0;
 		yield return new WaitForSeconds(.036f);  
 
-		Color color4 = new Color (1,1,1,0.6f);
+		Color color = new Color (1,1,1,0.6f);
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 
 		yield return new WaitForSeconds(.036f);  
 		
 		yield return new WaitForSeconds(.02f);
 		
-		color4 = new Color (1,1,1,0.3f);
+		color = new Color (1,1,1,0.3f);
 		
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.04f);
 		
-		color4 = new Color (1,1,1,0.5f);
+		color = new Color (1,1,1,0.5f);
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.02f);
 		
-		color4 = new Color (1,1,1,0.3f);
+		color = new Color (1,1,1,0.3f);
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
         yield return new WaitForSeconds(.02f);
 		
-		color4 = new Color (1,1,1,0.1f);
+		color = new Color (1,1,1,0.1f);
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 
 		yield return new WaitForSeconds(.04f);
 		
-		color4 = new Color (1,1,1,0.4f);
+		color = new Color (1,1,1,0.4f);
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		yield return new WaitForSeconds(.036f);
 		
-		color4 = new Color (1,1,1,0);
+		color = new Color (1,1,1,0);
 		
 		
 		
-		HolderMat.color =color4;
-		color4 =color4;
-		mat1.color = color4;
-		color4 =color4;
-		mat4.color = color4;
-		color4 =color4;
-		Maton.color = color4;
-		color4 =color4;
-		matOff.color = color4;
+		HolderMat.color =color;
+		textMaterial.color = color;
+		surfaceMaterial.color = color;
+		Maton.color = color;
+		matOff.color = color;
 		
 		achivmentHolder.transform.parent.transform.position =  new Vector3(-0.5f,-41.73747f,-.55f);
 		
@@ -974,18 +878,18 @@ public class StartScript : MonoBehaviour {
 		}
 	}
 	
-	void AnimateButton(string btn2,int Onoff)
+	void AnimateButton(string buttonName,int Onoff)
 	{
-		GameObject Btn = GameObject.Find(btn2);
+		GameObject Btn = GameObject.Find(buttonName);
 		if(Onoff==1)
 		{
-			if(btn2.Contains("aItem")||btn2=="Skills"||btn2=="Equip"||btn2=="Back" || btn2=="Play" || btn2=="Invertory" || btn2 == "InApp" || btn2 == "InAppBack")
+			if(buttonName.Contains("aItem")||buttonName=="Skills"||buttonName=="Equip"||buttonName=="Back" || buttonName=="Play" || buttonName=="Invertory" || buttonName == "InApp" || buttonName == "InAppBack")
 			{//Mouse Down
 				if(BeginScript.soundOn)
 				{
 					if(OnTop=="Invertory")
 					{
-						if(btn2=="Equip")
+						if(buttonName=="Equip")
 							GameObject.Find("EquipSound").GetComponent<AudioSource>().Play();
 						else
 							GameObject.Find("ClickSounds").GetComponent<AudioSource>().Play();
@@ -1013,7 +917,7 @@ public class StartScript : MonoBehaviour {
 			}
 			
 			
-			if (btn2 == "Upgrade")
+			if (buttonName == "Upgrade")
 			{
 				if(BeginScript.soundOn)
 					GameObject.Find("UpgradeSound").GetComponent<AudioSource>().Play();
@@ -1037,7 +941,7 @@ public class StartScript : MonoBehaviour {
 	}
 
 
-	void AnimateButton3(string old, string novv)
+	void AnimateInAppHover(string old, string novv)
 	{
 
 		if(novv!=string.Empty&&novv!="Info")
@@ -1136,7 +1040,7 @@ public class StartScript : MonoBehaviour {
 		
 	}
 
-	void AnimateButton2(string old, string novv)
+	void AnimateHover(string old, string novv)
 	{
 
 		if(old.Contains("aItem"))
@@ -1299,9 +1203,9 @@ public class StartScript : MonoBehaviour {
 	
 	void UnlockStuff()
 	{
-		int min2 = PlayerScript.ScatterLevel;
+		int numberToUnlock = PlayerScript.ScatterLevel;
 		string what;
-		if (min2 >= 1) 
+		if (numberToUnlock >= 1) 
 		{ 
 			what = "Scatter";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
@@ -1332,8 +1236,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = ((int)(PlayerScript.MaxHP-100)/10);
-		if (min2 >=1) 
+		numberToUnlock = ((int)(PlayerScript.MaxHP-100)/10);
+		if (numberToUnlock >=1) 
 		{   
 			what = "Barrier";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
@@ -1357,8 +1261,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = ((int)(PlayerScript.MaxMana-100)/20);
-		if (min2 >=1) 
+		numberToUnlock = ((int)(PlayerScript.MaxMana-100)/20);
+		if (numberToUnlock >=1) 
 		{   
 			what="Capacity";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
@@ -1381,14 +1285,14 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = ((int)(PlayerScript.criticalChance));
-		if (min2 >=1) 
+		numberToUnlock = ((int)(PlayerScript.criticalChance));
+		if (numberToUnlock >=1) 
 		{   
 			what="Critical";
 			GameObject.Find("upgradeMenu").transform.FindChild(what).GetComponent<Renderer>().material = enabledMenu;
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
 			GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText").GetComponent<Renderer>().enabled = true;
-			if(min2<99)
+			if(numberToUnlock<99)
 			{
 				GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text = ((int)(PlayerScript.criticalChance)).ToString("F0");
 				if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].Critical>0)
@@ -1410,8 +1314,8 @@ public class StartScript : MonoBehaviour {
 		
 		
 		
-		min2 = ((PlayerScript.playerDamage-18)/4);
-		if (min2 >=1) 
+		numberToUnlock = ((PlayerScript.playerDamage-18)/4);
+		if (numberToUnlock >=1) 
 		{   
 			what="Damage";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
@@ -1431,8 +1335,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = (int)((PlayerScript.cloneDuration-4.5f)/0.5f);
-		if (min2 >=1) 
+		numberToUnlock = (int)((PlayerScript.cloneDuration-4.5f)/0.5f);
+		if (numberToUnlock >=1) 
 		{   
 			what="DualTime";
 			GameObject.Find("upgradeMenu").transform.FindChild(what).GetComponent<Renderer>().material = enabledMenu;
@@ -1446,8 +1350,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = (int)(PlayerScript.cloneDmg-99);
-		if (min2 >=1) 
+		numberToUnlock = (int)(PlayerScript.cloneDmg-99);
+		if (numberToUnlock >=1) 
 		{   
 			what="Dual";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
@@ -1456,8 +1360,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = (int)((PlayerScript.iceDmg-60)/5);
-		if (min2 >=1) 
+		numberToUnlock = (int)((PlayerScript.iceDmg-60)/5);
+		if (numberToUnlock >=1) 
 		{   
 			what="EnergyBlast";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
@@ -1466,8 +1370,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = (int)(PlayerScript.iceDur/0.5f);
-		if (min2 >=1) 
+		numberToUnlock = (int)(PlayerScript.iceDur/0.5f);
+		if (numberToUnlock >=1) 
 		{   
 			what="Freeze";
 			GameObject.Find("upgradeMenu").transform.FindChild(what).GetComponent<Renderer>().material = enabledMenu;
@@ -1481,8 +1385,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = (int)(PlayerScript.chargedBlast*10-4);
-		if (min2 > 0) 
+		numberToUnlock = (int)(PlayerScript.chargedBlast*10-4);
+		if (numberToUnlock > 0) 
 		{   
 			what="Mega";
 			GameObject.Find("upgradeMenu").transform.FindChild(what).GetComponent<Renderer>().material = enabledMenu;
@@ -1496,8 +1400,8 @@ public class StartScript : MonoBehaviour {
 		}
 		
 		
-		min2 = ((int)((PlayerScript.fireRate-2f)/0.2f));
-		if (min2 >=1) 
+		numberToUnlock = ((int)((PlayerScript.fireRate-2f)/0.2f));
+		if (numberToUnlock >=1) 
 		{   
 			what="Speed";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(what).GetComponent<Renderer>().enabled = true;
@@ -1519,8 +1423,8 @@ public class StartScript : MonoBehaviour {
 		
 		
 		
-		min2 =((int)PlayerScript.stunChance);
-		if (min2 >=1) 
+		numberToUnlock =((int)PlayerScript.stunChance);
+		if (numberToUnlock >=1) 
 		{   
 			what="Stun";
 			GameObject.Find("upgradeMenu").transform.FindChild(what).GetComponent<Renderer>().material = enabledMenu;
@@ -1528,7 +1432,7 @@ public class StartScript : MonoBehaviour {
 			GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText").GetComponent<Renderer>().enabled = true;
 			
 			
-			if(min2<99)
+			if(numberToUnlock<99)
 			{
 				GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text = PlayerScript.stunChance.ToString("F0");
 				if(PlayerScript.equipped>-1&&PlayerScript.Invertory[PlayerScript.equipped].Stun>0)
@@ -1542,7 +1446,7 @@ public class StartScript : MonoBehaviour {
 			else
 				GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text = "max";
 		}
-		else if((int)((PlayerScript.playerDamage-18)/4)>=3)
+		else if(((PlayerScript.playerDamage-18)/4)>=3)
 		{
 			GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponent<Renderer>().material = enabledMenu;
 		}
@@ -1748,9 +1652,9 @@ public class StartScript : MonoBehaviour {
 				this.moved=false;
 				this.clicked = true;
 				
-				rezzz = RaycastFunct(Input.mousePosition);
-				if(rezzz!="Close")
-					rezzz = "";
+				pressedOnPanel = RaycastFunct(Input.mousePosition);
+				if(pressedOnPanel!="Close")
+					pressedOnPanel = "";
 				
 				EndY =this.StartY = Input.mousePosition.y; 
 				
@@ -1759,8 +1663,8 @@ public class StartScript : MonoBehaviour {
 			{
 				
 				EndY =this.StartY = 0;
-				string at = RaycastFunct(Input.mousePosition);
-				if (at == this.rezzz &&this.rezzz=="Close")
+				string releasedOnPanel = RaycastFunct(Input.mousePosition);
+				if (releasedOnPanel == this.pressedOnPanel &&this.pressedOnPanel=="Close")
 				{
 					StartCoroutine("FlickerOut");
 				}
@@ -1840,8 +1744,8 @@ public class StartScript : MonoBehaviour {
 					PlayerPrefs.SetInt(PlayerScript.loadedSave+"EnergyPoints", PlayerScript.energyPoints);
 					
 					PlayerPrefs.SetInt(PlayerScript.loadedSave+"Level", LevelManager.Level);
-					string sm = "Level: "+LevelManager.Level+"\n\n"+PlayerScript.money+"\n\n"+PlayerScript.energyPoints;
-					PlayerPrefs.SetString("Save"+PlayerScript.loadedSave, sm);
+					string data = "Level: "+LevelManager.Level+"\n\n"+PlayerScript.money+"\n\n"+PlayerScript.energyPoints;
+					PlayerPrefs.SetString("Save"+PlayerScript.loadedSave, data);
 					
 					
 					PlayerPrefs.SetString(PlayerScript.loadedSave+"Invertory", PlayerScript.saveInvertory());
@@ -1897,10 +1801,10 @@ public class StartScript : MonoBehaviour {
 						if(s.Contains("aItem")||s =="Close"||s=="AchIcon"||s=="moreApps"||s=="Equip"||s=="Upgrade" || s=="Play" || s=="Back" || s=="Skills" || s=="Invertory" || s == "InApp" || s == "InAppBack")
 						{
 							AnimateButton(s ,1);
-							clickedOn2 = s;
+							pressedButton = s;
 						}
 						else
-							clickedOn2 = string.Empty;
+							pressedButton = string.Empty;
 					}
 				}
 			}
@@ -1916,18 +1820,18 @@ public class StartScript : MonoBehaviour {
 					
 					if(OnTop!="InApp")
 					{
-						AnimateButton2(clickedOnMove, string.Empty);
+						AnimateHover(clickedOnMove, string.Empty);
 					}
 					else
 					{
-						AnimateButton3(clickedOnMove, string.Empty);
+						AnimateInAppHover(clickedOnMove, string.Empty);
 					}
 					
-					if(clickedOn2!=null)
+					if(pressedButton!=null)
 					{
-						if(clickedOn2.Contains("aItem")||clickedOn2 =="Close"||clickedOn2=="AchIcon"||clickedOn2=="moreApps" || clickedOn2=="Play" || clickedOn2=="Back"||clickedOn2=="Upgrade" || clickedOn2=="Equip" || clickedOn2=="Skills" || clickedOn2=="Invertory" || clickedOn2 == "InApp" || clickedOn2 == "InAppBack")
+						if(pressedButton.Contains("aItem")||pressedButton =="Close"||pressedButton=="AchIcon"||pressedButton=="moreApps" || pressedButton=="Play" || pressedButton=="Back"||pressedButton=="Upgrade" || pressedButton=="Equip" || pressedButton=="Skills" || pressedButton=="Invertory" || pressedButton == "InApp" || pressedButton == "InAppBack")
 						{
-							AnimateButton(clickedOn2 ,2);
+							AnimateButton(pressedButton ,2);
 						}
 					}
 					
@@ -1937,12 +1841,12 @@ public class StartScript : MonoBehaviour {
 					
 					setTexts(s);
 					
-					if(clickedOn2==s)
+					if(pressedButton==s)
 					{
 						if(s.Contains("aItem"))
 						{
-							AnimateButton(clickedOn2,2);
-							clickedOn2 = string.Empty;
+							AnimateButton(pressedButton,2);
+							pressedButton = string.Empty;
 							
 							if(s.Contains("1"))
 								GameObject.Find("StartUpGameObject(Clone)").SendMessage("Buy","Atoms1500");
@@ -1958,12 +1862,12 @@ public class StartScript : MonoBehaviour {
 								GameObject.Find("StartUpGameObject(Clone)").SendMessage("Buy","Coins50000");
 						}
 					}
-					if(clickedOn2==s)
+					if(pressedButton==s)
 					{
 						if(s=="Play")
 						{//Mouse Up
-							AnimateButton(clickedOn2 ,2);
-							clickedOn2 = string.Empty;
+							AnimateButton(pressedButton ,2);
+							pressedButton = string.Empty;
 							
 								PlayerPrefs.SetFloat(PlayerScript.loadedSave+"IceDmg",PlayerScript.iceDmg);
 								PlayerPrefs.SetFloat(PlayerScript.loadedSave+"IceDur",PlayerScript.iceDur);
@@ -1991,8 +1895,8 @@ public class StartScript : MonoBehaviour {
 								PlayerPrefs.SetInt(PlayerScript.loadedSave+"EnergyPoints", PlayerScript.energyPoints);
 								
 								PlayerPrefs.SetInt(PlayerScript.loadedSave+"Level", LevelManager.Level);
-								string sm = "Level: "+LevelManager.Level+"\n\n"+PlayerScript.money+"\n\n"+PlayerScript.energyPoints;
-								PlayerPrefs.SetString("Save"+PlayerScript.loadedSave, sm);
+								string data = "Level: "+LevelManager.Level+"\n\n"+PlayerScript.money+"\n\n"+PlayerScript.energyPoints;
+								PlayerPrefs.SetString("Save"+PlayerScript.loadedSave, data);
 								
 								
 								PlayerPrefs.SetString(PlayerScript.loadedSave+"Invertory", PlayerScript.saveInvertory());
@@ -2031,26 +1935,26 @@ public class StartScript : MonoBehaviour {
 						else if(s=="Invertory")
 						{
 							StartCoroutine("Transition", s);
-							AnimateButton(clickedOn2 ,2);
-							clickedOn2 = string.Empty;
+							AnimateButton(pressedButton ,2);
+							pressedButton = string.Empty;
 						}
 						else if(s=="Skills")
 						{
 							StartCoroutine("Transition", s);
-							AnimateButton(clickedOn2 ,2);
-							clickedOn2 = string.Empty;
+							AnimateButton(pressedButton ,2);
+							pressedButton = string.Empty;
 						}
 						else if(s=="InApp")
 						{
 							StartCoroutine("Transition2", s);
-							AnimateButton(clickedOn2 ,2);
-							clickedOn2 = string.Empty;
+							AnimateButton(pressedButton ,2);
+							pressedButton = string.Empty;
 						}
 						else if(s=="InAppBack")
 						{
 							StartCoroutine("Transition2", s);
-							AnimateButton(clickedOn2 ,2);
-							clickedOn2 = string.Empty;
+							AnimateButton(pressedButton ,2);
+							pressedButton = string.Empty;
 						}
 						else if(s=="Back")
 						{
@@ -2079,8 +1983,8 @@ public class StartScript : MonoBehaviour {
 							PlayerPrefs.SetInt(PlayerScript.loadedSave+"EnergyPoints", PlayerScript.energyPoints);
 							
 							PlayerPrefs.SetInt(PlayerScript.loadedSave+"Level", LevelManager.Level);
-							string sm = "Level: "+LevelManager.Level+"\n\n"+PlayerScript.money+"\n\n"+PlayerScript.energyPoints;
-							PlayerPrefs.SetString("Save"+PlayerScript.loadedSave, sm);
+							string data = "Level: "+LevelManager.Level+"\n\n"+PlayerScript.money+"\n\n"+PlayerScript.energyPoints;
+							PlayerPrefs.SetString("Save"+PlayerScript.loadedSave, data);
 							
 							
 							PlayerPrefs.SetString(PlayerScript.loadedSave+"Invertory", PlayerScript.saveInvertory());
@@ -2094,8 +1998,8 @@ public class StartScript : MonoBehaviour {
 						}
 						else if(s=="Upgrade")
 						{
-							AnimateButton(clickedOn2 ,2);
-							clickedOn2 = string.Empty;
+							AnimateButton(pressedButton ,2);
+							pressedButton = string.Empty;
 							if(clickedOn!=string.Empty && clickedOn !="Play" && clickedOn!="Back")
 							{
 								if(OnTop=="Skills")
@@ -2778,8 +2682,8 @@ public class StartScript : MonoBehaviour {
 						
 					if(s=="Equip")
 					{
-						AnimateButton(clickedOn2 ,2);
-						clickedOn2 = string.Empty;
+						AnimateButton(pressedButton ,2);
+						pressedButton = string.Empty;
 						if(clickedOn!=string.Empty && clickedOn !="Play" && clickedOn!="Back")
 						{
 							if(OnTop=="Invertory")
@@ -2970,21 +2874,21 @@ public class StartScript : MonoBehaviour {
 							}
 							else if(OnTop=="Invertory")
 							{
-								setTexts2(S);
+								setInventoryTexts(S);
 							}
 							else
 							{
-								setTexts3(S);
+								setInAppTexts(S);
 							}
 							if(S!=string.Empty)
 							{
 								if(OnTop!="InApp")
 								{
-									AnimateButton2(clickedOnMove, S);
+									AnimateHover(clickedOnMove, S);
 								}
 								else
 								{
-									AnimateButton3(clickedOnMove, S);
+									AnimateInAppHover(clickedOnMove, S);
 								}
 								clickedOnMove = S;
 							}
@@ -3013,7 +2917,7 @@ public class StartScript : MonoBehaviour {
 	
 	
 	
-	void setTexts2(string text)
+	void setInventoryTexts(string text)
 	{
 		if(text.Contains("1"))
 		{
@@ -3295,7 +3199,7 @@ public class StartScript : MonoBehaviour {
 	
 	
 
-	void setTexts3(string text)
+	void setInAppTexts(string text)
 	{
 		if(text.Contains("1"))
 		{

@@ -35,7 +35,7 @@ public partial class Win : MonoBehaviour {
 	
 	private string clickedOn = string.Empty;
 	private string clickedOnMove = string.Empty;
-	private string clickedOn2 = string.Empty;
+	private string pressedButton = string.Empty;
 	private string OnTop = "Skills";
 	
 	
@@ -60,7 +60,7 @@ public partial class Win : MonoBehaviour {
 	
 	private bool NotClickable = false;
 	
-	private string rezzz = string.Empty;
+	private string pressedOnPanel = string.Empty;
 	
 	
 	
@@ -68,7 +68,7 @@ public partial class Win : MonoBehaviour {
 	private float NotificationTime = 0f;
 	
 	
-	private bool NeedToHideNotification2 = false;
+	private bool HidingNotification = false;
 	
 	
 	private Font Red;
@@ -121,7 +121,7 @@ public partial class Win : MonoBehaviour {
 	
 	private Material save2;
 	private Material save3;
-	// The dimmed copy of save2 that AnimateButton2 put on the hovered object.
+	// The dimmed copy of save2 that AnimateHover put on the hovered object.
 	private Material dimmed2;
 	
 	
@@ -185,21 +185,21 @@ public partial class Win : MonoBehaviour {
 	}
 	
 	private IEnumerator Flicker() {
-		float startTime = 0;
+		float elapsed = 0;
 		float start = Time.time;
 		Color c = achivmentHolder.GetComponent<Renderer>().material.color;
-		while(startTime < 0.8f) {
-			startTime = Time.time - start;
+		while(elapsed < 0.8f) {
+			elapsed = Time.time - start;
 			float time = Mathf.Cos(-Time.time * 20) * 1f + 1.5f;
 			Color c2 = new Color(c.r, c.g, c.b, Mathf.Lerp(Mathf.Max(c.a - 0.2f,0.1f), 0.8f, time));
 			achivmentHolder.GetComponent<Renderer>().material.color = c2;
 			yield return new WaitForSeconds(0.025f);
 		}
 		achivmentHolder.GetComponent<Renderer>().material.color = new Color(c.r, c.g, c.b, 0.8f);
-		startTime = 0;
+		elapsed = 0;
 		start = Time.time;
-		while(startTime < 0.35f) {
-			startTime = Time.time - start;
+		while(elapsed < 0.35f) {
+			elapsed = Time.time - start;
 			float time = Mathf.Cos(-Time.time * 8) * 1f + 1.5f;
 			Color c2 = new Color(c.r, c.g, c.b, Mathf.Lerp(0.8f, 1f, time));
 			achivmentHolder.GetComponent<Renderer>().material.color = c2;
@@ -208,20 +208,20 @@ public partial class Win : MonoBehaviour {
 		NeedToHideNotification = true;
 		achivmentHolder.GetComponent<Renderer>().material.color = new Color(c.r, c.g, c.b, 1f);
 		yield return new WaitForSeconds(2f);
-		startTime = 0;
+		elapsed = 0;
 		start = Time.time;
-		while(startTime < 0.35f) {
-			startTime = Time.time - start;
+		while(elapsed < 0.35f) {
+			elapsed = Time.time - start;
 			float time = Mathf.Cos(-Time.time * 8) * 1f + 1.5f;
 			Color c2 = new Color(c.r, c.g, c.b, Mathf.Lerp(0.8f, 1f, time));
 			achivmentHolder.GetComponent<Renderer>().material.color = c2;
 			yield return new WaitForSeconds(0.025f);
 		}
-		startTime = 0;
+		elapsed = 0;
 		achivmentHolder.GetComponent<Renderer>().material.color = new Color(c.r, c.g, c.b, 0.8f);
 		start = Time.time;
-		while(startTime < 0.8f) {
-			startTime = Time.time - start;
+		while(elapsed < 0.8f) {
+			elapsed = Time.time - start;
 			float time = Mathf.Cos(-Time.time * 20) * 1f + 1.5f;
 			Color c2 = new Color(c.r, c.g, c.b, Mathf.Lerp(0.8f, 0.2f, time));
 			achivmentHolder.GetComponent<Renderer>().material.color = c2;

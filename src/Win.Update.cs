@@ -11,15 +11,15 @@ public partial class Win : MonoBehaviour
             {
                 moved = false;
                 clicked = true;
-                rezzz = RaycastFunct(Input.mousePosition);
-                if (rezzz != "Close") rezzz = string.Empty;
+                pressedOnPanel = RaycastFunct(Input.mousePosition);
+                if (pressedOnPanel != "Close") pressedOnPanel = string.Empty;
                 StartY = EndY = Input.mousePosition.y;
             }
             else if (Input.GetMouseButtonUp(0) || MogaCursorScript.simulateMouseButtonUp)
             {
                 StartY = EndY = 0;
-                var rezzz2 = RaycastFunct(Input.mousePosition);
-                if (rezzz2 == rezzz && rezzz == "Close")
+                var releasedOnPanel = RaycastFunct(Input.mousePosition);
+                if (releasedOnPanel == pressedOnPanel && pressedOnPanel == "Close")
                     StartCoroutine("FlickerOff");
             }
             else if (Input.GetMouseButton(0) || MogaCursorScript.simulateMouseButton)
@@ -87,8 +87,8 @@ public partial class Win : MonoBehaviour
                         PlayerPrefs.SetFloat(PlayerScript.loadedSave + "ScaterPercente", PlayerScript.scaterPercent);
                         PlayerPrefs.SetInt(PlayerScript.loadedSave + "EnergyPoints", PlayerScript.energyPoints);
                         PlayerPrefs.SetInt(PlayerScript.loadedSave + "Level", LevelManager.Level);
-                        string vl = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
-                        PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, vl);
+                        string data = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
+                        PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, data);
                         PlayerPrefs.SetString(PlayerScript.loadedSave + "Invertory", PlayerScript.saveInvertory());
                         PlayerPrefs.SetInt(PlayerScript.loadedSave + "Equipped", PlayerScript.equipped);
                         PlayerPrefs.Save();
@@ -109,7 +109,7 @@ public partial class Win : MonoBehaviour
                 {
                     if (startTime + 1 < Time.time)
                     {
-                        NeedToHideNotification2 = true;
+                        HidingNotification = true;
                         GameObject.Find("NotificationText").GetComponent<Animation>().Stop("NotificationText");
                         GameObject.Find("NotificationText").GetComponent<Animation>().Play("NotificationTextExits");
                         GameObject.Find("NotificationText").GetComponent<Animation>().Stop("NotificationRotateExit");
@@ -174,9 +174,9 @@ public partial class Win : MonoBehaviour
                         if (s.Contains("aItem") || s == "AchIcon" || s == "moreApps" || s == "Equip" || s == "Upgrade" || s == "Play" || s == "Back" || s == "Skills" || s == "Invertory" || s == "InApp" || s == "InAppBack")
                         {
                             AnimateButton(s, 1);
-                            clickedOn2 = s;
+                            pressedButton = s;
                         }
-                        else clickedOn2 = string.Empty;
+                        else pressedButton = string.Empty;
                     }
                 }
             }
@@ -184,15 +184,15 @@ public partial class Win : MonoBehaviour
             {
                 if (NeedToHideNotification)
                 {
-                    if (NeedToHideNotification2)
-                        NeedToHideNotification2 = NeedToHideNotification = false;
+                    if (HidingNotification)
+                        HidingNotification = NeedToHideNotification = false;
                 }
                 else if (!NeedToHideNotificationHp && !NeedToHideNotificationMana)
                 {
-                    if (OnTop != "InApp") AnimateButton2(clickedOnMove, string.Empty);
-                    else AnimateButton3(clickedOnMove, string.Empty);
-                    if (clickedOn2 != null)
-                        if (clickedOn2.Contains("aItem") || clickedOn2 == "AchIcon" || clickedOn2 == "moreApps" || clickedOn2 == "Play" || clickedOn2 == "Back" || clickedOn2 == "Upgrade" || clickedOn2 == "Equip" || clickedOn2 == "Skills" || clickedOn2 == "Invertory" || clickedOn2 == "InApp" || clickedOn2 == "InAppBack") AnimateButton(clickedOn2, 2);
+                    if (OnTop != "InApp") AnimateHover(clickedOnMove, string.Empty);
+                    else AnimateInAppHover(clickedOnMove, string.Empty);
+                    if (pressedButton != null)
+                        if (pressedButton.Contains("aItem") || pressedButton == "AchIcon" || pressedButton == "moreApps" || pressedButton == "Play" || pressedButton == "Back" || pressedButton == "Upgrade" || pressedButton == "Equip" || pressedButton == "Skills" || pressedButton == "Invertory" || pressedButton == "InApp" || pressedButton == "InAppBack") AnimateButton(pressedButton, 2);
                     var s = RaycastFunct(Input.mousePosition);
                     if (tutorialDamage)
                     {
@@ -212,12 +212,12 @@ public partial class Win : MonoBehaviour
                     {
                         setTexts(s);
                     }
-                    if (clickedOn2 == s)
+                    if (pressedButton == s)
                     {
                         if (s.Contains("aItem"))
                         {
-                            AnimateButton(clickedOn2, 2);
-                            clickedOn2 = string.Empty;
+                            AnimateButton(pressedButton, 2);
+                            pressedButton = string.Empty;
                             if (s.Contains("1")) GameObject.Find("StartUpGameObject(Clone)").SendMessage("Buy", "Atoms1500");
                             if (s.Contains("2")) GameObject.Find("StartUpGameObject(Clone)").SendMessage("Buy", "Atoms3500");
                             if (s.Contains("3")) GameObject.Find("StartUpGameObject(Clone)").SendMessage("Buy", "Atoms10000");
@@ -253,8 +253,8 @@ public partial class Win : MonoBehaviour
                         }
                         if (s == "Play")
                         {
-                            AnimateButton(clickedOn2, 2);
-                            clickedOn2 = string.Empty;
+                            AnimateButton(pressedButton, 2);
+                            pressedButton = string.Empty;
                             PlayerPrefs.SetFloat(PlayerScript.loadedSave + "IceDmg", PlayerScript.iceDmg);
                             PlayerPrefs.SetFloat(PlayerScript.loadedSave + "IceDur", PlayerScript.iceDur);
                             PlayerPrefs.SetFloat(PlayerScript.loadedSave + "ChargedBlast", PlayerScript.chargedBlast);
@@ -273,8 +273,8 @@ public partial class Win : MonoBehaviour
                             PlayerPrefs.SetFloat(PlayerScript.loadedSave + "ScaterPercente", PlayerScript.scaterPercent);
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "EnergyPoints", PlayerScript.energyPoints);
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "Level", LevelManager.Level);
-                            string vl = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
-                            PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, vl);
+                            string data = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
+                            PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, data);
                             PlayerPrefs.SetString(PlayerScript.loadedSave + "Invertory", PlayerScript.saveInvertory());
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "Equipped", PlayerScript.equipped);
                             PlayerPrefs.Save();
@@ -283,27 +283,27 @@ public partial class Win : MonoBehaviour
                         if (s == "Invertory")
                         {
                             StartCoroutine("Transition", s);
-                            AnimateButton(clickedOn2, 2);
-                            clickedOn2 = string.Empty;
+                            AnimateButton(pressedButton, 2);
+                            pressedButton = string.Empty;
                         }
                         
                         if (s == "Skills")
                         {
                             StartCoroutine("Transition", s);
-                            AnimateButton(clickedOn2, 2);
-                            clickedOn2 = string.Empty;
+                            AnimateButton(pressedButton, 2);
+                            pressedButton = string.Empty;
                         }
                         if (s == "InApp")
                         {
                             StartCoroutine("Transition2", s);
-                            AnimateButton(clickedOn2, 2);
-                            clickedOn2 = string.Empty;
+                            AnimateButton(pressedButton, 2);
+                            pressedButton = string.Empty;
                         }
                         if (s == "InAppBack")
                         {
                             StartCoroutine("Transition2", s);
-                            AnimateButton(clickedOn2, 2);
-                            clickedOn2 = string.Empty;
+                            AnimateButton(pressedButton, 2);
+                            pressedButton = string.Empty;
                         }
                         if (s == "Back")
                         {
@@ -325,8 +325,8 @@ public partial class Win : MonoBehaviour
                             PlayerPrefs.SetFloat(PlayerScript.loadedSave + "ScaterPercente", PlayerScript.scaterPercent);
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "EnergyPoints", PlayerScript.energyPoints);
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "Level", LevelManager.Level);
-                            string vl = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
-                            PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, vl);
+                            string data = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
+                            PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, data);
                             PlayerPrefs.SetString(PlayerScript.loadedSave + "Invertory", PlayerScript.saveInvertory());
                             PlayerPrefs.SetInt(PlayerScript.loadedSave + "Equipped", PlayerScript.equipped);
                             PlayerPrefs.Save();
@@ -335,8 +335,8 @@ public partial class Win : MonoBehaviour
                         }
                         if (s == "Upgrade")
                         {
-                            AnimateButton(clickedOn2, 2);
-                            clickedOn2 = string.Empty;
+                            AnimateButton(pressedButton, 2);
+                            pressedButton = string.Empty;
                             if (clickedOn != string.Empty && clickedOn != "Play" && clickedOn != "Back")
                             {
                                 if (OnTop == "Skills")
@@ -544,9 +544,9 @@ public partial class Win : MonoBehaviour
                                     {
                                         if (PlayerScript.energyPoints >= 150 + 50 * (int)(PlayerScript.cloneDmg - 99))
                                         {
-                                            float gr = 1.0f;
+                                            float add = 1.0f;
                                             PlayerScript.energyPoints -= 150 + 50 * (int)(PlayerScript.cloneDmg - 99);
-                                            PlayerScript.cloneDmg += gr;
+                                            PlayerScript.cloneDmg += add;
                                             try
                                             {
                                                 using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
@@ -909,8 +909,8 @@ public partial class Win : MonoBehaviour
                     }
                     if (s == "Equip")
                     {
-                        AnimateButton(clickedOn2, 2);
-                        clickedOn2 = string.Empty;
+                        AnimateButton(pressedButton, 2);
+                        pressedButton = string.Empty;
                         if (clickedOn != string.Empty && clickedOn != "Play" && clickedOn != "Back")
                         {
                             if (OnTop == "Invertory")
@@ -1066,28 +1066,28 @@ public partial class Win : MonoBehaviour
                     {
                         if (OnTop == "Skills")
                         {
-                            foreach (Renderer br in GameObject.Find("upgradeMenuSelection").transform.GetComponentsInChildren<MeshRenderer>())
+                            foreach (Renderer ren in GameObject.Find("upgradeMenuSelection").transform.GetComponentsInChildren<MeshRenderer>())
                             {
-                                if (br.gameObject.name != s) br.enabled = false;
+                                if (ren.gameObject.name != s) ren.enabled = false;
                                 else
                                 {
-                                    br.enabled = true;
+                                    ren.enabled = true;
                                     setTexts(s);
                                 }
                             }
                         }
                         else if (OnTop == "Invertory")
                         {
-                            setTexts2(s);
+                            setInventoryTexts(s);
                         }
                         else
                         {
-                            setTexts3(s);
+                            setInAppTexts(s);
                         }
                         if (s != string.Empty)
                         {
-                            if (OnTop != "InApp") AnimateButton2(clickedOnMove, s);
-                            else AnimateButton3(clickedOnMove, s);
+                            if (OnTop != "InApp") AnimateHover(clickedOnMove, s);
+                            else AnimateInAppHover(clickedOnMove, s);
                             clickedOnMove = s;
                         }
                     }
