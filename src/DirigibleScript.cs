@@ -113,8 +113,8 @@ public class DirigibleScript : EnemyScript
 		if (val != -1f)
 		{
 			Material material = new Material(originalMat);
-			float num = 5f - 20f * val;
-			material.SetColor("_Color", new Color(num, num, num, 1f));
+			float brightness = 5f - 20f * val;
+			material.SetColor("_Color", new Color(brightness, brightness, brightness, 1f));
 			myTransform.FindChild("phazer").GetComponent<Renderer>().material = material;
 		}
 		else
@@ -204,10 +204,10 @@ public class DirigibleScript : EnemyScript
 		int i = 0;
 		while (i < 3)
 		{
-			GameObject nn = Instantiate(smallennemy);
-			nn.transform.position = myTransform.position;
-			nn.transform.FindChild("Particle System").GetComponent<ParticleSystem>().Play();
-			nn.SendMessage("SetPath2", path);
+			GameObject swarmer = Instantiate(smallennemy);
+			swarmer.transform.position = myTransform.position;
+			swarmer.transform.FindChild("Particle System").GetComponent<ParticleSystem>().Play();
+			swarmer.SendMessage("SetPath2", path);
 			yield return new WaitForSeconds(0.5f - (float)LevelManager.Level / 50f);
 			if (Mathf.Abs(myTransform.position.x) + Mathf.Abs(myTransform.position.y) >= 4f)
 			{
@@ -218,9 +218,9 @@ public class DirigibleScript : EnemyScript
 				nov.transform.FindChild("Particle System2").GetComponent<ParticleSystem>().Play();
 				yield return new WaitForSeconds(1f - (float)LevelManager.Level / 50f);
 			}
-			GameObject n = Instantiate(biggerennemy);
-			n.transform.position = myTransform.position;
-			n.SendMessage("SetPath", pathCopter);
+			GameObject copter = Instantiate(biggerennemy);
+			copter.transform.position = myTransform.position;
+			copter.SendMessage("SetPath", pathCopter);
 			i++;
 		}
 		yield return new WaitForSeconds(1.1f - (float)LevelManager.Level / 100f);

@@ -68,8 +68,8 @@ void SetVariables (){
 		}
 		else{
 			UnityEngine.Material Mat = new UnityEngine.Material(originalMat);
-			float f = 5-20*val;
-			Mat.SetColor("_Color", new UnityEngine.Color(f,f,f,1));
+			float brightness = 5-20*val;
+			Mat.SetColor("_Color", new UnityEngine.Color(brightness,brightness,brightness,1));
 			myTransform.FindChild("phazer").GetComponent<UnityEngine.Renderer>().material =Mat;
 		}
 	}
@@ -139,10 +139,10 @@ void SetVariables (){
 		myTransform.rotation = UnityEngine.Quaternion.RotateTowards (myTransform.rotation, UnityEngine.Quaternion.Euler(0, 0, angle), 360f );
 		yield return new UnityEngine.WaitForSeconds(0.3f);
 		for(int i = 0;i<3;i++){				
-			UnityEngine.GameObject nn = UnityEngine.Object.Instantiate(smallennemy) as UnityEngine.GameObject;
-			nn.transform.position = myTransform.position;
-			nn.transform.FindChild("Particle System").GetComponent<UnityEngine.ParticleSystem>().Play();
-			nn.SendMessage("SetPath2",path);																
+			UnityEngine.GameObject swarmer = UnityEngine.Object.Instantiate(smallennemy) as UnityEngine.GameObject;
+			swarmer.transform.position = myTransform.position;
+			swarmer.transform.FindChild("Particle System").GetComponent<UnityEngine.ParticleSystem>().Play();
+			swarmer.SendMessage("SetPath2",path);																
 			yield return new UnityEngine.WaitForSeconds(0.5f - LevelManager.Level/50f);
 			if((UnityEngine.Mathf.Abs(myTransform.position.x)+UnityEngine.Mathf.Abs(myTransform.position.y) >= 4)){
 				UnityEngine.GameObject nov = UnityEngine.Object.Instantiate(Chargerennemy) as UnityEngine.GameObject;
@@ -152,9 +152,9 @@ void SetVariables (){
 				nov.transform.FindChild("Particle System2").GetComponent<UnityEngine.ParticleSystem>().Play();
 				yield return new UnityEngine.WaitForSeconds(1f-LevelManager.Level/50f);
 			}
-			UnityEngine.GameObject n = UnityEngine.Object.Instantiate(biggerennemy) as UnityEngine.GameObject;
-			n.transform.position = myTransform.position;
-			n.SendMessage("SetPath",pathCopter);
+			UnityEngine.GameObject copter = UnityEngine.Object.Instantiate(biggerennemy) as UnityEngine.GameObject;
+			copter.transform.position = myTransform.position;
+			copter.SendMessage("SetPath",pathCopter);
 		}
 		yield return new UnityEngine.WaitForSeconds(1.1f - LevelManager.Level/100f);
 		stop = false;
