@@ -28,7 +28,7 @@ public class MothershipPartsScript : MonoBehaviour
     {
     }
 
-    IEnumerator OnParticleCollision(GameObject som)
+    IEnumerator OnParticleCollision(GameObject other)
     {
 
         if (!hit)
@@ -36,7 +36,7 @@ public class MothershipPartsScript : MonoBehaviour
             hit = true;
             string[] par = new string[2];
             par[0] = transform.name;
-            par[1] = som.tag;
+            par[1] = other.tag;
             transform.parent.parent.SendMessage("ChildCollision", par);
             yield return new WaitForSeconds(0.01f);
             hit = false;

@@ -90,12 +90,12 @@ public MothershipScript parent;
                 }
                 if (val != -1)
                 {
-                    Material colhelp = new Material(originalMat);
-                    sideMat = colhelp;
-                    float c11color = 5f - 20 * val;
-                    colhelp.SetColor("_Color", new Color(c11color, c11color, c11color, 1f));
-                    myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().material = colhelp;
-                    myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodySideLeft").GetComponent<Renderer>().material = colhelp;
+                    Material hitMat = new Material(originalMat);
+                    sideMat = hitMat;
+                    float brightness = 5f - 20 * val;
+                    hitMat.SetColor("_Color", new Color(brightness, brightness, brightness, 1f));
+                    myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().material = hitMat;
+                    myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodySideLeft").GetComponent<Renderer>().material = hitMat;
                 }
                 else
                 {
@@ -112,12 +112,12 @@ public MothershipScript parent;
                     }
                     if (val != -1)
                     {
-                        Material colhelp = new Material(originalMat);
-                        sideMat = colhelp;
-                        float c11color = 5f - (20) * val;
-                        colhelp.SetColor("_Color", new Color(c11color, c11color, c11color, 1f));
-                        myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().material = colhelp;
-                        myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodySideRight").GetComponent<Renderer>().material = colhelp;
+                        Material hitMat = new Material(originalMat);
+                        sideMat = hitMat;
+                        float brightness = 5f - (20) * val;
+                        hitMat.SetColor("_Color", new Color(brightness, brightness, brightness, 1f));
+                        myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().material = hitMat;
+                        myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodySideRight").GetComponent<Renderer>().material = hitMat;
                     }
                     else
                     {
@@ -133,10 +133,10 @@ public MothershipScript parent;
                     }
                     if (val != -1)
                     {
-                        Material colhelp = new Material(originalMat2);
-                        float c11color = 5f - (20) * val;
-                        colhelp.SetColor("_Color", new Color(c11color, c11color, c11color, 1f));
-                        myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().material = colhelp;
+                        Material hitMat = new Material(originalMat2);
+                        float brightness = 5f - (20) * val;
+                        hitMat.SetColor("_Color", new Color(brightness, brightness, brightness, 1f));
+                        myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().material = hitMat;
                     }
                     else
                     {
@@ -299,28 +299,28 @@ public MothershipScript parent;
         }
     }
 
-    IEnumerator ChargeSpawn(Renderer wwhat)
+    IEnumerator ChargeSpawn(Renderer glow)
     {
         myTransform.FindChild("BAM1_group").GetChild(0).GetComponent<Collider>().enabled = true;
-        if (!wwhat.GetComponent<Renderer>().enabled) { 
-            wwhat.enabled = true;
-            Flash2 = wwhat.material;
+        if (!glow.GetComponent<Renderer>().enabled) { 
+            glow.enabled = true;
+            Flash2 = glow.material;
             Flash2.color = new Color(1, 1, 1, 0.1f);
-            wwhat.sharedMaterial = Flash2;
+            glow.sharedMaterial = Flash2;
             Flash2.color = new Color(1, 1, 1, 0.2f);
-            wwhat.sharedMaterial = Flash2;
+            glow.sharedMaterial = Flash2;
             yield return new WaitForSeconds(0.05f);
             Flash2.color = new Color(1, 1, 1, 0.4f);
-            wwhat.sharedMaterial = Flash2;
+            glow.sharedMaterial = Flash2;
             yield return new WaitForSeconds(0.05f);
             Flash2.color = new Color(1, 1, 1, 0.6f);
-            wwhat.sharedMaterial = Flash2;
+            glow.sharedMaterial = Flash2;
             yield return new WaitForSeconds(0.05f);
             Flash2.color = new Color(1, 1, 1, 0.8f);
-            wwhat.sharedMaterial = Flash2;
+            glow.sharedMaterial = Flash2;
             yield return new WaitForSeconds(0.05f);
             Flash2.color = new Color(1, 1, 1, 1f);
-            wwhat.sharedMaterial = Flash2;
+            glow.sharedMaterial = Flash2;
             yield return new WaitForSeconds(0.05f);
         }
     }
@@ -417,8 +417,8 @@ public MothershipScript parent;
     IEnumerator SpawnMinions()
     {
         yield return new WaitForSeconds(2);
-        int spawnn = 0;
-        while (spawnn < (3 + (LevelManager.Level / 20)))
+        int spawned = 0;
+        while (spawned < (3 + (LevelManager.Level / 20)))
         {
             GameObject nov = Instantiate(Chargerennemy);
             nov.transform.position = myTransform.position;
@@ -427,7 +427,7 @@ public MothershipScript parent;
             nov.transform.FindChild("Particle System2").GetComponent<ParticleSystem>().Play();
 
 
-            spawnn++;
+            spawned++;
             yield return new WaitForSeconds(Random.Range(1f, 3.1f));
         }
 
@@ -529,13 +529,13 @@ public MothershipScript parent;
             StopCoroutine("Hurl");
             StopCoroutine("Bite");
             dontMove = false;
-            float cintz = 1f;
+            float fade = 1f;
             Effects.GetComponent<Renderer>().material.color = Color.white;
-            while (cintz > 0.7f)
+            while (fade > 0.7f)
             {
-                Effects.GetComponent<Renderer>().material.color = new Color(cintz, cintz, cintz, 1f);
-                myTransform.localScale = Vector3.one * cintz;
-                cintz -= 0.03f;
+                Effects.GetComponent<Renderer>().material.color = new Color(fade, fade, fade, 1f);
+                myTransform.localScale = Vector3.one * fade;
+                fade -= 0.03f;
                 yield return new WaitForEndOfFrame();
                 yield return new WaitForEndOfFrame();
             }
@@ -575,8 +575,8 @@ public MothershipScript parent;
 
                             Vector3 newPosition;
 
-                            int rann = Random.Range(0, 10);
-                            if (rann < 5)
+                            int roll = Random.Range(0, 10);
+                            if (roll < 5)
                             {
                                 float helpX = (Random.Range(0, 10) < 5 ? 1 : -1) * 10;
                                 float helpY = (Random.Range(0, 10) < 5 ? 1 : -1) * Random.Range(2.2f, 4.2f);
@@ -675,8 +675,8 @@ public MothershipScript parent;
                             {
 
 
-                                bool BTimer = true;
-                                while (BTimer)
+                                bool tooClose = true;
+                                while (tooClose)
                                 {
                                     BezierTime = BezierTime + Time.deltaTime * Speed * Time.deltaTime;
                                     if (BezierTime >= 1)
@@ -687,9 +687,9 @@ public MothershipScript parent;
                                     OneMinus = 1 - BezierTime;
                                     CurveX = (Mathf.Pow(OneMinus, 3) * StartX) + 3 * Mathf.Pow(OneMinus, 2) * BezierTime * ControlX + 3 * OneMinus * Mathf.Pow(BezierTime, 2) * ControlX2 + Mathf.Pow(BezierTime, 3) * EndX;
                                     CurveY = (Mathf.Pow(OneMinus, 3) * StartY) + 3 * Mathf.Pow(OneMinus, 2) * BezierTime * ControlY + 3 * OneMinus * Mathf.Pow(BezierTime, 2) * ControlY2 + Mathf.Pow(BezierTime, 3) * EndY;
-                                    float tempp = Mathf.Sqrt(Mathf.Pow(myTransform.position.x - CurveX, 2) + Mathf.Pow(myTransform.position.y - CurveY, 2));
-                                    if (tempp < Speed * Time.deltaTime - 0.005f) { BTimer = true; }
-                                    else { BTimer = false; }
+                                    float curvedDistance = Mathf.Sqrt(Mathf.Pow(myTransform.position.x - CurveX, 2) + Mathf.Pow(myTransform.position.y - CurveY, 2));
+                                    if (curvedDistance < Speed * Time.deltaTime - 0.005f) { tooClose = true; }
+                                    else { tooClose = false; }
                                 }
 
                                 float angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x) * Mathf.Rad2Deg;
@@ -732,17 +732,17 @@ public MothershipScript parent;
         Poz.Stop();
         Speed = OldSpeed*47;
         
-        GameObject help = Instantiate(myTransform.gameObject);
-        help.GetComponent<MothershipScript>().setLots(currentPoint, true, skripta);
+        GameObject image = Instantiate(myTransform.gameObject);
+        image.GetComponent<MothershipScript>().setLots(currentPoint, true, skripta);
         yield return new WaitForSeconds(0.4f);
-        help = Instantiate(myTransform.gameObject);
-        help.GetComponent<MothershipScript>().setLots(currentPoint, true, skripta);
+        image = Instantiate(myTransform.gameObject);
+        image.GetComponent<MothershipScript>().setLots(currentPoint, true, skripta);
         yield return new WaitForSeconds(0.4f);
-        help = Instantiate(myTransform.gameObject);
-        help.GetComponent<MothershipScript>().setLots(currentPoint, true, skripta);
+        image = Instantiate(myTransform.gameObject);
+        image.GetComponent<MothershipScript>().setLots(currentPoint, true, skripta);
         yield return new WaitForSeconds(0.2f);
-        help = Instantiate(myTransform.gameObject);
-        help.GetComponent<MothershipScript>().setLots(currentPoint, true, skripta);
+        image = Instantiate(myTransform.gameObject);
+        image.GetComponent<MothershipScript>().setLots(currentPoint, true, skripta);
         yield return new WaitForSeconds(0.2f);
         Poz2.Play();
         myTransform.FindChild("Holder").GetComponent<Animation>().Stop();
@@ -845,24 +845,24 @@ public MothershipScript parent;
                 float dmg = 1f;
                 if (who[1] == "Player")
                 {
-                    float CloneHelp2 = 1f;
+                    float cloneFactor = 1f;
                     if (BeginScript.soundOn) { HittingSound.GetComponent<AudioSource>().Play();}
                     if (PlayerScript.clone)
                     {
-                        CloneHelp2 = PlayerScript.cloneDmg / 100f;
+                        cloneFactor = PlayerScript.cloneDmg / 100f;
                     }
-                    int rann = Random.Range(1, 100);
-                    if (PlayerScript.GetCritical() >= rann)
+                    int roll = Random.Range(1, 100);
+                    if (PlayerScript.GetCritical() >= roll)
                     {
-                        dmg = (PlayerScript.getDmg()) * 2 * CloneHelp2 * PlayerScript.GetScater();
+                        dmg = (PlayerScript.getDmg()) * 2 * cloneFactor * PlayerScript.GetScater();
                         criticaltext.transform.position = transform.position;
                         Instantiate(criticaltext);
                     }
                     else
                     {			
-                        dmg = PlayerScript.getDmg() * CloneHelp2 * PlayerScript.GetScater();
+                        dmg = PlayerScript.getDmg() * cloneFactor * PlayerScript.GetScater();
                     }
-                    rann = Random.Range(1, 100);
+                    roll = Random.Range(1, 100);
                    
                    
                 }
@@ -962,21 +962,21 @@ public MothershipScript parent;
                     float dmg = 1f;
                     if (who[1] == "Player")
                     {
-                        float CloneHelp2 = 1f;
+                        float cloneFactor = 1f;
                         if (BeginScript.soundOn) { HittingSound.GetComponent<AudioSource>().Play(); }
-                        if (PlayerScript.clone) { CloneHelp2 = PlayerScript.cloneDmg / 100f; }
-                        int rann = Random.Range(1, 100);
-                        if (PlayerScript.GetCritical() >= rann)
+                        if (PlayerScript.clone) { cloneFactor = PlayerScript.cloneDmg / 100f; }
+                        int roll = Random.Range(1, 100);
+                        if (PlayerScript.GetCritical() >= roll)
                         {
-                            dmg = (PlayerScript.getDmg()) * 2 * CloneHelp2 * PlayerScript.GetScater();
+                            dmg = (PlayerScript.getDmg()) * 2 * cloneFactor * PlayerScript.GetScater();
                             criticaltext.transform.position = transform.position;
                             Instantiate(criticaltext);
                         }
                         else
                         {
-                            dmg = PlayerScript.getDmg() * CloneHelp2 * PlayerScript.GetScater();
+                            dmg = PlayerScript.getDmg() * cloneFactor * PlayerScript.GetScater();
                         }
-                        rann = Random.Range(1, 100);
+                        roll = Random.Range(1, 100);
                     }
 
 
@@ -1043,7 +1043,7 @@ public MothershipScript parent;
 
 
 
-    public void setLots(int a1, bool b2, MothershipScript d)
+    public void setLots(int point, bool asImage, MothershipScript original)
     {
 
         Poz.Stop();
@@ -1053,29 +1053,29 @@ public MothershipScript parent;
         in2.GetComponent<Renderer>().enabled = false;
         myTransform.FindChild("BAM1_group").FindChild("BodyHead").GetComponent<Renderer>().enabled = false;
         vurnable = "BodyHead";
-        currentPoint = a1;
-        isImage = b2;
+        currentPoint = point;
+        isImage = asImage;
 
-        if (b2)
+        if (asImage)
         {
-            parent = d;
+            parent = original;
         }
 
-        OneMinus = d.OneMinus;
-        CurveX = d.CurveX;
-        CurveY = d.CurveY;
-        BezierTime = d.BezierTime;
-        BezierDistance = d.BezierDistance;
-        StartX = d.StartX;
-        StartY = d.StartY;
-        StartP = d.StartP;
-        EndX = d.EndX;
-        EndY = d.EndY;
-        EndP = d.EndP;
+        OneMinus = original.OneMinus;
+        CurveX = original.CurveX;
+        CurveY = original.CurveY;
+        BezierTime = original.BezierTime;
+        BezierDistance = original.BezierDistance;
+        StartX = original.StartX;
+        StartY = original.StartY;
+        StartP = original.StartP;
+        EndX = original.EndX;
+        EndY = original.EndY;
+        EndP = original.EndP;
 
 
-        lifePoints = d.lifePoints;
-        startLife = d.startLife;
+        lifePoints = original.lifePoints;
+        startLife = original.startLife;
 
         lifePointsL = lifePointsR = 0;
         if (Random.Range(0, 10) > 5)
@@ -1119,7 +1119,7 @@ public MothershipScript parent;
         yield return new WaitForSeconds(1);
     }
 
-    void OnParticleCollision(GameObject som)
+    void OnParticleCollision(GameObject other)
     {
          if (myTransform.childCount == 0)
         {
@@ -1247,7 +1247,7 @@ public MothershipScript parent;
 
 
             Vector3 spawnPosition = myTransform.position;
-            Quaternion rott = myTransform.rotation;
+            Quaternion spawnRotation = myTransform.rotation;
             if (Number > 5)
             {
                 if (vurnable == string.Empty)
@@ -1260,7 +1260,7 @@ public MothershipScript parent;
                 if (myTransform.FindChild("SpawnR") != null)
                 {
                     spawnPosition = spawnR.position;
-                    rott = spawnR.rotation;
+                    spawnRotation = spawnR.rotation;
                     angle = Mathf.Atan2(myTransform.FindChild("SpawnR").position.y, myTransform.FindChild("SpawnR").position.x) * Mathf.Rad2Deg;
                     if (myTransform.FindChild("SpawnR").position.x > 0)
                     {
@@ -1299,7 +1299,7 @@ public MothershipScript parent;
                 {
                     angle = Mathf.Atan2(myTransform.FindChild("SpawnL").position.y, myTransform.FindChild("SpawnL").position.x) * Mathf.Rad2Deg;
                     spawnPosition = spawnL.position;
-                    rott = spawnL.rotation;
+                    spawnRotation = spawnL.rotation;
                     if (myTransform.FindChild("SpawnL").position.x > 0)
                     {
                         if (myTransform.FindChild("SpawnL").position.y > 0)
@@ -1328,12 +1328,12 @@ public MothershipScript parent;
                     }
                 }
             }
-            GameObject nn = Instantiate(smallennemy);
-            nn.transform.position = spawnPosition;
+            GameObject swarmer = Instantiate(smallennemy);
+            swarmer.transform.position = spawnPosition;
             if (angle < 0) { angle = 360 + angle; }
             if (angle >= 90) { angle = angle - 90; } else { angle = 270 + angle; }
             path.transform.GetChild(0).GetChild(0).position = spawnPosition;
-            nn.SendMessage("SetPath", path);
+            swarmer.SendMessage("SetPath", path);
 
             yield return new WaitForSeconds(0.01f);
 
@@ -1368,13 +1368,13 @@ public MothershipScript parent;
                 pathtoBe = pathChargL;
             }
             GameObject nov = Instantiate(Chargerennemy);
-            nov.GetComponent<ChargerScript>().SettPath(pathtoBe, rott);
+            nov.GetComponent<ChargerScript>().SettPath(pathtoBe, spawnRotation);
             yield return new WaitForSeconds(0.01f);
 
 
-            GameObject n = Instantiate(biggerennemy);
-            n.transform.position = spawnPosition;
-            n.SendMessage("SetPath", pathCopter);
+            GameObject copter = Instantiate(biggerennemy);
+            copter.transform.position = spawnPosition;
+            copter.SendMessage("SetPath", pathCopter);
 
 
 

@@ -144,23 +144,23 @@ public class MothershipScriptHard : EnemyScript{
 		
 		Speed = OldSpeed*47;
 		
-		GameObject help = Instantiate(myTransform.gameObject) as GameObject;
-		help.GetComponent<MothershipScriptHard>().setLots(currentPoint, true, skripta);
+		GameObject image = Instantiate(myTransform.gameObject) as GameObject;
+		image.GetComponent<MothershipScriptHard>().setLots(currentPoint, true, skripta);
 		
 		yield return new WaitForSeconds(0.4f);
 		
-		help = Instantiate(myTransform.gameObject) as GameObject;
-		help.GetComponent<MothershipScriptHard>().setLots(currentPoint, true, skripta);
+		image = Instantiate(myTransform.gameObject) as GameObject;
+		image.GetComponent<MothershipScriptHard>().setLots(currentPoint, true, skripta);
 		
 		yield return new WaitForSeconds(0.4f);
 		
-		help = Instantiate(myTransform.gameObject) as GameObject;
-		help.GetComponent<MothershipScriptHard>().setLots(currentPoint, true, skripta);
+		image = Instantiate(myTransform.gameObject) as GameObject;
+		image.GetComponent<MothershipScriptHard>().setLots(currentPoint, true, skripta);
 		
 		yield return new WaitForSeconds(0.2f);
 		
-		help = Instantiate(myTransform.gameObject) as GameObject;
-		help.GetComponent<MothershipScriptHard>().setLots(currentPoint, true, skripta);
+		image = Instantiate(myTransform.gameObject) as GameObject;
+		image.GetComponent<MothershipScriptHard>().setLots(currentPoint, true, skripta);
 		
 		yield return new WaitForSeconds(0.2f);
 		Poz2.Play();
@@ -198,12 +198,12 @@ public class MothershipScriptHard : EnemyScript{
 			}
 			
 			if(val != -1){
-				Material pjo = new Material(originalMat);
-				sideMat = pjo;
-				float bebeto = 5 - 20*(val);
-				pjo.SetColor("_Color", new Color(bebeto,bebeto,bebeto,1));
-				myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().material = pjo;
-				myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodySideLeft").GetComponent<Renderer>().material = pjo;
+				Material hitMat = new Material(originalMat);
+				sideMat = hitMat;
+				float brightness = 5 - 20*(val);
+				hitMat.SetColor("_Color", new Color(brightness,brightness,brightness,1));
+				myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().material = hitMat;
+				myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodySideLeft").GetComponent<Renderer>().material = hitMat;
 			}
 			else{
 				myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().material = originalMat;
@@ -216,12 +216,12 @@ public class MothershipScriptHard : EnemyScript{
 			}
 			
 			if(val != -1){
-				Material pjo = new Material(originalMat);
-				sideMat = pjo;
-				float bebeto = 5 - 20*(val);
-				pjo.SetColor("_Color", new Color(bebeto,bebeto,bebeto,1));
-				myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().material = pjo;				
-				myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodySideRight").GetComponent<Renderer>().material = pjo;
+				Material hitMat = new Material(originalMat);
+				sideMat = hitMat;
+				float brightness = 5 - 20*(val);
+				hitMat.SetColor("_Color", new Color(brightness,brightness,brightness,1));
+				myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().material = hitMat;				
+				myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodySideRight").GetComponent<Renderer>().material = hitMat;
 			}
 			else{
 				myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().material = originalMat;
@@ -235,10 +235,10 @@ public class MothershipScriptHard : EnemyScript{
 			}
 			
 			if(val != -1){
-				Material pjo = new Material(originalMat2);
-				float bebeto = 5 - 20*(val);
-				pjo.SetColor("_Color", new Color(bebeto,bebeto,bebeto,1));
-				myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().material = pjo;
+				Material hitMat = new Material(originalMat2);
+				float brightness = 5 - 20*(val);
+				hitMat.SetColor("_Color", new Color(brightness,brightness,brightness,1));
+				myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().material = hitMat;
 			}
 			else{
 				myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().material = originalMat2;
@@ -429,32 +429,32 @@ public class MothershipScriptHard : EnemyScript{
 		}
 	}
 	
-	private IEnumerator ChargeSpawn(Renderer wwhat)
+	private IEnumerator ChargeSpawn(Renderer glow)
 	{
-		if(wwhat.GetComponent<Renderer>().enabled==false)
+		if(glow.GetComponent<Renderer>().enabled==false)
 		{
-			wwhat.enabled = true;
-			Flash2 = wwhat.material;
+			glow.enabled = true;
+			Flash2 = glow.material;
 			Flash2.color = new Color(1,1,1, 0.1f);
-			wwhat.sharedMaterial = Flash2;
+			glow.sharedMaterial = Flash2;
 			
 			Flash2.color = new Color(1,1,1, 0.2f);
-			wwhat.sharedMaterial = Flash2;
+			glow.sharedMaterial = Flash2;
 			yield return new WaitForSeconds(0.05f);
 			Flash2.color = new Color(1,1,1, 0.4f);
-			wwhat.sharedMaterial = Flash2;
+			glow.sharedMaterial = Flash2;
 			yield return new WaitForSeconds(0.05f);
 			
 			Flash2.color = new Color(1,1,1, 0.6f);
-			wwhat.sharedMaterial = Flash2;
+			glow.sharedMaterial = Flash2;
 			yield return new WaitForSeconds(0.05f);
 			
 			Flash2.color = new Color(1,1,1, 0.8f);
-			wwhat.sharedMaterial = Flash2;
+			glow.sharedMaterial = Flash2;
 			yield return new WaitForSeconds(0.05f);
 			
 			Flash2.color = new Color(1,1,1, 1f);
-			wwhat.sharedMaterial = Flash2;
+			glow.sharedMaterial = Flash2;
 			yield return new WaitForSeconds(0.05f);
 		}
 	}
@@ -665,8 +665,8 @@ public class MothershipScriptHard : EnemyScript{
 				else
 				{
 					if(!stop){
-						bool check = true;
-						while(check)
+						bool tooClose = true;
+						while(tooClose)
 						{
 							BezierTime += Time.deltaTime * Speed*Time.deltaTime;
 							
@@ -688,9 +688,9 @@ public class MothershipScriptHard : EnemyScript{
 							
 							
 							if(curvedDistance < Speed * Time.deltaTime - 0.005f)
-								check = true;
+								tooClose = true;
 							else{
-								check = false;
+								tooClose = false;
 							}
 						}
 						
@@ -776,7 +776,7 @@ public class MothershipScriptHard : EnemyScript{
 		firing = false;
 	}
 	
-	public void setLots(int a1,bool b2, MothershipScriptHard d){
+	public void setLots(int point,bool asImage, MothershipScriptHard original){
 		Poz.Stop();
 		
 		
@@ -791,25 +791,25 @@ public class MothershipScriptHard : EnemyScript{
 		
 		vurnable = "BodyHead";
 		
-		currentPoint = a1;
-		isImage = b2;
-		if(b2){
-			parent=d;
+		currentPoint = point;
+		isImage = asImage;
+		if(asImage){
+			parent=original;
 		}
 		
-		OneMinus = d.OneMinus;
-		CurveX = d.CurveX;
-		CurveY = d.CurveY;
-		BezierTime = d.BezierTime;
-		BezierDistance = d.BezierDistance;
-		StartX = d.StartX;
-		StartY = d.StartY;
-		StartP = d.StartP;
-		EndX = d.EndX;
-		EndY = d.EndY;
-		EndP = d.EndP;
-		lifePoints = d.lifePoints;
-		startLife = d.startLife;
+		OneMinus = original.OneMinus;
+		CurveX = original.CurveX;
+		CurveY = original.CurveY;
+		BezierTime = original.BezierTime;
+		BezierDistance = original.BezierDistance;
+		StartX = original.StartX;
+		StartY = original.StartY;
+		StartP = original.StartP;
+		EndX = original.EndX;
+		EndY = original.EndY;
+		EndP = original.EndP;
+		lifePoints = original.lifePoints;
+		startLife = original.startLife;
 		
 		lifePointsL =lifePointsR = 0;
 		
@@ -861,26 +861,26 @@ public class MothershipScriptHard : EnemyScript{
 				float dmg = 1;
 				
 				if(who[1]=="Player"){
-					float crit = 1;
+					float cloneFactor = 1;
 					if(BeginScript.soundOn)
 						HittingSound.GetComponent<AudioSource>().Play();
 					
 					
 					if(PlayerScript.clone){
-						crit = PlayerScript.cloneDmg/100f;
+						cloneFactor = PlayerScript.cloneDmg/100f;
 					}
 					
-					int who22 = Random.Range(1,100);
-					if(PlayerScript.GetCritical() >= who22){
-						dmg = PlayerScript.getDmg() * 2 * crit*PlayerScript.GetScater();
+					int roll = Random.Range(1,100);
+					if(PlayerScript.GetCritical() >= roll){
+						dmg = PlayerScript.getDmg() * 2 * cloneFactor*PlayerScript.GetScater();
 						criticaltext.transform.position = transform.position;
 						Instantiate(criticaltext);
 					}
 					else{
-						dmg = PlayerScript.getDmg()* crit*PlayerScript.GetScater();
+						dmg = PlayerScript.getDmg()* cloneFactor*PlayerScript.GetScater();
 					}
 					
-					who22 = Random.Range(1,100);
+					roll = Random.Range(1,100);
 				}
 				
 				hiteffectshield = false;
@@ -1007,25 +1007,25 @@ public class MothershipScriptHard : EnemyScript{
 				float dmg = 1;
 				
 				if(who[1]=="Player"){
-					float crit = 1;
+					float cloneFactor = 1;
 					if(BeginScript.soundOn)
 						HittingSound.GetComponent<AudioSource>().Play();
 					
 					if(PlayerScript.clone){
-						crit = PlayerScript.cloneDmg/100f;
+						cloneFactor = PlayerScript.cloneDmg/100f;
 					}
 					
-					int who22 = Random.Range(1,100);
-					if(PlayerScript.GetCritical() >= who22){
-						dmg = PlayerScript.getDmg() * 2 * crit*PlayerScript.GetScater();
+					int roll = Random.Range(1,100);
+					if(PlayerScript.GetCritical() >= roll){
+						dmg = PlayerScript.getDmg() * 2 * cloneFactor*PlayerScript.GetScater();
 						criticaltext.transform.position = transform.position;
 						Instantiate(criticaltext);
 					}
 					else{
-						dmg = PlayerScript.getDmg()* crit*PlayerScript.GetScater();
+						dmg = PlayerScript.getDmg()* cloneFactor*PlayerScript.GetScater();
 					}
 					
-					who22 = Random.Range(1,100);
+					roll = Random.Range(1,100);
 				}
 				
 				hiteffectshield = false;
@@ -1109,7 +1109,7 @@ public class MothershipScriptHard : EnemyScript{
 		}
 	}
 	
-	private void OnParticleCollision(GameObject som)
+	private void OnParticleCollision(GameObject other)
 	{
 		if(transform.childCount == 0){
 			runAway = true;
@@ -1245,7 +1245,7 @@ public class MothershipScriptHard : EnemyScript{
 			}
 			
 			Vector3 spawnPosition = myTransform.position; 
-			Quaternion rott = myTransform.rotation; 
+			Quaternion spawnRotation = myTransform.rotation; 
 			
 			if(Number > 5){
 				
@@ -1261,7 +1261,7 @@ public class MothershipScriptHard : EnemyScript{
 					SpawnerLeft.enabled = false;
 					
 					spawnPosition = spawnR.position;
-					rott = spawnR.rotation;
+					spawnRotation = spawnR.rotation;
 					
 					angle = Mathf.Atan2(myTransform.FindChild("SpawnR").position.y, myTransform.FindChild("SpawnR").position.x) * 180 / Mathf.PI;
 					
@@ -1298,7 +1298,7 @@ public class MothershipScriptHard : EnemyScript{
 					angle = Mathf.Atan2(myTransform.FindChild("SpawnL").position.y, myTransform.FindChild("SpawnL").position.x) * 180 / Mathf.PI;
 					
 					spawnPosition = spawnL.position;
-					rott = spawnL.rotation; 
+					spawnRotation = spawnL.rotation; 
 					
 					
 					if(myTransform.FindChild("SpawnL").position.x >0){
@@ -1322,8 +1322,8 @@ public class MothershipScriptHard : EnemyScript{
 				}	
 			}
 			
-			GameObject nn = Instantiate(smallennemy) as GameObject;
-			nn.transform.position = spawnPosition;
+			GameObject swarmer = Instantiate(smallennemy) as GameObject;
+			swarmer.transform.position = spawnPosition;
 			
 			if(angle < 0)
 			{
@@ -1335,7 +1335,7 @@ public class MothershipScriptHard : EnemyScript{
 				angle = 270 + angle;
 			
 			path.transform.GetChild(0).GetChild(0).position = spawnPosition;
-			nn.SendMessage("SetPath", path);
+			swarmer.SendMessage("SetPath", path);
 			
 			yield return new WaitForSeconds(0.01f);
 			
@@ -1380,16 +1380,16 @@ public class MothershipScriptHard : EnemyScript{
 			}
 			
 			GameObject nov = Instantiate(Chargerennemy) as GameObject;
-			nov.GetComponent<ChargerScriptHard>().SettPath(pathtoBe, rott);
+			nov.GetComponent<ChargerScriptHard>().SettPath(pathtoBe, spawnRotation);
 			
 			
 			
 			yield return new WaitForSeconds(0.01f);
 			
-			GameObject n = Instantiate(biggerennemy) as GameObject;
+			GameObject copter = Instantiate(biggerennemy) as GameObject;
 			
-			n.transform.position = spawnPosition;
-			n.SendMessage("SetPath", pathCopter);
+			copter.transform.position = spawnPosition;
+			copter.SendMessage("SetPath", pathCopter);
 			
 			yield return new WaitForSeconds(1.2f);
 			
