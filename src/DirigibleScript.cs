@@ -127,7 +127,7 @@ public class DirigibleScript : EnemyScript
 	{
 		SpawnerFlash.enabled = false;
 		stop = true;
-		float angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x + 5f) * 57.29578f;
+		float angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x + 5f) * Mathf.Rad2Deg;
 		GameObject pathCopter = pathC1;
 		GameObject path = path1;
 		float Number = Random.Range(0f, 10f);
@@ -144,7 +144,7 @@ public class DirigibleScript : EnemyScript
 				{
 					path = path7;
 				}
-				angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * 57.29578f;
+				angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * Mathf.Rad2Deg;
 			}
 			else
 			{
@@ -157,7 +157,7 @@ public class DirigibleScript : EnemyScript
 				{
 					path = path4;
 				}
-				angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * 57.29578f;
+				angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * Mathf.Rad2Deg;
 			}
 		}
 		else if (myTransform.position.y > 0f)
@@ -171,7 +171,7 @@ public class DirigibleScript : EnemyScript
 			{
 				path = path5;
 			}
-			angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * 57.29578f;
+			angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * Mathf.Rad2Deg;
 		}
 		else
 		{
@@ -184,7 +184,7 @@ public class DirigibleScript : EnemyScript
 			{
 				path = path8;
 			}
-			angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * 57.29578f;
+			angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * Mathf.Rad2Deg;
 		}
 		if (angle < 0f)
 		{
@@ -304,7 +304,7 @@ public class DirigibleScript : EnemyScript
 				timerSpawn = 0f;
 				StartCoroutine("SpawnHelpers");
 				stop = true;
-				float angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x) * 57.29578f;
+				float angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x) * Mathf.Rad2Deg;
 				if (angle < 0f)
 				{
 					angle = 360f + angle;
@@ -352,7 +352,7 @@ public class DirigibleScript : EnemyScript
 						blink = false;
 					}
 				}
-				angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x) * 57.29578f;
+				angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x) * Mathf.Rad2Deg;
 				if (angle < 0f)
 				{
 					angle = 360f + angle;
