@@ -208,7 +208,7 @@ public class DirigibleScript : EnemyScript
 			swarmer.transform.position = myTransform.position;
 			swarmer.transform.FindChild("Particle System").GetComponent<ParticleSystem>().Play();
 			swarmer.SendMessage("SetPath2", path);
-			yield return new WaitForSeconds(0.5f - (float)LevelManager.Level / 50f);
+			yield return new WaitForSeconds(0.5f - LevelManager.Level / 50f);
 			if (Mathf.Abs(myTransform.position.x) + Mathf.Abs(myTransform.position.y) >= 4f)
 			{
 				GameObject nov = Instantiate(Chargerennemy);
@@ -216,14 +216,14 @@ public class DirigibleScript : EnemyScript
 				nov.GetComponent<ChargerScript>().chargerL = true;
 				nov.transform.FindChild("Particle System").GetComponent<ParticleSystem>().Play();
 				nov.transform.FindChild("Particle System2").GetComponent<ParticleSystem>().Play();
-				yield return new WaitForSeconds(1f - (float)LevelManager.Level / 50f);
+				yield return new WaitForSeconds(1f - LevelManager.Level / 50f);
 			}
 			GameObject copter = Instantiate(biggerennemy);
 			copter.transform.position = myTransform.position;
 			copter.SendMessage("SetPath", pathCopter);
 			i++;
 		}
-		yield return new WaitForSeconds(1.1f - (float)LevelManager.Level / 100f);
+		yield return new WaitForSeconds(1.1f - LevelManager.Level / 100f);
 		stop = false;
 		yield return new WaitForSeconds(1E-05f);
 		StopCoroutine("ChargeSpawner");
@@ -437,7 +437,7 @@ public class DirigibleScript : EnemyScript
 		stop = true;
 		if (Mathf.Abs(myTransform.position.x) + Mathf.Abs(myTransform.position.y) >= 4f)
 		{
-			yield return new WaitForSeconds(UnityEngine.Random.Range(0.7f, 1f - (float)LevelManager.Level / 70f));
+			yield return new WaitForSeconds(UnityEngine.Random.Range(0.7f, 1f - LevelManager.Level / 70f));
 			StopCoroutine("ChargeFlash");
 			int i = 0;
 			while (i < 3)
@@ -447,7 +447,7 @@ public class DirigibleScript : EnemyScript
 				nov.GetComponent<ChargerScript>().chargerL = true;
 				nov.transform.FindChild("Particle System").GetComponent<ParticleSystem>().Play();
 				nov.transform.FindChild("Particle System2").GetComponent<ParticleSystem>().Play();
-				yield return new WaitForSeconds(1f - (float)LevelManager.Level / 50f);
+				yield return new WaitForSeconds(1f - LevelManager.Level / 50f);
 				i++;
 			}
 		}
