@@ -139,20 +139,20 @@ void SetVariables (){
 		myTransform.rotation = UnityEngine.Quaternion.RotateTowards (myTransform.rotation, UnityEngine.Quaternion.Euler(0, 0, angle), 360f );
 		yield return new UnityEngine.WaitForSeconds(0.3f);
 		for(int i = 0;i<3;i++){				
-			UnityEngine.GameObject swarmer = UnityEngine.Object.Instantiate(smallennemy) as UnityEngine.GameObject;
+			UnityEngine.GameObject swarmer = UnityEngine.Object.Instantiate(smallennemy);
 			swarmer.transform.position = myTransform.position;
 			swarmer.transform.FindChild("Particle System").GetComponent<UnityEngine.ParticleSystem>().Play();
 			swarmer.SendMessage("SetPath2",path);																
 			yield return new UnityEngine.WaitForSeconds(0.5f - LevelManager.Level/50f);
 			if((UnityEngine.Mathf.Abs(myTransform.position.x)+UnityEngine.Mathf.Abs(myTransform.position.y) >= 4)){
-				UnityEngine.GameObject nov = UnityEngine.Object.Instantiate(Chargerennemy) as UnityEngine.GameObject;
+				UnityEngine.GameObject nov = UnityEngine.Object.Instantiate(Chargerennemy);
 				nov.transform.position = myTransform.position;
 				nov.GetComponent<ChargerScriptHard>().chargerL = true;
 				nov.transform.FindChild("Particle System").GetComponent<UnityEngine.ParticleSystem>().Play();
 				nov.transform.FindChild("Particle System2").GetComponent<UnityEngine.ParticleSystem>().Play();
 				yield return new UnityEngine.WaitForSeconds(1f-LevelManager.Level/50f);
 			}
-			UnityEngine.GameObject copter = UnityEngine.Object.Instantiate(biggerennemy) as UnityEngine.GameObject;
+			UnityEngine.GameObject copter = UnityEngine.Object.Instantiate(biggerennemy);
 			copter.transform.position = myTransform.position;
 			copter.SendMessage("SetPath",pathCopter);
 		}
@@ -348,7 +348,7 @@ void SetVariables (){
 			yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.Range(0.3f,1f-LevelManager.Level/70f));
 			StopCoroutine("ChargeFlash");
 			for(int i = 0;i<3;i++){ 
-				UnityEngine.GameObject nov = UnityEngine.Object.Instantiate(Chargerennemy) as UnityEngine.GameObject;
+				UnityEngine.GameObject nov = UnityEngine.Object.Instantiate(Chargerennemy);
 				nov.transform.position = myTransform.position;
 				nov.GetComponent<ChargerScriptHard>().chargerL = true;
 				nov.transform.FindChild("Particle System").GetComponent<UnityEngine.ParticleSystem>().Play();

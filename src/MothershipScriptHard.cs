@@ -144,22 +144,22 @@ public class MothershipScriptHard : EnemyScript{
 		
 		Speed = OldSpeed*47;
 		
-		GameObject image = Instantiate(myTransform.gameObject) as GameObject;
+		GameObject image = Instantiate(myTransform.gameObject);
 		image.GetComponent<MothershipScriptHard>().setLots(currentPoint, true, skripta);
 		
 		yield return new WaitForSeconds(0.4f);
 		
-		image = Instantiate(myTransform.gameObject) as GameObject;
+		image = Instantiate(myTransform.gameObject);
 		image.GetComponent<MothershipScriptHard>().setLots(currentPoint, true, skripta);
 		
 		yield return new WaitForSeconds(0.4f);
 		
-		image = Instantiate(myTransform.gameObject) as GameObject;
+		image = Instantiate(myTransform.gameObject);
 		image.GetComponent<MothershipScriptHard>().setLots(currentPoint, true, skripta);
 		
 		yield return new WaitForSeconds(0.2f);
 		
-		image = Instantiate(myTransform.gameObject) as GameObject;
+		image = Instantiate(myTransform.gameObject);
 		image.GetComponent<MothershipScriptHard>().setLots(currentPoint, true, skripta);
 		
 		yield return new WaitForSeconds(0.2f);
@@ -1322,7 +1322,7 @@ public class MothershipScriptHard : EnemyScript{
 				}	
 			}
 			
-			GameObject swarmer = Instantiate(smallennemy) as GameObject;
+			GameObject swarmer = Instantiate(smallennemy);
 			swarmer.transform.position = spawnPosition;
 			
 			if(angle < 0)
@@ -1379,14 +1379,14 @@ public class MothershipScriptHard : EnemyScript{
 				pathtoBe = pathChargL;
 			}
 			
-			GameObject nov = Instantiate(Chargerennemy) as GameObject;
+			GameObject nov = Instantiate(Chargerennemy);
 			nov.GetComponent<ChargerScriptHard>().SettPath(pathtoBe, spawnRotation);
 			
 			
 			
 			yield return new WaitForSeconds(0.01f);
 			
-			GameObject copter = Instantiate(biggerennemy) as GameObject;
+			GameObject copter = Instantiate(biggerennemy);
 			
 			copter.transform.position = spawnPosition;
 			copter.SendMessage("SetPath", pathCopter);
