@@ -262,20 +262,20 @@ public class DirigibleScript : EnemyScript
 		for (poy = 0f; (!(poy > 0f) || !(poy > 2f)) && (!(poy < 0f) || !(poy < -2f)); poy = Random.Range(-3f, 3f))
 		{
 		}
-		teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+		teleportPatricle.GetComponent<ParticleSystem>().Play();
 		if (BeginScript.soundOn)
 		{
 			PhazerTeleportSound.GetComponent<AudioSource>().Play();
 		}
 		yield return new WaitForSeconds(0.4f);
-		disapearParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+		disapearParticle.GetComponent<ParticleSystem>().Play();
 		yield return new WaitForSeconds(0.1f);
 		myTransform.position = new Vector3(pox, poy, 0f);
-		postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+		postitionParticle.GetComponent<ParticleSystem>().Play();
 		yield return new WaitForSeconds(0.1f);
-		teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+		teleportPatricle.GetComponent<ParticleSystem>().Stop();
 		postitionParticle.position = new Vector3(pox, poy, 0f);
-		postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+		postitionParticle.GetComponent<ParticleSystem>().Stop();
 		while (true)
 		{
 			if (!stop)
@@ -287,20 +287,20 @@ public class DirigibleScript : EnemyScript
 				for (poy = 0f; (!(poy > 0f) || !(poy > 2f)) && (!(poy < 0f) || !(poy < -2f)); poy = Random.Range(-3f, 3f))
 				{
 				}
-				teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+				teleportPatricle.GetComponent<ParticleSystem>().Play();
 				if (BeginScript.soundOn)
 				{
 					PhazerTeleportSound.GetComponent<AudioSource>().Play();
 				}
 				yield return new WaitForSeconds(0.4f);
-				disapearParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+				disapearParticle.GetComponent<ParticleSystem>().Play();
 				yield return new WaitForSeconds(0.1f);
 				myTransform.position = new Vector3(pox, poy, 0f);
-				postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+				postitionParticle.GetComponent<ParticleSystem>().Play();
 				yield return new WaitForSeconds(0.1f);
-				teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+				teleportPatricle.GetComponent<ParticleSystem>().Stop();
 				postitionParticle.position = new Vector3(pox, poy, 0f);
-				postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+				postitionParticle.GetComponent<ParticleSystem>().Stop();
 				timerSpawn = 0f;
 				StartCoroutine("SpawnHelpers");
 				stop = true;
@@ -332,20 +332,20 @@ public class DirigibleScript : EnemyScript
 					for (poy = 0f; (!(poy > 0f) || !(poy > 2f)) && (!(poy < 0f) || !(poy < -2f)); poy = Random.Range(-3f, 3f))
 					{
 					}
-					teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+					teleportPatricle.GetComponent<ParticleSystem>().Play();
 					if (BeginScript.soundOn)
 					{
 						PhazerTeleportSound.GetComponent<AudioSource>().Play();
 					}
 					yield return new WaitForSeconds(0.4f);
-					disapearParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+					disapearParticle.GetComponent<ParticleSystem>().Play();
 					yield return new WaitForSeconds(0.1f);
 					myTransform.position = new Vector3(pox, poy, 0f);
-					postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+					postitionParticle.GetComponent<ParticleSystem>().Play();
 					yield return new WaitForSeconds(0.1f);
-					teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+					teleportPatricle.GetComponent<ParticleSystem>().Stop();
 					postitionParticle.position = new Vector3(pox, poy, 0f);
-					postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+					postitionParticle.GetComponent<ParticleSystem>().Stop();
 					yield return new WaitForSeconds(UnityEngine.Random.Range(0f, 1.5f));
 					if (Time.time > timee + 5f)
 					{
@@ -382,20 +382,20 @@ public class DirigibleScript : EnemyScript
 					for (poy = 0f; (!(poy > 0f) || !(poy > 2f)) && (!(poy < 0f) || !(poy < -2f)); poy = Random.Range(-3f, 3f))
 					{
 					}
-					teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+					teleportPatricle.GetComponent<ParticleSystem>().Play();
 					if (BeginScript.soundOn)
 					{
 						PhazerTeleportSound.GetComponent<AudioSource>().Play();
 					}
 					yield return new WaitForSeconds(0.4f);
-					disapearParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+					disapearParticle.GetComponent<ParticleSystem>().Play();
 					yield return new WaitForSeconds(0.1f);
 					myTransform.position = new Vector3(pox, poy, 0f);
-					postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+					postitionParticle.GetComponent<ParticleSystem>().Play();
 					yield return new WaitForSeconds(0.1f);
-					teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+					teleportPatricle.GetComponent<ParticleSystem>().Stop();
 					postitionParticle.position = new Vector3(pox, poy, 0f);
-					postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+					postitionParticle.GetComponent<ParticleSystem>().Stop();
 					yield return new WaitForSeconds(UnityEngine.Random.Range(0f, 1.5f));
 					if (Time.time > timee + 5f)
 					{
