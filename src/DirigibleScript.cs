@@ -113,8 +113,8 @@ public class DirigibleScript : EnemyScript
 		if (val != -1f)
 		{
 			Material material = new Material(originalMat);
-			float num = 5f - 20f * val;
-			material.SetColor("_Color", new Color(num, num, num, 1f));
+			float brightness = 5f - 20f * val;
+			material.SetColor("_Color", new Color(brightness, brightness, brightness, 1f));
 			myTransform.FindChild("phazer").GetComponent<Renderer>().material = material;
 		}
 		else
@@ -127,7 +127,7 @@ public class DirigibleScript : EnemyScript
 	{
 		SpawnerFlash.enabled = false;
 		stop = true;
-		float angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x + 5f) * 57.29578f;
+		float angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x + 5f) * Mathf.Rad2Deg;
 		GameObject pathCopter = pathC1;
 		GameObject path = path1;
 		float Number = Random.Range(0f, 10f);
@@ -144,7 +144,7 @@ public class DirigibleScript : EnemyScript
 				{
 					path = path7;
 				}
-				angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * 57.29578f;
+				angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * Mathf.Rad2Deg;
 			}
 			else
 			{
@@ -157,7 +157,7 @@ public class DirigibleScript : EnemyScript
 				{
 					path = path4;
 				}
-				angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * 57.29578f;
+				angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * Mathf.Rad2Deg;
 			}
 		}
 		else if (myTransform.position.y > 0f)
@@ -171,7 +171,7 @@ public class DirigibleScript : EnemyScript
 			{
 				path = path5;
 			}
-			angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * 57.29578f;
+			angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * Mathf.Rad2Deg;
 		}
 		else
 		{
@@ -184,7 +184,7 @@ public class DirigibleScript : EnemyScript
 			{
 				path = path8;
 			}
-			angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * 57.29578f;
+			angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x - 5f) * Mathf.Rad2Deg;
 		}
 		if (angle < 0f)
 		{
@@ -204,11 +204,11 @@ public class DirigibleScript : EnemyScript
 		int i = 0;
 		while (i < 3)
 		{
-			GameObject nn = Instantiate(smallennemy);
-			nn.transform.position = myTransform.position;
-			nn.transform.FindChild("Particle System").GetComponent<ParticleSystem>().Play();
-			nn.SendMessage("SetPath2", path);
-			yield return new WaitForSeconds(0.5f - (float)LevelManager.Level / 50f);
+			GameObject swarmer = Instantiate(smallennemy);
+			swarmer.transform.position = myTransform.position;
+			swarmer.transform.FindChild("Particle System").GetComponent<ParticleSystem>().Play();
+			swarmer.SendMessage("SetPath2", path);
+			yield return new WaitForSeconds(0.5f - LevelManager.Level / 50f);
 			if (Mathf.Abs(myTransform.position.x) + Mathf.Abs(myTransform.position.y) >= 4f)
 			{
 				GameObject nov = Instantiate(Chargerennemy);
@@ -216,14 +216,14 @@ public class DirigibleScript : EnemyScript
 				nov.GetComponent<ChargerScript>().chargerL = true;
 				nov.transform.FindChild("Particle System").GetComponent<ParticleSystem>().Play();
 				nov.transform.FindChild("Particle System2").GetComponent<ParticleSystem>().Play();
-				yield return new WaitForSeconds(1f - (float)LevelManager.Level / 50f);
+				yield return new WaitForSeconds(1f - LevelManager.Level / 50f);
 			}
-			GameObject n = Instantiate(biggerennemy);
-			n.transform.position = myTransform.position;
-			n.SendMessage("SetPath", pathCopter);
+			GameObject copter = Instantiate(biggerennemy);
+			copter.transform.position = myTransform.position;
+			copter.SendMessage("SetPath", pathCopter);
 			i++;
 		}
-		yield return new WaitForSeconds(1.1f - (float)LevelManager.Level / 100f);
+		yield return new WaitForSeconds(1.1f - LevelManager.Level / 100f);
 		stop = false;
 		yield return new WaitForSeconds(1E-05f);
 		StopCoroutine("ChargeSpawner");
@@ -262,20 +262,20 @@ public class DirigibleScript : EnemyScript
 		for (poy = 0f; (!(poy > 0f) || !(poy > 2f)) && (!(poy < 0f) || !(poy < -2f)); poy = Random.Range(-3f, 3f))
 		{
 		}
-		teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+		teleportPatricle.GetComponent<ParticleSystem>().Play();
 		if (BeginScript.soundOn)
 		{
 			PhazerTeleportSound.GetComponent<AudioSource>().Play();
 		}
 		yield return new WaitForSeconds(0.4f);
-		disapearParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+		disapearParticle.GetComponent<ParticleSystem>().Play();
 		yield return new WaitForSeconds(0.1f);
 		myTransform.position = new Vector3(pox, poy, 0f);
-		postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+		postitionParticle.GetComponent<ParticleSystem>().Play();
 		yield return new WaitForSeconds(0.1f);
-		teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+		teleportPatricle.GetComponent<ParticleSystem>().Stop();
 		postitionParticle.position = new Vector3(pox, poy, 0f);
-		postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+		postitionParticle.GetComponent<ParticleSystem>().Stop();
 		while (true)
 		{
 			if (!stop)
@@ -287,24 +287,24 @@ public class DirigibleScript : EnemyScript
 				for (poy = 0f; (!(poy > 0f) || !(poy > 2f)) && (!(poy < 0f) || !(poy < -2f)); poy = Random.Range(-3f, 3f))
 				{
 				}
-				teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+				teleportPatricle.GetComponent<ParticleSystem>().Play();
 				if (BeginScript.soundOn)
 				{
 					PhazerTeleportSound.GetComponent<AudioSource>().Play();
 				}
 				yield return new WaitForSeconds(0.4f);
-				disapearParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+				disapearParticle.GetComponent<ParticleSystem>().Play();
 				yield return new WaitForSeconds(0.1f);
 				myTransform.position = new Vector3(pox, poy, 0f);
-				postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+				postitionParticle.GetComponent<ParticleSystem>().Play();
 				yield return new WaitForSeconds(0.1f);
-				teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+				teleportPatricle.GetComponent<ParticleSystem>().Stop();
 				postitionParticle.position = new Vector3(pox, poy, 0f);
-				postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+				postitionParticle.GetComponent<ParticleSystem>().Stop();
 				timerSpawn = 0f;
 				StartCoroutine("SpawnHelpers");
 				stop = true;
-				float angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x) * 57.29578f;
+				float angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x) * Mathf.Rad2Deg;
 				if (angle < 0f)
 				{
 					angle = 360f + angle;
@@ -332,27 +332,27 @@ public class DirigibleScript : EnemyScript
 					for (poy = 0f; (!(poy > 0f) || !(poy > 2f)) && (!(poy < 0f) || !(poy < -2f)); poy = Random.Range(-3f, 3f))
 					{
 					}
-					teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+					teleportPatricle.GetComponent<ParticleSystem>().Play();
 					if (BeginScript.soundOn)
 					{
 						PhazerTeleportSound.GetComponent<AudioSource>().Play();
 					}
 					yield return new WaitForSeconds(0.4f);
-					disapearParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+					disapearParticle.GetComponent<ParticleSystem>().Play();
 					yield return new WaitForSeconds(0.1f);
 					myTransform.position = new Vector3(pox, poy, 0f);
-					postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+					postitionParticle.GetComponent<ParticleSystem>().Play();
 					yield return new WaitForSeconds(0.1f);
-					teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+					teleportPatricle.GetComponent<ParticleSystem>().Stop();
 					postitionParticle.position = new Vector3(pox, poy, 0f);
-					postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+					postitionParticle.GetComponent<ParticleSystem>().Stop();
 					yield return new WaitForSeconds(UnityEngine.Random.Range(0f, 1.5f));
 					if (Time.time > timee + 5f)
 					{
 						blink = false;
 					}
 				}
-				angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x) * 57.29578f;
+				angle = Mathf.Atan2(myTransform.position.y, myTransform.position.x) * Mathf.Rad2Deg;
 				if (angle < 0f)
 				{
 					angle = 360f + angle;
@@ -382,20 +382,20 @@ public class DirigibleScript : EnemyScript
 					for (poy = 0f; (!(poy > 0f) || !(poy > 2f)) && (!(poy < 0f) || !(poy < -2f)); poy = Random.Range(-3f, 3f))
 					{
 					}
-					teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+					teleportPatricle.GetComponent<ParticleSystem>().Play();
 					if (BeginScript.soundOn)
 					{
 						PhazerTeleportSound.GetComponent<AudioSource>().Play();
 					}
 					yield return new WaitForSeconds(0.4f);
-					disapearParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+					disapearParticle.GetComponent<ParticleSystem>().Play();
 					yield return new WaitForSeconds(0.1f);
 					myTransform.position = new Vector3(pox, poy, 0f);
-					postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Play();
+					postitionParticle.GetComponent<ParticleSystem>().Play();
 					yield return new WaitForSeconds(0.1f);
-					teleportPatricle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+					teleportPatricle.GetComponent<ParticleSystem>().Stop();
 					postitionParticle.position = new Vector3(pox, poy, 0f);
-					postitionParticle.GetComponent<Transform>().GetComponent<ParticleSystem>().Stop();
+					postitionParticle.GetComponent<ParticleSystem>().Stop();
 					yield return new WaitForSeconds(UnityEngine.Random.Range(0f, 1.5f));
 					if (Time.time > timee + 5f)
 					{
@@ -437,7 +437,7 @@ public class DirigibleScript : EnemyScript
 		stop = true;
 		if (Mathf.Abs(myTransform.position.x) + Mathf.Abs(myTransform.position.y) >= 4f)
 		{
-			yield return new WaitForSeconds(UnityEngine.Random.Range(0.7f, 1f - (float)LevelManager.Level / 70f));
+			yield return new WaitForSeconds(UnityEngine.Random.Range(0.7f, 1f - LevelManager.Level / 70f));
 			StopCoroutine("ChargeFlash");
 			int i = 0;
 			while (i < 3)
@@ -447,7 +447,7 @@ public class DirigibleScript : EnemyScript
 				nov.GetComponent<ChargerScript>().chargerL = true;
 				nov.transform.FindChild("Particle System").GetComponent<ParticleSystem>().Play();
 				nov.transform.FindChild("Particle System2").GetComponent<ParticleSystem>().Play();
-				yield return new WaitForSeconds(1f - (float)LevelManager.Level / 50f);
+				yield return new WaitForSeconds(1f - LevelManager.Level / 50f);
 				i++;
 			}
 		}
