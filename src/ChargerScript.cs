@@ -38,7 +38,7 @@ public class ChargerScript : EnemyScript {
     /// <summary>
     /// False for a free charger homing on the origin; SettPath sets it true for path following.
     /// </summary>
-    bool sombool;
+    bool followsPath;
 
     /// <summary>
     /// -1 while flying to the path start; after that, the index of the next segment to load.
@@ -128,7 +128,7 @@ public class ChargerScript : EnemyScript {
 
     public override void Move()
     {
-        if (!sombool)
+        if (!followsPath)
         {
             myTransform.position = Vector3.MoveTowards(myTransform.position, Vector3.zero, Speed * Time.deltaTime);
         }
@@ -300,7 +300,7 @@ public class ChargerScript : EnemyScript {
     public void SettPath(GameObject path, Quaternion rot2)
     {
         Speed = 1.1f + LevelManager.Level / 40f;
-        sombool = true;
+        followsPath = true;
         chargerL = true;
         DefPath = path;
         GetNewPoints();

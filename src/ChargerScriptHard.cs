@@ -39,7 +39,7 @@ public class ChargerScriptHard : EnemyScript {
 	
 	int currentPoint = -1;
 	
-	bool sombool;
+	bool followsPath;
 	
 	float xMov;
 
@@ -95,9 +95,9 @@ public class ChargerScriptHard : EnemyScript {
 	
 	public override void Move() {
 	
-		// Only SettPath sets sombool, so without a path the charger moves straight at the origin
+		// Only SettPath sets followsPath, so without a path the charger moves straight at the origin
 		// at Speed units per second.
-		if (sombool == false){
+		if (followsPath == false){
 			myTransform.position = Vector3.MoveTowards(myTransform.position, Vector3.zero, Speed*Time.deltaTime);} 
 		else{
 			if(currentPoint == -1) //START POINT
@@ -239,7 +239,7 @@ public class ChargerScriptHard : EnemyScript {
 		// SetVariables from randomizing the position if it runs after this. Because currentPoint
 		// is still -1, GetNewPoints loads only StartP.
 		Speed = 1.2f + LevelManager.Level/40f;
-		sombool = true;
+		followsPath = true;
 		chargerL = true;
 	
 		DefPath = path;
