@@ -78,32 +78,32 @@ public class DoplerScript : EnemyScript {
 
     }
 
-    public void setLots(int a1, bool b2, DoplerScript d)
+    public void setLots(int segmentIndex, bool asImage, DoplerScript source)
     {
         Poz.Stop();
         Speed = 0;
         GetComponent<Animation>().Play("DopplerSpawn");
-        currentPoint = a1;
-        isImage = b2;
+        currentPoint = segmentIndex;
+        isImage = asImage;
 
-        if (b2)
+        if (asImage)
         {
-            parent = d;
+            parent = source;
         }
-        OneMinus = d.OneMinus;
-        CurveX = d.CurveX;
-        CurveY = d.CurveY;
-        BezierTime = d.BezierTime;
-        BezierDistance = d.BezierDistance;
-        StartX = d.StartX;
-        StartY = d.StartY;
-        StartP = d.StartP;
-        EndX = d.EndX;
-        EndY = d.EndY;
-        EndP = d.EndP;
+        OneMinus = source.OneMinus;
+        CurveX = source.CurveX;
+        CurveY = source.CurveY;
+        BezierTime = source.BezierTime;
+        BezierDistance = source.BezierDistance;
+        StartX = source.StartX;
+        StartY = source.StartY;
+        StartP = source.StartP;
+        EndX = source.EndX;
+        EndY = source.EndY;
+        EndP = source.EndP;
 
-        lifePoints = d.lifePoints;
-        startLife = d.startLife;
+        lifePoints = source.lifePoints;
+        startLife = source.startLife;
 
         if (Random.Range(0, 10) > 5)
         {

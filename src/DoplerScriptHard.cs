@@ -117,7 +117,7 @@ public class DoplerScriptHard : EnemyScript
     {
 
     }
-    public void setLots(int a1, bool b2, DoplerScriptHard d)
+    public void setLots(int segmentIndex, bool asImage, DoplerScriptHard source)
     {
         // Speed is zeroed, so Move's MoveTowards steps are zero until something sets Speed again.
         Poz.Stop();
@@ -125,27 +125,27 @@ public class DoplerScriptHard : EnemyScript
 
         GetComponent<Animation>().Play("DopplerSpawn");
 
-        currentPoint = a1;
-        isImage = b2;
-        if (b2 == true)
+        currentPoint = segmentIndex;
+        isImage = asImage;
+        if (asImage == true)
         {
-            parent = d;
+            parent = source;
         }
-        // Path and life state are read from d whether or not b2 is true, so d must be non-null;
-        // the copy's curve and health match the source at the moment of the split.
-        OneMinus = d.OneMinus;
-        CurveX = d.CurveX;
-        CurveY = d.CurveY;
-        BezierTime = d.BezierTime;
-        BezierDistance = d.BezierDistance;
-        StartX = d.StartX;
-        StartY = d.StartY;
-        StartP = d.StartP;
-        EndX = d.EndX;
-        EndY = d.EndY;
-        EndP = d.EndP;
-        lifePoints = d.lifePoints;
-        startLife = d.startLife;
+        // Path and life state are read from source whether or not asImage is true, so source must
+        // be non-null; the copy's curve and health match the source at the moment of the split.
+        OneMinus = source.OneMinus;
+        CurveX = source.CurveX;
+        CurveY = source.CurveY;
+        BezierTime = source.BezierTime;
+        BezierDistance = source.BezierDistance;
+        StartX = source.StartX;
+        StartY = source.StartY;
+        StartP = source.StartP;
+        EndX = source.EndX;
+        EndY = source.EndY;
+        EndP = source.EndP;
+        lifePoints = source.lifePoints;
+        startLife = source.startLife;
         // Random.Range(0, 10) returns 0-9, so only 6-9 pass, giving a 40% chance that the copy
         // follows DefPath2.
         if (Random.Range(0, 10) > 5)
