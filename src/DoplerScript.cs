@@ -227,12 +227,12 @@ public class DoplerScript : EnemyScript {
         }
 
 
-        float x = 0;
+        float frames = 0;
 
-        while (x < 100)
+        while (frames < 100)
         {
             yield return new WaitForEndOfFrame();
-            x++;
+            frames++;
         }
 
         StartCoroutine("Bite");

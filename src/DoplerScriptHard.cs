@@ -246,24 +246,24 @@ public class DoplerScriptHard : EnemyScript
         // Maps the spawn position's polar angle to 0-360. The two branches then amount to
         // subtracting 90 modulo 360, and the Euler z subtracts another 90. For example, (5, 0)
         // gives 0, then 270, then z = 180.
-        float calc = Mathf.Atan2(myTransform.position.y, myTransform.position.x) * Mathf.Rad2Deg;
-        if (calc < 0)
+        float dir = Mathf.Atan2(myTransform.position.y, myTransform.position.x) * Mathf.Rad2Deg;
+        if (dir < 0)
         {
-            calc = 360 + calc;
+            dir = 360 + dir;
         }
 
-        if (calc >= 90)
+        if (dir >= 90)
         {
-            calc -= 90;
+            dir -= 90;
 
         }
         else
         {
-            calc = 270 + calc;
+            dir = 270 + dir;
         }
 
         // A 360-degree limit lets RotateTowards reach the target in one call.
-        myTransform.rotation = Quaternion.RotateTowards(myTransform.rotation, Quaternion.Euler(0f, 0f, calc - 90), 360f);
+        myTransform.rotation = Quaternion.RotateTowards(myTransform.rotation, Quaternion.Euler(0f, 0f, dir - 90), 360f);
         Invoke("READI",1f);
     }
     private IEnumerator SpawnMinions()
@@ -325,12 +325,12 @@ public class DoplerScriptHard : EnemyScript
             myTransform.position = Vector3.MoveTowards(myTransform.position, Vector3.right * 5 * Mathf.Sign(helpX), Speed * Time.deltaTime);
             yield return new WaitForEndOfFrame();
         }
-        float forc = 0;
+        float frames = 0;
         // Holds still for 100 frames before the volleys begin.
-        while (forc < 100)
+        while (frames < 100)
         {
             yield return new WaitForEndOfFrame();
-            forc++;
+            frames++;
         }
         StartCoroutine("Bite");
     }
@@ -452,20 +452,20 @@ public class DoplerScriptHard : EnemyScript
                 {
                     actionRepeatCurrent++;
                 Vector3 newPosition;
-                    int help = Random.Range(0, 10);
+                    int rnd = Random.Range(0, 10);
                     myTransform.localScale = Vector3.one * 0.7f;
                     // Half the sweeps are horizontal: start at x = ±10 with y at ±2.2 to 4.2, and
                     // head to the mirrored x. For example, start (10, -3) faces 270 and travels to
                     // (-10, -3).
-                    if (help < 5)
+                    if (rnd < 5)
                     {
-                        float helper1 = (Random.Range(0, 10) < 5 ? 1 : -1) * 10;
-                        float helper2 = ((Random.Range(0, 10) < 5 ? 1 : -1) * Random.Range(2.2f, 4.2f));
+                        float helpX = (Random.Range(0, 10) < 5 ? 1 : -1) * 10;
+                        float helpY = ((Random.Range(0, 10) < 5 ? 1 : -1) * Random.Range(2.2f, 4.2f));
 
-                         newPosition = new Vector3(helper1, helper2, 0);
+                         newPosition = new Vector3(helpX, helpY, 0);
                         myTransform.position = newPosition;
-                        myTransform.eulerAngles = new Vector3(0, 0, helper1 < 0 ? 90 : 270);
-                        Goal = new Vector3(-helper1, helper2, 0);
+                        myTransform.eulerAngles = new Vector3(0, 0, helpX < 0 ? 90 : 270);
+                        Goal = new Vector3(-helpX, helpY, 0);
                         StartCoroutine("SpawnMinions");
                         Debug.Log("st" + Goal);
                       Debug.Log("st" + Goal);
@@ -476,15 +476,15 @@ public class DoplerScriptHard : EnemyScript
                     {
                         // Vertical sweeps start at y = ±10 with x at ±2.5 to 5, face 180 when
                         // starting below and 0 when starting above, and travel to the mirrored y.
-                        float helper1 = (Random.Range(0, 10) < 5 ? 1 : -1) * 10;
-                        float helper2 = ((Random.Range(0, 10) < 5 ? 1 : -1) * Random.Range(2.5f, 5));
+                        float helpX = (Random.Range(0, 10) < 5 ? 1 : -1) * 10;
+                        float helpY = ((Random.Range(0, 10) < 5 ? 1 : -1) * Random.Range(2.5f, 5));
 
-                        newPosition = new Vector3(helper2, helper1, 0);
+                        newPosition = new Vector3(helpY, helpX, 0);
                         myTransform.position = newPosition;
-                        myTransform.eulerAngles = new Vector3(0, 0, helper1 < 0 ? 180 : 0);
+                        myTransform.eulerAngles = new Vector3(0, 0, helpX < 0 ? 180 : 0);
 
 
-                        Goal = new Vector3(helper2, -helper1, 0);
+                        Goal = new Vector3(helpY, -helpX, 0);
                         StartCoroutine("SpawnMinions");
                         Debug.Log("st" + Goal);
                         GetComponent<Collider>().enabled = false;
@@ -701,7 +701,7 @@ public class DoplerScriptHard : EnemyScript
     {
         float t;
         int i;
-        int voraj = 20;
+        int segments = 20;
 
         float oldX = 0;
         float oldY = 0;
@@ -710,9 +710,9 @@ public class DoplerScriptHard : EnemyScript
         float actualX = 0;
         float actualY = 0;
 
-        for (i = 0, voraj = 20; i <= voraj; i++)
+        for (i = 0, segments = 20; i <= segments; i++)
         {
-            t = (i / (float)voraj);
+            t = (i / (float)segments);
             // Cubic Bezier weights (1-t)^3, 3(1-t)^2 t, 3(1-t) t^2 and t^3 always sum to 1.
             actualX = (Mathf.Pow(1 - t, 3) * StartX) + (3 * Mathf.Pow(1 - t, 2) * t * ControlX) + (3 * (1 - t) * Mathf.Pow(t, 2) * ControlX2) + (Mathf.Pow(t, 3) * EndX);
 
