@@ -23,7 +23,7 @@ public class ProBomber : EnemyScript
 	/// Shared material of the first child of Effects, kept so tinted copies can be swapped back
 	/// out.
 	/// </summary>
-	private Material mat2;
+	private Material originalChildMat;
 	
 	
 	/// <summary>
@@ -51,12 +51,12 @@ public class ProBomber : EnemyScript
 	{
 		if(Effects.GetComponent<Renderer>().sharedMaterial != originalMat)
 			Destroy(Effects.GetComponent<Renderer>().sharedMaterial);
-		if(Effects.GetChild (0).GetComponent<Renderer>().sharedMaterial != mat2)
+		if(Effects.GetChild (0).GetComponent<Renderer>().sharedMaterial != originalChildMat)
 			Destroy(Effects.GetChild (0).GetComponent<Renderer>().sharedMaterial);
 		if(val != -1)
 		{
 			Material newMat = new Material(originalMat);
-			Material newMat2 = new Material(mat2);
+			Material newMat2 = new Material(originalChildMat);
 			float t;
 			if(!hiteffectshield)
 			{
@@ -75,7 +75,7 @@ public class ProBomber : EnemyScript
 		else
 		{
 			Effects.GetComponent<Renderer>().material = originalMat;
-			Effects.GetChild (0).GetComponent<Renderer>().material = mat2;
+			Effects.GetChild (0).GetComponent<Renderer>().material = originalChildMat;
 
 		}
 	}
@@ -119,7 +119,7 @@ public class ProBomber : EnemyScript
 		startLife = lifePoints;
 		// The shared materials are stored before any tint so that AnimateHit can restore them.
 		originalMat=Effects.GetComponent<Renderer>().sharedMaterial;
-		mat2 = Effects.GetChild (0).GetComponent<Renderer> ().sharedMaterial;
+		originalChildMat = Effects.GetChild (0).GetComponent<Renderer> ().sharedMaterial;
 		textPos = Vector3.up*1f;
 	}
 
@@ -220,7 +220,7 @@ public class ProBomber : EnemyScript
 	public void DestroyBomber()
 	{
 		myTransform.FindChild("bomberBot").GetComponent<Renderer>().material = originalMat;
-		myTransform.FindChild("bomberBot").GetChild(0).GetComponent<Renderer>().material = mat2;
+		myTransform.FindChild("bomberBot").GetChild(0).GetComponent<Renderer>().material = originalChildMat;
 		
 		myTransform.FindChild("bomberBot").GetComponent<Renderer>().enabled=false;
 		myTransform.FindChild("bomberBot").GetChild(0).GetComponent<Renderer>().enabled=false;

@@ -21,7 +21,7 @@ public class ProBomberHard : EnemyScript
 	/// <summary>
 	/// Shared material of the first child of Effects, used to restore it after a tint.
 	/// </summary>
-	private Material mat2;
+	private Material originalChildMat;
 	
 	
 	/// <summary>
@@ -48,12 +48,12 @@ public class ProBomberHard : EnemyScript
 	{
 		if(Effects.GetComponent<Renderer>().sharedMaterial != originalMat)
 			Destroy(Effects.GetComponent<Renderer>().sharedMaterial);
-		if(Effects.GetChild (0).GetComponent<Renderer>().sharedMaterial != mat2)
+		if(Effects.GetChild (0).GetComponent<Renderer>().sharedMaterial != originalChildMat)
 			Destroy(Effects.GetChild (0).GetComponent<Renderer>().sharedMaterial);
 		if(val != -1)
 		{
 			Material newMat = new Material(originalMat);
-			Material newMat2 = new Material(mat2);
+			Material newMat2 = new Material(originalChildMat);
 			float t;
 			if(!hiteffectshield)
 			{
@@ -72,7 +72,7 @@ public class ProBomberHard : EnemyScript
 		else
 		{
 			Effects.GetComponent<Renderer>().material = originalMat;
-			Effects.GetChild (0).GetComponent<Renderer>().material = mat2;
+			Effects.GetChild (0).GetComponent<Renderer>().material = originalChildMat;
 
 		}
 	}
@@ -116,7 +116,7 @@ public class ProBomberHard : EnemyScript
 		startLife = lifePoints;
 		// Stored before any tint so that AnimateHit can swap the shared materials back.
 		originalMat=Effects.GetComponent<Renderer>().sharedMaterial;
-		mat2 = Effects.GetChild (0).GetComponent<Renderer> ().sharedMaterial;
+		originalChildMat = Effects.GetChild (0).GetComponent<Renderer> ().sharedMaterial;
 		textPos = Vector3.up*1f;
 	}
 
@@ -215,7 +215,7 @@ public class ProBomberHard : EnemyScript
 	public void DestroyBomber()
 	{
 		myTransform.FindChild("bomberBot").GetComponent<Renderer>().material = originalMat;
-		myTransform.FindChild("bomberBot").GetChild(0).GetComponent<Renderer>().material = mat2;
+		myTransform.FindChild("bomberBot").GetChild(0).GetComponent<Renderer>().material = originalChildMat;
 		
 		myTransform.FindChild("bomberBot").GetComponent<Renderer>().enabled=false;
 		myTransform.FindChild("bomberBot").GetChild(0).GetComponent<Renderer>().enabled=false;
