@@ -263,7 +263,7 @@ public class ChargerScript : EnemyScript {
 
         for (numSamples = 20, t = 0; t <= numSamples; t++)
         {
-            var progress = (float)t / (float)numSamples;
+            var progress = t / numSamples;
 
 
 

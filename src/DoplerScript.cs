@@ -192,7 +192,7 @@ public class DoplerScript : EnemyScript {
         int spawnn = 0;
         while (spawnn < 3 + LevelManager.Level / 20)
         {
-            GameObject nov = (GameObject)Instantiate(minion);
+            GameObject nov = Instantiate(minion);
             nov.transform.position = myTransform.position;
             nov.GetComponent<ChargerScript>().chargerL = true;
             nov.transform.FindChild("Particle System").GetComponent<ParticleSystem>().Play();
@@ -421,7 +421,7 @@ public class DoplerScript : EnemyScript {
         Poz.Stop();
         Speed = OldSpeed * 47;
 
-        GameObject help = (GameObject)Instantiate(myTransform.gameObject);
+        GameObject help = Instantiate(myTransform.gameObject);
 
         if (help != null)
         {
@@ -431,7 +431,7 @@ public class DoplerScript : EnemyScript {
 
         yield return new WaitForSeconds(0.4f);
 
-        help = (GameObject)Instantiate(myTransform.gameObject);
+        help = Instantiate(myTransform.gameObject);
 
         if (help != null)
         {
@@ -439,7 +439,7 @@ public class DoplerScript : EnemyScript {
         }
         yield return new WaitForSeconds(0.4f);
 
-        help = (GameObject)Instantiate(myTransform.gameObject);
+        help = Instantiate(myTransform.gameObject);
 
         if (help != null)
         {
@@ -448,7 +448,7 @@ public class DoplerScript : EnemyScript {
 
         yield return new WaitForSeconds(0.2f);
 
-        help = (GameObject)Instantiate(myTransform.gameObject);
+        help = Instantiate(myTransform.gameObject);
 
         if (help != null)
         {

@@ -278,7 +278,7 @@ public class DoplerScriptHard : EnemyScript
         // the previous one.
         while (spawnn < 3 + (LevelManager.Level / 20))
         {
-            GameObject nov = Instantiate(minion) as GameObject;
+            GameObject nov = Instantiate(minion);
             nov.transform.position = myTransform.position;
             // chargerL is set only when the prefab carries a ChargerScript; the prefab needs the
             // two named particle children for the Play calls.
@@ -529,25 +529,25 @@ public class DoplerScriptHard : EnemyScript
         // Each copy is a clone of this object. setLots marks it as an image whose parent is this
         // instance and gives it this path segment, curve and current life. Copies appear 0.4, 0.4,
         // 0.4 and 0.2 seconds apart.
-        GameObject help = Instantiate(myTransform.gameObject) as GameObject;
+        GameObject help = Instantiate(myTransform.gameObject);
         if (help != null)
         {
             help.GetComponent<DoplerScriptHard>().setLots(currentPoint, true, skripta);
         }
         yield return new WaitForSeconds(0.4f);
-        help = Instantiate(myTransform.gameObject) as GameObject;
+        help = Instantiate(myTransform.gameObject);
         if (help != null)
         {
             help.GetComponent<DoplerScriptHard>().setLots(currentPoint, true, skripta);
         }
         yield return new WaitForSeconds(0.4f);
-        help = Instantiate(myTransform.gameObject) as GameObject;
+        help = Instantiate(myTransform.gameObject);
         if (help != null)
         {
             help.GetComponent<DoplerScriptHard>().setLots(currentPoint, true, skripta);
         }
         yield return new WaitForSeconds(0.2f);
-        help = Instantiate(myTransform.gameObject) as GameObject;
+        help = Instantiate(myTransform.gameObject);
         if (help != null)
         {
             help.GetComponent<DoplerScriptHard>().setLots(currentPoint, true, skripta);

@@ -478,7 +478,7 @@ public abstract class EnemyScript : MonoBehaviour
 			ExplosionSound.GetComponent<AudioSource>().Play();
 		expPreff.transform.position = myTransform.position;
 		Destroy(Instantiate(expPreff), 5);
-		GameObject g = Instantiate(Moneyy, myTransform.position, Quaternion.identity) as GameObject;
+		GameObject g = Instantiate(Moneyy, myTransform.position, Quaternion.identity);
 		g.SendMessage("TheStart", pointValue);
 		Destroy(g, 2);
 		player.SendMessage("AddPoints", pointValue);

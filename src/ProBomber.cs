@@ -319,7 +319,7 @@ public class ProBomber : EnemyScript
 				if(lifePoints <= 0)
 				{
 					expPreff.transform.position = myTransform.position;
-					GameObject g = Instantiate(Moneyy, transform.position, Quaternion.identity) as GameObject;
+					GameObject g = Instantiate(Moneyy, transform.position, Quaternion.identity);
 					g.SendMessage("TheStart", pointValue);
 					Destroy(g, 2);
 					Destroy(Instantiate(expPreff), 5);
@@ -399,7 +399,7 @@ public class ProBomber : EnemyScript
 				if(lifePoints <= 0)
 				{
 					expPreff.transform.position = myTransform.position;
-					GameObject g = Instantiate(Moneyy, transform.position, Quaternion.identity) as GameObject;
+					GameObject g = Instantiate(Moneyy, transform.position, Quaternion.identity);
 					g.SendMessage("TheStart", pointValue);
 					Destroy(g, 2);
 					Destroy(Instantiate(expPreff), 5);

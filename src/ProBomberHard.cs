@@ -312,7 +312,7 @@ public class ProBomberHard : EnemyScript
 				if(lifePoints <= 0)
 				{
 					expPreff.transform.position = myTransform.position;
-					GameObject g = Instantiate(Moneyy, transform.position, Quaternion.identity) as GameObject;
+					GameObject g = Instantiate(Moneyy, transform.position, Quaternion.identity);
 					g.SendMessage("TheStart", pointValue);
 					Destroy(g, 2);
 					Destroy(Instantiate(expPreff), 5);
@@ -392,7 +392,7 @@ public class ProBomberHard : EnemyScript
 				if(lifePoints <= 0)
 				{
 					expPreff.transform.position = myTransform.position;
-					GameObject g = Instantiate(Moneyy, transform.position, Quaternion.identity) as GameObject;
+					GameObject g = Instantiate(Moneyy, transform.position, Quaternion.identity);
 					g.SendMessage("TheStart", pointValue);
 					Destroy(g, 2);
 					Destroy(Instantiate(expPreff), 5);
