@@ -222,8 +222,7 @@ public class ChargerScriptHard : EnemyScript {
                 float dx = bezX - lastX;
                 float dy = bezY - lastY;
 
-                float d = Mathf.Sqrt(dx * dx + dy * dy);
-                distance += d;
+                distance += Mathf.Sqrt(dx * dx + dy * dy);
             }
 
             lastX = bezX;

@@ -292,8 +292,7 @@ public class CopterScript : EnemyScript {
                 float dx = bezX - lastX;
                 float dy = bezY - lastY;
 
-                float d = Mathf.Sqrt(dx * dx + dy * dy);
-                distance += d;
+                distance += Mathf.Sqrt(dx * dx + dy * dy);
             }
 
             lastX = bezX;

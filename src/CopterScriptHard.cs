@@ -289,8 +289,7 @@ public class CopterScriptHard : EnemyScript {
                 float dx = bezX - lastX;
                 float dy = bezY - lastY;
 
-                float d = Mathf.Sqrt(dx * dx + dy * dy);
-                distance += d;
+                distance += Mathf.Sqrt(dx * dx + dy * dy);
             }
 
             lastX = bezX;

@@ -213,8 +213,7 @@ public class DoplerScript : EnemyScript {
 
         float helpY = 0;
         float helpX = (Random.Range(0, 10) < 5 ? 1 : -1) * 7;
-        Vector3 newPosition = new Vector3(helpX, helpY, 0);
-        myTransform.position = newPosition;
+        myTransform.position = new Vector3(helpX, helpY, 0);
         myTransform.eulerAngles = new Vector3(0, 0, (helpX < 0 ? 90 : 270));
         Goal = new Vector3(-helpX, helpY, 0);
         GetComponent<Collider>().enabled = false;

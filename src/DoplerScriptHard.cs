@@ -305,8 +305,7 @@ public class DoplerScriptHard : EnemyScript
         // 270 degrees from x = 7.
         float helpX = (Random.Range(0, 10) < 5 ? 1 : -1) * 7;
 
-        Vector3 newPosition = new Vector3(helpX, helpY, 0);
-        myTransform.position = newPosition;
+        myTransform.position = new Vector3(helpX, helpY, 0);
         myTransform.eulerAngles = new Vector3(0, 0, helpX < 0 ? 90 : 270);
 
         // The mirrored Goal is set now so that, once runAway clears dontMove, Move carries the
