@@ -78,32 +78,32 @@ public class DoplerScript : EnemyScript {
 
     }
 
-    public void setLots(int a1, bool b2, DoplerScript d)
+    public void setLots(int segmentIndex, bool asImage, DoplerScript source)
     {
         Poz.Stop();
         Speed = 0;
         GetComponent<Animation>().Play("DopplerSpawn");
-        currentPoint = a1;
-        isImage = b2;
+        currentPoint = segmentIndex;
+        isImage = asImage;
 
-        if (b2)
+        if (asImage)
         {
-            parent = d;
+            parent = source;
         }
-        OneMinus = d.OneMinus;
-        CurveX = d.CurveX;
-        CurveY = d.CurveY;
-        BezierTime = d.BezierTime;
-        BezierDistance = d.BezierDistance;
-        StartX = d.StartX;
-        StartY = d.StartY;
-        StartP = d.StartP;
-        EndX = d.EndX;
-        EndY = d.EndY;
-        EndP = d.EndP;
+        OneMinus = source.OneMinus;
+        CurveX = source.CurveX;
+        CurveY = source.CurveY;
+        BezierTime = source.BezierTime;
+        BezierDistance = source.BezierDistance;
+        StartX = source.StartX;
+        StartY = source.StartY;
+        StartP = source.StartP;
+        EndX = source.EndX;
+        EndY = source.EndY;
+        EndP = source.EndP;
 
-        lifePoints = d.lifePoints;
-        startLife = d.startLife;
+        lifePoints = source.lifePoints;
+        startLife = source.startLife;
 
         if (Random.Range(0, 10) > 5)
         {
@@ -192,7 +192,7 @@ public class DoplerScript : EnemyScript {
         int spawnn = 0;
         while (spawnn < 3 + LevelManager.Level / 20)
         {
-            GameObject nov = (GameObject)Instantiate(minion);
+            GameObject nov = Instantiate(minion);
             nov.transform.position = myTransform.position;
             nov.GetComponent<ChargerScript>().chargerL = true;
             nov.transform.FindChild("Particle System").GetComponent<ParticleSystem>().Play();
@@ -213,8 +213,7 @@ public class DoplerScript : EnemyScript {
 
         float helpY = 0;
         float helpX = (Random.Range(0, 10) < 5 ? 1 : -1) * 7;
-        Vector3 newPosition = new Vector3(helpX, helpY, 0);
-        myTransform.position = newPosition;
+        myTransform.position = new Vector3(helpX, helpY, 0);
         myTransform.eulerAngles = new Vector3(0, 0, (helpX < 0 ? 90 : 270));
         Goal = new Vector3(-helpX, helpY, 0);
         GetComponent<Collider>().enabled = false;
@@ -227,12 +226,12 @@ public class DoplerScript : EnemyScript {
         }
 
 
-        float x = 0;
+        float frames = 0;
 
-        while (x < 100)
+        while (frames < 100)
         {
             yield return new WaitForEndOfFrame();
-            x++;
+            frames++;
         }
 
         StartCoroutine("Bite");
@@ -421,7 +420,7 @@ public class DoplerScript : EnemyScript {
         Poz.Stop();
         Speed = OldSpeed * 47;
 
-        GameObject help = (GameObject)Instantiate(myTransform.gameObject);
+        GameObject help = Instantiate(myTransform.gameObject);
 
         if (help != null)
         {
@@ -431,7 +430,7 @@ public class DoplerScript : EnemyScript {
 
         yield return new WaitForSeconds(0.4f);
 
-        help = (GameObject)Instantiate(myTransform.gameObject);
+        help = Instantiate(myTransform.gameObject);
 
         if (help != null)
         {
@@ -439,7 +438,7 @@ public class DoplerScript : EnemyScript {
         }
         yield return new WaitForSeconds(0.4f);
 
-        help = (GameObject)Instantiate(myTransform.gameObject);
+        help = Instantiate(myTransform.gameObject);
 
         if (help != null)
         {
@@ -448,7 +447,7 @@ public class DoplerScript : EnemyScript {
 
         yield return new WaitForSeconds(0.2f);
 
-        help = (GameObject)Instantiate(myTransform.gameObject);
+        help = Instantiate(myTransform.gameObject);
 
         if (help != null)
         {
