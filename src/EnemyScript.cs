@@ -264,9 +264,9 @@ public abstract class EnemyScript : MonoBehaviour
 		Colission = true;
 	}
 
-	void OnParticleCollision(GameObject som)
+	void OnParticleCollision(GameObject other)
 	{
-		TakeHit(som.tag, som);
+		TakeHit(other.tag, other);
 	}
 
 	/// <summary>

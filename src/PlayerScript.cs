@@ -267,9 +267,9 @@ public class PlayerScript : MonoBehaviour
     /// <summary>
     /// An enemy cannon's shot: the enemy it belongs to says the damage.
     /// </summary>
-    void OnParticleCollision(GameObject som)
+    void OnParticleCollision(GameObject other)
     {
-        for (Transform t = som.transform; t != null; t = t.parent)
+        for (Transform t = other.transform; t != null; t = t.parent)
         {
             EnemyScript enemy = t.GetComponent<EnemyScript>();
             if (enemy != null)

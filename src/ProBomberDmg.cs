@@ -10,7 +10,7 @@ public class ProBomberDmg : MonoBehaviour
 {
 	private bool hit = false;
 	private Material originalMat;
-	IEnumerator OnParticleCollision(GameObject som)
+	IEnumerator OnParticleCollision(GameObject other)
 	{
 
 		if(!hit)
@@ -18,7 +18,7 @@ public class ProBomberDmg : MonoBehaviour
 			hit=true;
 			string[] par = new string[2];
 			par[0] = transform.name;
-			par[1] = som.tag;
+			par[1] = other.tag;
 			transform.parent.SendMessage("ChildCollision", par);
 			yield return new WaitForSeconds(0.01f);
 			hit=false;
