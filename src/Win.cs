@@ -250,7 +250,7 @@ public partial class Win : MonoBehaviour {
 		GameObject.Find("UpgradeIcon").GetComponent<Renderer>().enabled = false;
 		ColorPrimal(new Color(save.color.r, save.color.g, save.color.b, 0f));
 		Destroy(GameObject.Find("bck"));
-		GameObject ac = (GameObject)Instantiate(achivmentHolder, new Vector3(-75.718F, 97.917F, 213.253F), Quaternion.Euler(0, 0, 0));
+		GameObject ac = Instantiate(achivmentHolder, new Vector3(-75.718F, 97.917F, 213.253F), Quaternion.Euler(0, 0, 0));
 		ac.GetComponent<Renderer>().enabled = true;
 		save = (Material)Resources.Load ("Menu5");
 		ac.GetComponent<Renderer>().material = save;
